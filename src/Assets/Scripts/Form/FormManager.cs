@@ -1,15 +1,7 @@
 using UnityEngine;
 using java.lang;
-using bririlin.ads;
-using bririlin.telop;
 using bririlin.unity.form;
 using main;
-using main.map;
-using main.text;
-using main.fade;
-using main.effect;
-using main.sound;
-using system;
 using game;
 
 namespace form
