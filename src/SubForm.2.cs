@@ -1,18 +1,13 @@
 using System;
 using System.IO.Compression;
 using bririlin.unity;
-using bririlin.unity.draw;
 using bririlin.unity.m3d4;
 using bririlin.unity.m3d4.util3d;
-using bririlin.unity.font;
-using bririlin.unity.anime;
-using bririlin.unity.gl;
 using bririlin.unity.util;
-using page;
 using game;
 using main;
 using data;
-using kfw.panel;
+using panel;
 using bririlin.common.cfg;
 
 namespace form

@@ -292,11 +292,11 @@ namespace form
 				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
 
 				// ヘルプ
-				if (this.shopMode_helpMsgCnt > 0) {
+				if (shopMode_helpMsgCnt > 0) {
 					y = 198;
 					x = 30;
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString(this.shopMode_helpMsg, x + 24, y + 1, 1);
+					g.DrawString(shopMode_helpMsg, x + 24, y + 1, 1);
 					Draw_spCharaClip(g, x, y - 3, 2, 0, 18, 18);
 					if (value1_ == 0) {
 						apdat_.Draw_minusValue(g, 201, y + 2, shopMode_helpMsgMoney, 19);
@@ -1147,7 +1147,7 @@ namespace form
 					g.DrawString("手に入れました。", 120, y+14+18, 2);
 				} else if (getObjType_ == 1) {
 					g.SetColor(SC_WINDOW_BLACK);
-					g.DrawString2(LT("", getObjValue_), 120, y+14, 2);
+					g.DrawString2(LT("<co=0065FF><0></co>街ポイントを", getObjValue_), 120, y+14, 2);
 					g.DrawString("手に入れました。", 120, y+14+18, 2);
 				} else if (getObjType_ == 2) {
 					CharacterData charaData_ = apdat_.characterData_[getObjValue_];

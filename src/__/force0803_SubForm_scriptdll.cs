@@ -227,8 +227,8 @@ namespace form
                     {
                         CharacterData cd = this.apdat_.characterData_[charaIdx];
                         JobData jd = this.apdat_.jobData_[cd.jobId_];
-                        this.Draw_charaBackRect(g, (c - 1), (d - 2), 16, 16);
-                        this.Draw_charaClip2(g, (c - 1), (d - 1) + 1, jd.GetImgId(cd), 1, 15, 14);
+                        Draw_charaBackRect(g, (c - 1), (d - 2), 16, 16);
+                        Draw_charaClip2(g, (c - 1), (d - 1) + 1, jd.GetImgId(cd), 1, 15, 14);
                         if (i == select_)
                         {
                             this.apdat_.resCom_.seb[21].Draw(g, (float)(c - 9), (float)(d + 8), this.apdat_.resCom_.img, -1);
@@ -312,8 +312,8 @@ namespace form
                     GameView.AddTouch(g, 11, (c - 7), (d - 2), 191, (16), 131072 | (i), bririlin.unity.surface.TouchOption.Create(16).Margin(TYPE_QUEST_INFO,TYPE_QUEST_INFO,0,0));
                     CharacterData cd = this.apdat_.characterData_[charaIdx];
                     JobData jd = this.apdat_.jobData_[cd.jobId_];
-                    this.Draw_charaBackRect(g, (c - 1), (d - 2), 16, 16);
-                    this.Draw_charaClip(g, (c - 1), (d - 1), jd.GetImgId(cd), 1, 15, 14);
+                    Draw_charaBackRect(g, (c - 1), (d - 2), 16, 16);
+                    Draw_charaClip(g, (c - 1), (d - 1), jd.GetImgId(cd), 1, 15, 14);
                     if (i == select_)
                     {
                         this.apdat_.resCom_.seb[21].Draw(g, (float)(c - 9), (float)(d + 8), this.apdat_.resCom_.img, -1);
@@ -437,7 +437,7 @@ namespace form
                     int w = 20 + df.StringWidth(UserData.QUESTJOIN_EVA_STR[value1_]);
                     c = 120 - (w / 2);
                     d = 185;
-                    this.Draw_charaBackRect(g, (c - 5), (d - 24), 16, 16);
+                    Draw_charaBackRect(g, (c - 5), (d - 24), 16, 16);
                     g.DrawImage(this.apdat_.resCom_.img[126], (c - 5), (d - 24), 0, 0, 16, 16);
                     c = 120 + (w / 2);
                     d = 164;

@@ -304,7 +304,7 @@ namespace form
                             text = MyFormBase.LT("ｱｸｾｻﾘｰ");
                         }
                         g.SetColor(SC_WINDOW_BLACK);
-                        g.DrawString(MyFormBase.LT("", text), 120f, (float)y, 2);
+                        g.DrawString(MyFormBase.LT("<0>を売っています", text), 120f, (float)y, 2);
                     }
                     else if (kind == 2)
                     {

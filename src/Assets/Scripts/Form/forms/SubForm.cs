@@ -1,11 +1,5 @@
 using game;
-using dungeon;
-using quest;
 using data;
-using jp.ne.paw.mml;
-using ui;
-using font;
-using key;
 using bririlin.unity;
 using bririlin.unity.ui;
 using bririlin.unity.util;

@@ -2,14 +2,10 @@ using System;
 using java.lang;
 using java.util;
 using main;
-using app;
-using debug;
 using data;
 using game;
-using graphic;
 using bririlin.common;
 using bririlin.common.cfg;
-using bririlin.unity.anime;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 namespace form

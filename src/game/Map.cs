@@ -1,0 +1,217 @@
+using System;
+using java.io;
+using java.util;
+using bririlin.unity.util;
+using bririlin.unity.m3d4.util3d;
+using main;
+
+namespace game
+{
+	/// <summary>
+	/// マップ: マス(1マス = 100)の並び、街の範囲、冒険者の出入り口、戦闘用の位置評価
+	/// アドレス x は画面の右下へ、y は左下へ進む (クォータービュー、1マスは幅60高さ30)
+	/// </summary>
+	public class Map
+	{
+		public const int MAPCHIP_WNUM = 24;
+		public const int MAPCHIP_HNUM = 32;
+		// 半マス単位 (戦闘の移動)
+		public const int MAPCHIP_WNUM2 = MAPCHIP_WNUM * 2;
+		public const int MAPCHIP_HNUM2 = MAPCHIP_HNUM * 2;
+		// 入口・門のマスで歩ける帯の幅 (%)
+		public const int MAPCHIP_TENANT_ON_HABA = 40;
+		// 1 でモンスター発生域を表示する (試験用)
+		public const int DISP_ENEMYAREA = 0;
+
+		// 街の広さ (UserData.townAddressIndex) ごとの範囲 {{左x, 下y}, {右x, 上y}}。外周は柵で、下の辺に門がある
+		public static readonly int[][][] TOWN_ADDRESS = {
+			new int[][] { new int[] { 7, 13 }, new int[] { 16, 4 } },
+			new int[][] { new int[] { 5, 16 }, new int[] { 18, 4 } },
+			new int[][] { new int[] { 3, 19 }, new int[] { 20, 4 } },
+		};
+		// クエストやモンスターが出る街の外の範囲 {{左x, 下y}, {右x, 上y}}
+		public static readonly int[][][] MONSTERAPPEAR_ADDRESS = {
+			new int[][] { new int[] { 1, 30 }, new int[] { 22, 22 } },
+		};
+		// 街の門 {左の門のx, y, 扉の番号}。y は TOWN_ADDRESS の下の辺
+		public static Vector doorPosList = new Vector();
+		// 各マスの絵の基準 (左下) のスクリーン座標 [y][x]{x, y}。マスの中心は (+30, -15)
+		public static int[][][] MAPCHIP_SPOS;
+
+		static Map()
+		{
+			doorPosList.AddElement(new int[] { 11, TOWN_ADDRESS[0][0][1], 0 });
+			MAPCHIP_SPOS = JTool.MakeArray<int[][][]>(new int[] { MAPCHIP_HNUM, MAPCHIP_WNUM, 2 });
+			Vector3D v = new Vector3D();
+			for (int y = 0; y < MAPCHIP_HNUM; y++) {
+				for (int x = 0; x < MAPCHIP_WNUM; x++) {
+					GetGlobalPosFromAddress(x, y, v);
+					Camera.ConvertGlobalToScreen(v, MAPCHIP_SPOS[y][x]);
+					MAPCHIP_SPOS[y][x][0] -= 30;
+					MAPCHIP_SPOS[y][x][1] += 15;
+				}
+			}
+		}
+
+		// 冒険者が現れて帰っていくマス (街の入口)
+		public int[][] appearPoint_ = { new int[] { 11, 2 }, new int[] { 12, 2 } };
+		// 半マスごとの位置評価 (0-100、高いほど立ちやすい) [y][x]: 冒険者用、モンスター用
+		public int[][] mapEva_ = JTool.MakeArray<int[][]>(new int[] { MAPCHIP_HNUM2, MAPCHIP_WNUM2 });
+		public int[][] mapEva_enemy = JTool.MakeArray<int[][]>(new int[] { MAPCHIP_HNUM2, MAPCHIP_WNUM2 });
+
+		public static bool IsInMap(int x, int y)
+		{
+			return x >= 0 && x < MAPCHIP_WNUM && y >= 0 && y < MAPCHIP_HNUM;
+		}
+
+		public bool InMap(int[] address)
+		{
+			return IsInMap(address[0], address[1]);
+		}
+
+		// 街の中 (柵の内側)
+		public static bool IsInTown(int x, int y)
+		{
+			int[][] t = TOWN_ADDRESS[UserData.townAddressIndex];
+			return x > t[0][0] && x < t[1][0] && y > t[1][1] && y < t[0][1];
+		}
+
+		// 街の柵の上か内側
+		public static bool IsInTownFence(int x, int y)
+		{
+			int[][] t = TOWN_ADDRESS[UserData.townAddressIndex];
+			return x >= t[0][0] && x <= t[1][0] && y >= t[1][1] && y <= t[0][1];
+		}
+
+		// マスの中心の座標
+		public static void GetGlobalPosFromAddress(int x, int y, Vector3D pos)
+		{
+			pos.Set(x * 100 + 50, 0, y * 100 + 50);
+		}
+
+		public static void GetGlobalPosFromAddress(int[] address, Vector3D pos)
+		{
+			GetGlobalPosFromAddress(address[0], address[1], pos);
+		}
+
+		// 半マスの中心の座標
+		public static void GetGlobalPosFromAddress2(int x, int y, Vector3D pos)
+		{
+			pos.Set(x * 50 + 25, 0, y * 50 + 25);
+		}
+
+		// 位置評価を作り直す: 歩けるマスは 100、モンスターは街の柵の内側に入らない
+		public void Update_mapEva()
+		{
+			Mapchip[][] mc = AppData.GetInstance().mapchip_;
+			if (mc == null) {
+				return;
+			}
+			for (int y = 0; y < MAPCHIP_HNUM2; y++) {
+				for (int x = 0; x < MAPCHIP_WNUM2; x++) {
+					int r = mc[y / 2][x / 2].routeState_;
+					int eva = (r == Mapchip.ROUTESTATE_ROAD || r == Mapchip.ROUTESTATE_PLAIN || r == Mapchip.ROUTESTATE_PASS) ? 100 : 0;
+					mapEva_[y][x] = eva;
+					mapEva_enemy[y][x] = IsInTownFence(x / 2, y / 2) ? 0 : eva;
+				}
+			}
+		}
+
+		// 施設のないマスの絵を地形 (道・草地・海) に合わせる
+		public void UpdateMapchipId()
+		{
+			AppData apdat = AppData.GetInstance();
+			for (int y = 0; y < MAPCHIP_HNUM; y++) {
+				for (int x = 0; x < MAPCHIP_WNUM; x++) {
+					Mapchip m = apdat.mapchip_[y][x];
+					if (m.GetTenant() == null) {
+						m.mapchipDataId_ = apdat.tenantData_[m.tenantDataId_].mapchipDataId_;
+					}
+				}
+			}
+		}
+
+		// 道のつながり: 上下左右 (y-1, x+1, y+1, x-1) に通れるマスがあれば 1, 2, 4, 8
+		public void Update_roadCompretion()
+		{
+			Mapchip[][] mc = AppData.GetInstance().mapchip_;
+			for (int y = 0; y < MAPCHIP_HNUM; y++) {
+				for (int x = 0; x < MAPCHIP_WNUM; x++) {
+					Mapchip m = mc[y][x];
+					m.mapchipRoadCompretion_ = 0;
+					if (m.state_ != Mapchip.STATE_ROAD) {
+						continue;
+					}
+					for (int i = 0; i < 4; i++) {
+						int ax = x + (i == 1 ? 1 : i == 3 ? -1 : 0);
+						int ay = y + (i == 0 ? -1 : i == 2 ? 1 : 0);
+						if (IsInMap(ax, ay) && (mc[ay][ax].routeState_ == Mapchip.ROUTESTATE_ROAD || mc[ay][ax].routeState_ == Mapchip.ROUTESTATE_PASS)) {
+							m.mapchipRoadCompretion_ |= 1 << i;
+						}
+					}
+				}
+			}
+		}
+
+		// 街を一回り広げる (柵・門・入口を建て直す)
+		public void SetNestTownExtend()
+		{
+			throw new NotImplementedException("SetNestTownExtend");
+		}
+
+		// セーブ: 施設 (数; x, y, 施設データID, 反転) と道 (数; x, y, 施設データID)
+		public void Serialize(OutputStream os)
+		{
+			AppData apdat = AppData.GetInstance();
+			Vector list = UserData.GetInstance().tenantList_;
+			StreamUtil.WriteInt(os, list.Size());
+			for (int i = 0; i < list.Size(); i++) {
+				Tenant t = (Tenant)list.ElementAt(i);
+				StreamUtil.WriteShort(os, (short)t.baseAddress_[0]);
+				StreamUtil.WriteShort(os, (short)t.baseAddress_[1]);
+				StreamUtil.WriteShort(os, (short)t.tenantDataId_);
+				StreamUtil.WriteShort(os, (short)t.inversion_);
+			}
+			Vector roads = new Vector();
+			for (int y = 0; y < MAPCHIP_HNUM; y++) {
+				for (int x = 0; x < MAPCHIP_WNUM; x++) {
+					if (apdat.mapchip_[y][x].state_ == Mapchip.STATE_ROAD) {
+						roads.AddElement(apdat.mapchip_[y][x]);
+					}
+				}
+			}
+			StreamUtil.WriteInt(os, roads.Size());
+			for (int i = 0; i < roads.Size(); i++) {
+				Mapchip m = (Mapchip)roads.ElementAt(i);
+				StreamUtil.WriteShort(os, (short)m.address_[0]);
+				StreamUtil.WriteShort(os, (short)m.address_[1]);
+				StreamUtil.WriteShort(os, (short)m.tenantDataId_);
+			}
+		}
+
+		// ロード: 新規ゲームで建った施設を取り壊し、セーブした施設と道を建て直す (施設の状態は AppData が後で読む)
+		public void Deserialize(InputStream stream)
+		{
+			AppData apdat = AppData.GetInstance();
+			Vector list = UserData.GetInstance().tenantList_;
+			for (int i = list.Size() - 1; i >= 0; i--) {
+				data.TenantData.DestructTenant(((Tenant)list.ElementAt(i)).baseAddress_, false);
+			}
+			int num = StreamUtil.ReadInt(stream);
+			for (int i = 0; i < num; i++) {
+				int[] address = { StreamUtil.ReadShort(stream), StreamUtil.ReadShort(stream) };
+				int id = StreamUtil.ReadShort(stream);
+				int inversion = StreamUtil.ReadShort(stream);
+				data.TenantData.Build(address, id, inversion, true, false);
+			}
+			num = StreamUtil.ReadInt(stream);
+			for (int i = 0; i < num; i++) {
+				int x = StreamUtil.ReadShort(stream);
+				int y = StreamUtil.ReadShort(stream);
+				apdat.mapchip_[y][x].BuildRoad(StreamUtil.ReadShort(stream));
+			}
+			UpdateMapchipId();
+			Update_roadCompretion();
+		}
+	}
+}

@@ -1,0 +1,570 @@
+using System;
+using java.lang;
+using java.util;
+using bririlin.common.cfg;
+using bririlin.unity.ui;
+using bririlin.unity.util;
+using bririlin.unity.m3d4.util3d;
+using data;
+using form;
+using main;
+
+namespace game
+{
+	// UserData の残り: 単一インスタンス、街の状態、表、小さな決まり
+	public partial class UserData
+	{
+		static UserData instance_;
+		public static AppData apdat_;
+
+		public static UserData GetInstance()
+		{
+			if (instance_ == null) {
+				instance_ = new UserData();
+			}
+			return instance_;
+		}
+
+		UserData()
+		{
+			instance_ = this;	// AppData の準備中に GetInstance() が呼ばれてもこれを返す
+			apdat_ = AppData.GetInstance();
+			canvas_ = Canvas.GetInstance();
+			formMan_ = FormManager.GetInstance();
+			Init();
+		}
+
+		// 画像の番号 (resCom_)
+		public enum EXTN { number, effect003, effect004 }
+		// CharacterData.baseParam_ の番号
+		public enum PA { level }
+		// mpotParam_ の番号 (魔法の鍋): 知識, 入れた数, 鍋の力 hp..exp, 入れた材料の力 mat_to_hp..mat_to_exp, 作り始めた週, 鍋の大きさ, 前回使った数
+		public enum MGP { mat, create, hp, sp, lv, exp, mat_to_hp, mat_to_sp, mat_to_lv, mat_to_exp, created_at, capacity, recreate }
+
+		public const int HUMAN_MAX = 8;		// 街にいる冒険者 (ふだん)
+		public const int HUMAN_MAX2 = 16;	// 街にいる冒険者 (まとめて来るとき)
+		public const int MONSTER_MAX = 20;
+		public const int EVA_MAX = 1000;
+		public const int QUEST_BOSS = 500;	// このクエストポイントでボス討伐が出る
+		const int QUESTRANK_MAX = 5;
+		const int TOWNPOINT_MAX = 9999999;
+		// 次の冒険者が来るまでのフレーム {最小, 最大}: まとめて来るとき, ふだん
+		public static readonly int[] APPEAR_RATE2 = { 20, 60 };
+		public static readonly int[] APPEAR_RATE3 = { 100, 300 };
+		// お宝ダンジョンになる率 (%) [お宝なしで続いたダンジョンの数]
+		public static readonly int[] QUESTDUNGEON_RARE_RATE = { 0, 5, 10, 20, 30, 50 };
+		// お宝が装備品になる率 (%) {ふつう, 最後のレア枠}
+		public static readonly int[] GETEQUIP_RATE = { 20, 30 };
+
+		// 当たり判定 {x, z, 幅, 奥行き} (世界の座標): 0 キャラ, 1 武器, 2 目的地, 3-6 モンスター (大きさ0-3), 7 施設, 8 矢, 9 魔法
+		public static readonly int[][] COLLISION_DATA = {
+			new int[] { 0, 0, 24, 24 }, new int[] { 0, 0, 40, 40 }, new int[] { 0, 0, 20, 20 },
+			new int[] { 0, 0, 24, 24 }, new int[] { 0, 0, 40, 40 }, new int[] { 0, 0, 60, 60 }, new int[] { 0, 0, 80, 80 },
+			new int[] { 0, 0, 100, 100 }, new int[] { 0, 0, 10, 10 }, new int[] { 0, 0, 40, 40 },
+		};
+		public const int COLLISION_W_ARROW_H = 10;	// 当たった印を相手から攻撃側へずらす距離
+		public const int COLLISION_MONSTER_LL = 40;
+		public static Vector3D[][] COLLISION_GPOS;
+		public static int[][][] COLLISION_SPOS;
+		public static int[][][][] COLLISION_WEAPON_SPOS;
+		static Vector3D work_scp = new Vector3D();
+		int[][] temp_collisionData = { new int[4], new int[4] };
+		int[] temp_cpos = new int[2];
+		public static Vector3D charge_gpos = new Vector3D();
+		public static int[] charge_spos = new int[2];
+
+		// キャラ情報の歩く演出 {向き, x始め, x終わり, フレーム}
+		public static readonly int[][] MOVE_DATA = {
+			new int[] { 0, 80, 160, 40 }, new int[] { 1, 160, 160, 16 }, new int[] { 3, 160, 80, 40 }, new int[] { 2, 80, 80, 16 },
+		};
+		// ボス出現の演出 {0 立つ/1 歩く/2 跳ぶ, -, 向き, x始め, x終わり, フレーム}。4, 8, 12 は着地の煙
+		public static readonly int[][] BOSS_ANIME_DATA = {
+			new int[] { 1, 0, 3, 200, 120, 24 }, new int[] { 0, 0, 3, 120, 120, 10 }, new int[] { 0, 0, 0, 120, 120, 10 },
+			new int[] { 2, 0, 0, 120, 120, 12 }, new int[] { 0, 0, 0, 120, 120, 8 }, new int[] { 1, 0, 1, 120, 160, 12 },
+			new int[] { 0, 0, 1, 160, 160, 8 }, new int[] { 2, 0, 1, 160, 160, 12 }, new int[] { 0, 0, 1, 160, 160, 8 },
+			new int[] { 1, 0, 2, 160, 80, 20 }, new int[] { 0, 0, 2, 80, 80, 8 }, new int[] { 2, 0, 2, 80, 80, 12 },
+			new int[] { 0, 0, 3, 80, 80, 16 }, new int[] { 1, 0, 0, 80, 120, 12 },
+		};
+		// 月末の窓の演出 (フレーム): 全体, モンスターの頁, 収入の頁, 次の季節
+		public static readonly int[] MWANIME_ALL = { 60, 120 };
+		public static readonly int[] MWANIME_MONSTER = { 10, 30, 60 };
+		public static readonly int[] MWANIME_INCOME = { 10, 30, 60 };
+		public static readonly int[] MWANIME_NEXTSEASON = { 10, 40, 80 };
+		// モンスター大量発生の窓 (x は 100 倍)
+		public const int MA_START_LEFT = 3000;
+		public const int MA_START_RIGHT = 21000;
+		public const int MA_AREA_LEN = 6000;
+		public const int MA_WAIT_MAX = 60;
+		public const int MA_VX_MAX = 100;
+		// {x, 目標x, 向き, カウント, 待ち, 範囲左, 範囲右, 状態, 速さ}
+		public int[][] ma_data = JTool.MakeArray<int[][]>(new int[] { 6, 9 });
+
+		// 魔法の鍋
+		public static readonly int[] MPOTP_CAPACITY = { 10, 20, 30, 50 };
+		public static readonly string[] MPOTP_ELEMENTNAME = { "体力", "技", "レベル", "経験値" };
+		public static readonly string[][] MPOT_FUKIDASHIS = {
+			new string[] { "すごい量だ!", "鍋があふれそう!" },
+			new string[] { "いい感じ!", "ぐつぐつ…" },
+			new string[] { "ちょっとだけ…", "まだまだ!" },
+		};
+		public static readonly int[] MPOTINDEX = { 0, 1, 2, 3, 4 };
+		public static string MPOT_FUKIDASHI;
+		public static int[][] mpParam = JTool.MakeArray<int[][]>(new int[] { 3, 5 });	// [0 前, 1 後, 2 差][hp, sp, lv, exp, mat]
+		public int[] mpotOpenUpParam = new int[4];
+
+		// 気持ちの上がり {やる気, ニコニコ}
+		public static readonly int[] MENTALUP_MYHOME = { 3, 5 };
+		public static readonly int[] MENTALUP_JOBCHANGE = { 3, 2 };
+		public static readonly int[] MENTALUP_MEDAL = { 5, 10 };
+		// 贈り物の評価 (0-5) ごとの {やる気, ニコニコ} と言葉
+		static readonly int[][] PRESENT_UPPARAM = {
+			new int[] { 0, 1 }, new int[] { 1, 2 }, new int[] { 1, 3 }, new int[] { 2, 5 }, new int[] { 3, 8 }, new int[] { 4, 12 },
+		};
+		static readonly string[] PRESENT_MSG = { "まあまあかな…", "ありがとう", "うれしい!", "とてもうれしい!", "最高です!!", "一生大事にします!!" };
+		public static readonly string[] JOBCHANGE_FUKIDASHIS = { "がんばるぞ!", "新しい自分!", "よろしく!" };
+		// クエスト参加の見込み (GetQuestJoinCommentIndex 0-6)
+		public static readonly string[] QUESTJOIN_EVA_STR = { "とても無理そうです", "きびしそうです", "五分五分です", "いけそうです", "楽勝です", "余裕です", "ダンジョンは危険です" };
+		public static readonly string[] QUESTJOIN_FUKIDASHI = { "こわい…", "不安だ…", "がんばろう", "いける!", "まかせて!", "楽勝!", "気をつけて" };
+
+		// ポップアップの番号と、番号ごとの表示時間
+		public const int PUPID_TOWNPOPULAR = 12;
+		public const int PUPID_QUEST_MONSTER = 14;
+		public const int PUPID_QUEST_START = 15;
+		public const int PUPID_SHOP_NEW = 17;
+		public const int PUPID_SHOP_TENANT = 18;
+		public const int PUPID_BUILD_RESIDENT = 19;
+		public const int PUPID_GET_MEDAL = 21;
+		public const int PUPID_QUEST_CONTINUE_NOT = 22;
+		public const int PUPID_ADD_SHOP = 23;
+		public const int PUPID_QUEST_MONSTER_START = 24;
+		public const int PUPID_QUEST_CONTINUE = 25;
+		public static readonly int[] PUP_WAIT = {
+			40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40,
+			40, 40, 40, 40, 60, 40, 40, 40, 40, 40, 40, 40, 40, 60, 60, 60,
+		};
+		public const int BANIME_PX_CENTER = 120;
+		public const int BANIME_PX_LEFT = 85;
+		public static readonly int[] IMG_DATA = { 0, 0, 32, 10 };	// ダンジョンバーの右の地 {sx, sy, 幅, 高さ}
+		public const int EVENTFLG_INITBUILD_TENANT = 64;
+
+		public static int townAddressIndex;	// 街の広さ (Map.TOWN_ADDRESS)
+		public static int cntDispBtmBar;
+		public static Vector getAppearChara_vec = new Vector();
+		public static Vector getAppearChara_vec2 = new Vector();
+		public static Character2 dispHuman_, dispMonster_;	// 窓に描くだけのキャラ (Setting で作る)
+		public static int rankup_ok;	// 1 で条件なしに街ランクが上がる (試験用)
+		public static int flg_procDamage, flg_procHumanNockBack, flg_procMonsterNockBack;
+
+		public Canvas canvas_;
+		public FormManager formMan_;
+		public int frame_;
+		public Vector tenantList_;
+		public Quest selectQuest_;
+		public Vector joinQuestList_;	// 選んだクエストに行くキャラ (JInteger キャラデータID)
+		public int nowRank_, questRank_, questPoint_, questNum_, questDungeonCnt_, questActWeekNum_;
+		public int townPoint_, townPopuarPoint_, townPopuarPointStock_, townPopuarMaxRecord_;
+		public bool townPopularBarLock_;
+		public int monsterRank_, medalNum_, dungeon_lastAppear_;
+		public int[] mpotParam_;
+		public int cnt_dungeonBar_, asEventNum_, asEventNumSeason_;
+		public int monthWindowState_, monthWindowStateCnt_, monthCnt_, eventActFlg_;
+		public int[][][] records_;		// [今年, 去年][月]{収入, 支出}
+		public int monthSellTop, appear_rate;
+		public int[][] tpplay_stock;
+		public int downNum_, itemDiscoverNum_, residentWeekCnt_;
+		public Vector addTPPList_;		// 人気の上下の印 {値, 種類, フレーム}
+		public int[][][] tpClear_;		// [街ランク][条件]{年, 月}
+		public int[] monthDispData_, monthDispDataHigh_;	// 月末の窓 {倒したモンスター, 街ポイント収入} と最高記録
+		public bool[] monthDispDataHighFlg_;
+		public Vector monthDieDatas;	// この月に倒したモンスター (JInteger モンスターデータID)
+		public int[] monthDieDatasDisp;	// 月末の窓に出すモンスター (-1 なし)
+		public int loadData_selectQuest_;
+		public int[] loadData_joinQuestList_;
+		public bool isExistInn_, isDispBtmBar;
+		public Vector effBtmBar;
+		public Vector questList = new Vector(), manyMonsterQuestList = new Vector();
+		public Vector itemList = new Vector(), itemListRare = new Vector(), equipList = new Vector(), equipListRare = new Vector();
+		// 下のバーの知らせ {0 来た/1 帰ってきた, キャラデータID, 残りフレーム}
+		public Vector btmBarMsgList_;
+		const int BTMBARMSG_TIME = 60;
+		// ダンジョンバーの溜め攻撃の光 {キャラUID, 残りフレーム}
+		public Vector dungeonBarEff_;
+		const int DUNGEONBAR_EFF_TIME = 10;
+		const int ADDTPP_TIME = 40;
+		// メニューの NEW の印: アイテム, クエスト, 装備 [1 武器, 4 防具, 5 装飾品], 建てられる施設
+		public bool isExistNewItem_, isExistNewQuest_, isExistBuildNew_;
+		public bool[] isExistNewEquip_ = new bool[6];
+
+		// 新しい街の状態
+		public void Init()
+		{
+			frame_ = 0;
+			tenantList_ = new Vector();
+			selectQuest_ = null;
+			joinQuestList_ = new Vector();
+			nowRank_ = 0;
+			questRank_ = 0;
+			questPoint_ = 0;
+			questNum_ = 0;
+			questDungeonCnt_ = 0;
+			questActWeekNum_ = 0;
+			townPoint_ = 0;
+			townPopuarPoint_ = 0;
+			townPopuarPointStock_ = 0;
+			townPopuarMaxRecord_ = 0;
+			townPopularBarLock_ = false;
+			monsterRank_ = 0;
+			medalNum_ = 0;
+			dungeon_lastAppear_ = 0;
+			mpotParam_ = new int[13];
+			townAddressIndex = 0;
+			cnt_dungeonBar_ = 0;
+			asEventNum_ = 0;
+			asEventNumSeason_ = 1;
+			monthWindowState_ = 0;
+			monthWindowStateCnt_ = 0;
+			monthCnt_ = 0;
+			eventActFlg_ = 0;
+			records_ = JTool.MakeArray<int[][][]>(new int[] { 2, 12, 2 });
+			monthSellTop = 0;
+			appear_rate = 0;
+			tpplay_stock = JTool.MakeArray<int[][]>(new int[] { 4, 2 });
+			downNum_ = 0;
+			itemDiscoverNum_ = 0;
+			residentWeekCnt_ = 0;
+			addTPPList_ = new Vector();
+			tpClear_ = JTool.MakeArray<int[][][]>(new int[] { 5, 4, 2 });
+			monthDispData_ = new int[2];
+			monthDispDataHigh_ = new int[2];
+			monthDispDataHighFlg_ = new bool[2];
+			monthDieDatas = new Vector();
+			monthDieDatasDisp = new int[8];
+			loadData_selectQuest_ = -1;
+			loadData_joinQuestList_ = new int[0];
+			isExistInn_ = false;
+			isDispBtmBar = false;
+			cntDispBtmBar = 0;
+			effBtmBar = new Vector();
+			btmBarMsgList_ = new Vector();
+			dungeonBarEff_ = new Vector();
+		}
+
+		// 前のゲームから引き継ぐもの
+		public void ReflectContinueGameData()
+		{
+			throw new NotImplementedException("ReflectContinueGameData");
+		}
+
+		// 下のバーの y: 0 描く範囲 (ここから PUPID_TOWNPOPULAR 上が上端), 1 窓 (出始めは下からせり上がる)
+		public int GetOyBtmBar(int part)
+		{
+			int oy = GameForm.VIEW_Y + GameForm.VIEW_H - 22;
+			if (part == 0) {
+				return oy + PUPID_TOWNPOPULAR;
+			}
+			return oy + AppData.ClampMin(22 - cntDispBtmBar * 4, 0);
+		}
+
+		public void Regist_btmBarMsg(int type, int charaId)
+		{
+			btmBarMsgList_.AddElement(new int[] { type, charaId, BTMBARMSG_TIME });
+		}
+
+		public void Update_btmBarMsg()
+		{
+			if (btmBarMsgList_.Size() > 0) {
+				int[] m = (int[])btmBarMsgList_.ElementAt(0);
+				if (--m[2] <= 0) {
+					btmBarMsgList_.RemoveElementAt(0);
+				}
+			}
+		}
+
+		public void DungeonBar_update()
+		{
+			if (IsSelectQuest()) {
+				cnt_dungeonBar_++;
+			}
+			for (int i = dungeonBarEff_.Size() - 1; i >= 0; i--) {
+				if (--((int[])dungeonBarEff_.ElementAt(i))[1] <= 0) {
+					dungeonBarEff_.RemoveElementAt(i);
+				}
+			}
+		}
+
+		public void SetDungeonBarChargeEff(Character2 chara)
+		{
+			dungeonBarEff_.AddElement(new int[] { chara.uid_, DUNGEONBAR_EFF_TIME });
+		}
+
+		// 貯めた人気を 1 フレームに 1 ずつ人気へ移す (人気バーのロック中は止める)
+		public void Update_addTPP()
+		{
+			if (townPopuarPointStock_ != 0 && !townPopularBarLock_) {
+				int v = AppData.Clamp(townPopuarPointStock_, -1, 1);
+				townPopuarPointStock_ -= v;
+				AddTownPopularPoint(v, false, 0);
+			}
+			for (int i = addTPPList_.Size() - 1; i >= 0; i--) {
+				if (++((int[])addTPPList_.ElementAt(i))[2] >= ADDTPP_TIME) {
+					addTPPList_.RemoveElementAt(i);
+				}
+			}
+		}
+
+		public void StockTownPopularPoint(int value)
+		{
+			townPopuarPointStock_ += value;
+		}
+
+		public void AddTownPopularPoint(int value, bool effect, int kind)
+		{
+			townPopuarPoint_ = AppData.ClampMin(townPopuarPoint_ + value, 0);
+			townPopuarMaxRecord_ = AppData.ClampMin(townPopuarMaxRecord_, townPopuarPoint_);
+			if (effect) {
+				addTPPList_.AddElement(new int[] { value, kind, 0 });
+			}
+			TenantData.UpdateTownPopular();
+		}
+
+		public void AddTownPoint(int value)
+		{
+			townPoint_ = AppData.ClampMax(townPoint_ + value, TOWNPOINT_MAX);
+			AddEffectBtmBar(0, value);
+		}
+
+		public void SubTownPoint(int value)
+		{
+			townPoint_ = AppData.ClampMin(townPoint_ - value, 0);
+			AddEffectBtmBar(0, -value);
+		}
+
+		public bool ChPayTownPoint(int value)
+		{
+			return townPoint_ >= value;
+		}
+
+		public bool ChEventFlg(int flag)
+		{
+			return BitUtil.Check(eventActFlg_, flag);
+		}
+
+		public void OnEventFlg(int flag)
+		{
+			eventActFlg_ = BitUtil.On(eventActFlg_, flag);
+		}
+
+		public void OffEventFlg(int flag)
+		{
+			eventActFlg_ = BitUtil.Off(eventActFlg_, flag);
+		}
+
+		// ボスを倒すとクエストのランクが上がり、クエストポイントは 0 から
+		public void UpQuestRank()
+		{
+			questRank_ = AppData.ClampMax(questRank_ + 1, QUESTRANK_MAX);
+			questPoint_ = 0;
+		}
+
+		// 月末の窓の数値を作り、この月に倒したモンスターの記録を消す
+		public void SetMWData()
+		{
+			monthDispData_[0] = monthDieDatas.Size();
+			monthDispData_[1] = 0;
+			for (int i = 0; i < monthDieDatasDisp.Length; i++) {
+				monthDieDatasDisp[i] = -1;
+			}
+			int n = 0;
+			for (int i = 0; i < monthDieDatas.Size(); i++) {
+				int id = ((JInteger)monthDieDatas.ElementAt(i)).IntValue();
+				monthDispData_[1] += apdat_.monsterData_[id].townPoint_;
+				int j = 0;
+				while (j < n && monthDieDatasDisp[j] != id) {
+					j++;
+				}
+				if (j == n && n < monthDieDatasDisp.Length) {
+					monthDieDatasDisp[n++] = id;
+				}
+			}
+			for (int i = 0; i < monthDispData_.Length; i++) {
+				monthDispDataHighFlg_[i] = monthDispData_[i] > monthDispDataHigh_[i];
+				if (monthDispDataHighFlg_[i]) {
+					monthDispDataHigh_[i] = monthDispData_[i];
+				}
+			}
+			RefreshMonthDieMData();
+		}
+
+		// マイホームの税金 (キャラごとに貯まった分の合計)
+		public int GetMyHomeTax()
+		{
+			int sum = 0;
+			for (int i = 0; i < apdat_.characterData_.Length; i++) {
+				sum += apdat_.characterData_[i].taxMoney_;
+			}
+			return sum;
+		}
+
+		// 気持ちを上げる (medal: メダルを渡す)。演出の画面はまだないので null
+		public static SubForm SetMedalParam(CharacterData cd, int putUp, int niconico)
+		{
+			return SetMedalParam(cd, putUp, niconico, false);
+		}
+
+		public static SubForm SetMedalParam(CharacterData cd, int putUp, int niconico, bool medal)
+		{
+			cd.putUp_ += putUp;
+			cd.niconicoValue_ += niconico;
+			if (medal) {
+				cd.medalNum_++;
+			}
+			return null;
+		}
+
+		// 装備の贈り物の評価 (0-5): 今の装備よりランクが高いほど、好みの種類なら +2
+		public int GetUpParamEva(int equipRank, int presentRank, int presentType, int presentType2)
+		{
+			int eva = AppData.Clamp(2 + presentRank - equipRank, 0, 3);
+			if (presentType == presentType2) {
+				eva += 2;
+			}
+			return AppData.ClampMax(eva, 5);
+		}
+
+		// アイテムの贈り物の評価 (0-5): 職業の好み (0-2) とアイテムのランク
+		public int GetUpParamEva_Item(int itemType, int rank)
+		{
+			return AppData.Clamp(itemType + rank / 2 + 1, 0, 5);
+		}
+
+		public int[] GetUpParamutUpAndNicoNico(int eva)
+		{
+			return PRESENT_UPPARAM[eva];
+		}
+
+		public string GetUpParamMsg(int eva)
+		{
+			return PRESENT_MSG[eva];
+		}
+
+		// 店に見ていない品がある
+		public bool IsExistShopSeeItem()
+		{
+			for (int i = 0; i < apdat_.itemData_.Length; i++) {
+				if (apdat_.itemData_[i].restNum_ > 0 && !apdat_.itemData_[i].isShopSee) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public bool IsExistShopSeeTenant()
+		{
+			for (int i = 0; i < apdat_.tenantData_.Length; i++) {
+				TenantData td = apdat_.tenantData_[i];
+				if (td.state_ != 2 && td.sellTownRank_ != -1 && td.sellTownRank_ <= nowRank_ && !td.isShopSee) {
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public void RefreshNewItem()
+		{
+			isExistNewItem_ = false;
+			for (int i = 0; i < apdat_.itemData_.Length; i++) {
+				isExistNewItem_ |= apdat_.itemData_[i].haveNum_ > 0 && apdat_.itemData_[i].new_;
+			}
+		}
+
+		public void RefreshNewQuest()
+		{
+			isExistNewQuest_ = false;
+			for (int i = 0; i < apdat_.quests_.Size(); i++) {
+				isExistNewQuest_ |= ((Quest)apdat_.quests_.ElementAt(i)).new_;
+			}
+		}
+
+		public void RefreshNewEquipParts(int parts)
+		{
+			bool flg = false;
+			if (parts == 1) {
+				for (int i = 0; i < apdat_.weaponData_.Length; i++) {
+					flg |= apdat_.weaponData_[i].haveNum_ > 0 && apdat_.weaponData_[i].new_;
+				}
+			} else if (parts == 4) {
+				for (int i = 0; i < apdat_.armourData_.Length; i++) {
+					flg |= apdat_.armourData_[i].haveNum_ > 0 && apdat_.armourData_[i].new_;
+				}
+			} else if (parts == 5) {
+				for (int i = 0; i < apdat_.accessoryData_.Length; i++) {
+					flg |= apdat_.accessoryData_[i].haveNum_ > 0 && apdat_.accessoryData_[i].new_;
+				}
+			}
+			isExistNewEquip_[parts] = flg;
+		}
+
+		public void SetIsExistBuildNew()
+		{
+			isExistBuildNew_ = false;
+			for (int i = 0; i < apdat_.tenantData_.Length; i++) {
+				isExistBuildNew_ |= apdat_.tenantData_[i].new_;
+			}
+		}
+
+		public void Collision()
+		{
+			throw new NotImplementedException("Collision");
+		}
+
+		public Tenant Proc_buildDungeon(QuestData questData, int treasureLv, int[] address)
+		{
+			throw new NotImplementedException("Proc_buildDungeon");
+		}
+
+		public void Quit_quest()
+		{
+			throw new NotImplementedException("Quit_quest");
+		}
+
+		public void BuyItem(ItemData itemData, Vector list)
+		{
+			throw new NotImplementedException("BuyItem");
+		}
+
+		public void SellItem(ItemData itemData, Vector list)
+		{
+			throw new NotImplementedException("SellItem");
+		}
+
+		public void PresentItem(ItemData itemData, Vector list)
+		{
+			throw new NotImplementedException("PresentItem");
+		}
+
+		public bool ChTenantStrenBonusWindow(Tenant tenant)
+		{
+			throw new NotImplementedException("ChTenantStrenBonusWindow");
+		}
+
+		public void Draw_mentalUp(Graphics g, int page, int frame, CharacterData charaData)
+		{
+			throw new NotImplementedException("Draw_mentalUp");
+		}
+
+		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame)
+		{
+			Draw_tenantStrength(g, tenantData, frame, false);
+		}
+
+		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame, bool flag)
+		{
+			throw new NotImplementedException("Draw_tenantStrength");
+		}
+
+		public void Draw_tenantStrenBonus(Graphics g, TenantData tenantData, Vector list, int frame, int frame2, int page)
+		{
+			throw new NotImplementedException("Draw_tenantStrenBonus");
+		}
+	}
+}
