@@ -73,6 +73,7 @@ namespace UnityEngine {
 			GameView view = GameView.GetInstance();
 			view.ClearTouchComponent();
 			bool alive = FormManagerBase.current_ == null || FormManagerBase.current_.RunFrame(canvas.BeginPaint());
+			java.lang.JSystem.time_ += 1000 / (FormManagerBase.current_ == null || FormManagerBase.current_.targetFps_ <= 0 ? 20 : FormManagerBase.current_.targetFps_);
 			canvas.SetKeys(0);
 			Canvas.softPushed_ = -1;
 			view.touchValue_ = -1;

@@ -162,6 +162,22 @@ namespace form
 			return value.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture) + unit;
 		}
 
+		// タップされた場所の値: 一覧の行 (0x20000|行) はその行を選んで決定 (OK); 矢印などのキーは FormBase が押す
+		public override void Touch(int value)
+		{
+			if ((value & ~0xFFFF) == 0x20000)
+			{
+				Select(value & 0xFFFF);
+				value = 20;
+			}
+			base.Touch(value);
+		}
+
+		// 行を選ぶ: 選択 (select_) を持つ画面が上書きする
+		public virtual void Select(int row)
+		{
+		}
+
 		// タッチ値: 番号 key の値 v を1つの int にする (AddTouch の値)
 		public static int Tv(int key, int v)
 		{

@@ -1,6 +1,7 @@
 using System;
 using bririlin.unity.ui;
 using bririlin.unity.util;
+using bririlin.unity.surface;
 using java.lang;
 using java.util;
 using data;
@@ -407,17 +408,17 @@ namespace form
 			return -1;
 		}
 
-		// メニューの1フレーム: 上下で選び、決定 (または行のタッチ 0x20000|行) で {項目番号, 行} を返す; 戻るで閉じる
+		// 行のタップ (0x20000|行): その行を選ぶ (続けて決定が押される)
+		public override void Select(int row)
+		{
+			select_ = row;
+		}
+
+		// メニューの1フレーム: 上下で選び、決定 (または行のタップ) で {項目番号, 行} を返す; 戻るで閉じる
 		public int[] FrameMenu()
 		{
 			int[] ids = MENU_IDS[MenuIndex()];
 			int n = ids.Length;
-			int tv = view_.touchValue_;
-			bool touched = tv != -1 && (tv & ~0xFFFF) == 0x20000 && (tv & 0xFFFF) < n;
-			if (touched)
-			{
-				select_ = tv & 0xFFFF;
-			}
 			if (n > 0)
 			{
 				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
@@ -428,7 +429,7 @@ namespace form
 				{
 					select_ = (select_ + 1) % n;
 				}
-				if (touched || canvas_.CheckKeyPulse(CM.KEY_OK))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK))
 				{
 					return new int[] { ids[select_], select_ };
 				}
@@ -479,7 +480,81 @@ namespace form
 			{
 				return;
 			}
-			_draw1_1(g);
+			if (type_ == 0)
+			{
+				// 会話ウインドウ (画面の下): 冒険者が話すときは顔と名前; タップで次へ
+				apdat_.DrawWindow3(g, 9, 136, 222, 80);
+				int y = 146;
+				if (humanCharaType_ == 1)
+				{
+					CharacterData cd = apdat_.characterData_[humanCharaIndex_];
+					Draw_charaBackRect(g, 18, 142, 16, 16);
+					Draw_charaClip2(g, 18, 143, cd.GetJob().GetImgId(cd), 2, 15, 14);
+					g.SetColor(SC_WINDOW_BLUE);
+					g.DrawString(LT(cd.GetName()), 40, 144);
+					y = 164;
+				}
+				Vector lines = SplitText(g, textLay_.GetText(), 200);
+				g.SetColor(SC_WINDOW_BLACK);
+				for (int i = 0; i < lines.Size(); i++)
+				{
+					g.DrawString2((string)lines.ElementAt(i), 20, y + i * 16);
+				}
+				if (textLay_.IsEnd())
+				{
+					Draw_btmCursor(g);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == 1 || type_ == 2 || type_ == 19)
+			{
+				// ダイアログ (画面の中央): 文と横に並んだボタン (行 0x20000|ボタン)
+				Vector lines = SplitText(g, text_, 184);
+				int h = lines.Size() * 16 + 48;
+				int top = 132 - h / 2;
+				apdat_.DrawWindow3(g, 20, top, 200, h);
+				g.SetColor(SC_WINDOW_BLACK);
+				for (int i = 0; i < lines.Size(); i++)
+				{
+					g.DrawString2((string)lines.ElementAt(i), 120, top + 10 + i * 16, 2);
+				}
+				int n = selectButtons_.Length;
+				for (int i = 0; i < n; i++)
+				{
+					Draw_btmMsg_touch(g, selectButtons_[i], 120 + (2 * i - n + 1) * 40, top + h - 26, i == select_, i == select_, i);
+				}
+			}
+			else
+			{
+				_draw1_1(g);
+			}
+		}
+
+		// 文を行に分ける: <br> と、幅 w に入りきらないところで
+		private static Vector SplitText(Graphics g, string text, int w)
+		{
+			Vector lines = new Vector();
+			Font f = g.GetFont(null);
+			string[] parts = StringUtil.Split(text, "<br>");
+			for (int i = 0; i < parts.Length; i++)
+			{
+				string s = parts[i];
+				for (int k = 1; k < s.Length; k++)
+				{
+					if (f.StringWidth(s.Substring(0, k + 1)) > w)
+					{
+						if (k > 1 && "、。！？!?」）…".IndexOf(s[k]) >= 0)
+						{
+							k--;	// 句読点で行を始めない
+						}
+						lines.AddElement(s.Substring(0, k));
+						s = s.Substring(k);
+						k = 0;
+					}
+				}
+				lines.AddElement(s);
+			}
+			return lines;
 		}
 
 		private void _draw1_2(Graphics g)
@@ -532,9 +607,12 @@ namespace form
 				len_ = text_.Length;
 			}
 
+			// 出ている分 (書きかけの <br> などは出さない)
 			public string GetText()
 			{
-				return text_.Substring(0, System.Math.Min(len_, text_.Length));
+				string s = text_.Substring(0, System.Math.Min(len_, text_.Length));
+				int tag = s.LastIndexOf('<');
+				return tag > s.LastIndexOf('>') ? s.Substring(0, tag) : s;
 			}
 		}
 	}

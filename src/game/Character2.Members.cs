@@ -34,6 +34,11 @@ public partial class Character2 {
 	public const int CANNON_TIME = 60;
 	public const int CAMP_TIME = 120;
 	public const int EFF_LVUP_TIME = 48;
+	public const int APPEAR_TIME = 30;              // モンスターの出現演出
+	public const int EXIT_TIME = 30;                // 退場 (state 3) から消えるまで
+	public const int USE_TIME = 60, USE_TIME_LONG = 200;  // 施設の中にいる時間 (酒場・宿屋は長い)
+	public const int OUTWALK_TIME = 900;            // 町の外をさまよう時間
+	public const int BATTLEEND_TIME = 30;           // 戦闘終了・戦えないときの間
 	public const int SEB_H_WALK_ASPEED = 4;         // 歩き1コマのフレーム数
 	public static readonly int[] SEB_H_WALK_MONSTER_SPEED = { 4, 5, 6, 7 };  // [大きさ]
 
@@ -236,18 +241,128 @@ public partial class Character2 {
 		}
 	}
 
-	/// <summary>毎フレームの思考。true で消える</summary>
+	/// <summary>毎フレームの思考 (スクリプトと状態ごとの行動)。true で消える (町を出た)</summary>
 	public bool Control() {
-		throw new NotImplementedException("Character2.Control");
+		stateCnt_++;
+		old_pos.Set(pos_);
+		if (Script())
+			return true;
+		if (objType_ == 1) {
+			if (state_ == 8 && stateCnt_ >= APPEAR_TIME) {	// 出現し終わった: その場で構える
+				ChangeState(IDLE);
+				actType_ = 0;
+			} else if (state_ == IDLE) {
+				cntOutWalk_++;
+				if (Proc_monsterAct()) {	// 時間切れで引き上げる
+					ChangeState(3);
+				} else if (state_ == IDLE && script_.Size() == 0) {
+					AddCommandOutWalkMonster();
+				}
+			} else if (state_ == 1) {
+				Proc_battle();
+			} else if (state_ == 10 && stateCnt_ >= BATTLEEND_TIME) {
+				ChangeState(IDLE);
+			}
+			return false;
+		}
+		if (state_ == IDLE) {	// 道順に沿って歩く
+			return Proc_moveRoute();
+		} else if (state_ == 5) {	// 町の外 (歩くのはスクリプト)
+			cntOutWalk_++;
+			if (ChBattlePrepareStart())
+				ChangeState(18);
+		} else if (state_ == 18) {	// 戦闘準備: 戦えなければ少しして歩き直す
+			if (ChBattleStart()) {
+				ChangeState(1);
+			} else if (stateCnt_ >= BATTLEEND_TIME) {
+				EndBattle();
+			}
+		} else if (state_ == 1) {
+			Proc_battle();
+		} else if (state_ == 10 && stateCnt_ >= BATTLEEND_TIME) {	// 戦闘終了
+			EndBattle();
+		} else if (state_ == 2 && stateCnt_ >= DOWN_TIME) {	// ダウンから起きて帰る
+			SetHp(AppData.ClampMin(GetHp(), GetHpMax() / 4));
+			GoHome();
+		}
+		return false;
 	}
 
-	/// <summary>毎フレームの更新。true で消える</summary>
+	/** 戦闘中: 一番近い敵を狙う (いなければ戦闘終了)。突撃・魔法の最中は次を決めない */
+	void Proc_battle() {
+		nearEnemy_ = GetNearEnemy2();
+		if (nearEnemy_ == null) {
+			ChangeState(10);
+			return;
+		}
+		nearEnemyDis_ = nearEnemy_.temp_dis;
+		if (!IsCharging())
+			Proc_battleAct();
+	}
+
+	/** 戦闘のあと: 弱っているか帰る途中なら帰る、ほかは町の外を歩き直す */
+	void EndBattle() {
+		maa_ = null;
+		maaGroup_ = null;
+		flag_ = BitUtil.Off(flag_, FLG_BATTLEINGROUP);
+		if (GetHp() * 3 < GetHpMax() || BitUtil.Check(flag_, FLG_GOHOME)) {
+			GoHome();
+			return;
+		}
+		ClearScript();
+		ResetRouteData();
+		ChangeState(5);
+		AddCommandOutWalk(0);
+	}
+
+	/// <summary>毎フレームの更新 (位置・向き・アニメ・エフェクト)。true で消える (退場し終わった)</summary>
 	public bool Update() {
-		throw new NotImplementedException("Character2.Update");
+		UpdateEffect();
+		UpdateEffDamage();
+		Update_powerBar();
+		if (objType_ == 0)
+			Proc_spOnMapchip2();
+		Camera.ConvertGlobalToAddress(pos_, address_);
+		Camera.ConvertGlobalToAddress2(pos_, address2_);
+		old_screen_pos_[0] = screen_pos_[0];
+		old_screen_pos_[1] = screen_pos_[1];
+		Camera.ConvertGlobalToScreen(pos_, screen_pos_);
+		Camera.ConvertScreenToCamera(screen_pos_, camera_pos);
+		shadowPos_.Set(pos_.x_, 0, pos_.z_);
+		isInTown_ = Map.IsInTown(address_[0], address_[1]);
+		if (screen_pos_[0] != old_screen_pos_[0] || screen_pos_[1] != old_screen_pos_[1])
+			direct_ = GetDirect(old_screen_pos_, screen_pos_);
+		if (BitUtil.Check(flag_, FLG_ANIME))
+			sebCnt_++;
+		animeIndex_ = objType_ == 0 ? GetAnimeIndex(seb_, sebCnt_) : sebCnt_ / SEB_H_WALK_MONSTER_SPEED[objSize_] % 3;
+		return state_ == 3 && stateCnt_ >= EXIT_TIME;
 	}
 
+	/// <summary>体・武器・HPバー・エフェクトを描く (施設の中では体を描かない)</summary>
 	public void Draw(Graphics g, int index) {
-		throw new NotImplementedException("Character2.Draw");
+		Camera.ConvertGlobalToCamera(pos_, camera_pos);
+		int x = camera_pos[0], y = camera_pos[1];
+		if (BitUtil.Check(flag_, 32) || BitUtil.Check(flag_, FLG_DISPOFF)) {
+			DrawEffect(g, x, y);	// 施設の中: 代金などのエフェクトだけ
+			return;
+		}
+		if (!GameUtil.ChRectHitRect(x - 30, y - 60, 60, 70, form.GameForm.VIEW_X, form.GameForm.VIEW_Y, form.GameForm.VIEW_W, form.GameForm.VIEW_H, false))
+			return;
+		if (objType_ == 0) {
+			int transFrom = SetDrawParam(bodyImg_, seb_, animeIndex_, sebCnt_);
+			Draw_weapon(g, x, y, direct_, seb_, weaponId_, animeIndex_, GetWeaponAnimeIndex(seb_), false);
+			Draw_human(g, x, y, transFrom, true);
+		} else {
+			Draw_monster(g, x, y, SetDrawParam(bodyImg_, seb_ * 3, animeIndex_, sebCnt_), true);
+		}
+		if (objType_ == 1 || state_ == 1 || powerBar_[4] == 1)
+			Draw_powerBar(g, x, y);
+		DrawEffDamage(g, x, y - 20, objType_);
+		DrawEffect(g, x, y);
+		if (bririlin.common.cfg.Config.DEBUG_CMD) {
+			Draw_stateInfo(g, x, y);
+			Draw_actInfo(g, x, y - 16);
+		}
 	}
 
 	public void ChangeState(int state) {
@@ -313,44 +428,174 @@ public partial class Character2 {
 		return objType_ == 1 && (seb_ == 3 || seb_ == 6);
 	}
 
+	/** 戦闘を始めるか (人は町の外で、体力が 1/3 以上、荷物なし: 理由は notBattleStartReason)。相手の出現域 (MAA) で戦う */
 	public bool ChBattleStart() {
-		throw new NotImplementedException("Character2.ChBattleStart");
+		notBattleStartReason = objType_ == 1 ? 0 : isInTown_ ? 1 : GetHp() * 3 < GetHpMax() ? 2 : IsHaveObject() ? 3 : 0;
+		Character2 enemy = notBattleStartReason == 0 ? GetNearBattleEnemy() : null;
+		if (enemy == null)
+			return false;
+		if (objType_ == 0)
+			SetMAA(enemy.maa_);
+		flag_ = BitUtil.Off(flag_, FLG_BATTLEINGROUP);	// 組は Proc_battleAct が作り直す
+		maaGroup_ = null;
+		ClearScript();
+		ResetRouteData();
+		return true;
 	}
 
+	/** 戦える敵が近くにいるか (人は町の外で、帰る途中でないとき) */
 	public bool ChBattlePrepareStart() {
-		throw new NotImplementedException("Character2.ChBattlePrepareStart");
+		if (objType_ == 0 && (isInTown_ || BitUtil.Check(flag_, FLG_GOHOME)))
+			return false;
+		return GetNearBattleEnemy() != null;
 	}
 
+	/** 周り2マスの町の外にいる戦える敵: 人からは出現域 (MAA) のあるモンスター、モンスターからは同じ出現域で戦う人 */
+	Character2 GetNearBattleEnemy() {
+		Vector enemies = objType_ == 0 ? apdat_.monsters_ : apdat_.humans_;
+		for (int i = 0; i < enemies.Size(); i++) {
+			Character2 c = (Character2)enemies.ElementAt(i);
+			if (!c.isInTown_ && c.maa_ != null && (objType_ == 0 || c.maa_ == maa_) && IsBattleChara(c) && GetAddressDis(address_, c.address_) <= 2)
+				return c;
+		}
+		return null;
+	}
+
+	/** 着いた施設を覚える。店なら買う品を決める (並んでいる state_ 1 の品から) */
 	public void Arrive(Tenant tenant, data.TenantData tdat) {
-		throw new NotImplementedException("Character2.Arrive");
+		lastUseTenantUID_ = tenant.uid_;
+		cntUseTenant_++;
+		ChangeSeb(0);
+		if (tdat.role_ != 1)
+			return;
+		if (tdat.distinctionIndex_ == 1) {
+			for (int i = 0; i < apdat_.weaponData_.Length; i++) {
+				data.WeaponData wd = apdat_.weaponData_[i];
+				if (wd.state_ == 1 && wd.chargeType_ == GetWeaponData().chargeType_ && wd.eq_param_[1] > apdat_.weaponData_[weaponIdNext_].eq_param_[1])
+					weaponIdNext_ = i;
+			}
+		} else if (tdat.distinctionIndex_ == 4) {
+			for (int i = 0; i < apdat_.armourData_.Length; i++) {
+				if (apdat_.armourData_[i].state_ == 1 && (armourIdNext_ == -1 || apdat_.armourData_[i].eq_param_[2] > apdat_.armourData_[armourIdNext_].eq_param_[2]))
+					armourIdNext_ = i;
+			}
+		} else if (tdat.distinctionIndex_ == 5) {
+			for (int i = 0; i < apdat_.accessoryData_.Length; i++) {
+				if (apdat_.accessoryData_[i].state_ == 1 && accessoryIdNext_ == -1)
+					accessoryIdNext_ = i;
+			}
+		}
 	}
 
+	/** 施設に着いたあとの行動を積む。true で消える */
 	public bool ActAfterArrive(data.TenantData tdat) {
-		throw new NotImplementedException("Character2.ActAfterArrive");
+		if (tdat.role_ == 3) {	// 家・街の入口: 町を出る
+			if (ArriveEntrance(address_)) {
+				Map.GetGlobalPosFromAddress(address_, temp_gpos);
+				AddCommandMoveGoalPos((int)temp_gpos.x_, (int)temp_gpos.z_ - 50);
+			}
+			AddCommandReturnTown();
+			return false;
+		}
+		if (tdat.role_ == 4) {	// 門: 町の外へ
+			cntUsePlace_[1]++;
+			cntOutWalk_ = 0;
+			AddCommandGoTenant(6);
+			return false;
+		}
+		if (tdat.role_ == 1) {
+			cntUsePlace_[0]++;
+		} else if (tdat.role_ == 2) {
+			cntUsePlace_[2]++;
+		} else if (tdat.role_ == 6 || tdat.role_ == 7) {
+			cntUsePlace_[3]++;
+		}
+		// 施設の中に入る (描かない)。代金は街の収入
+		Tenant t = apdat_.mapchip_[useTenant_[1]][useTenant_[0]].GetTenant();
+		int price = tdat.GetTenantParamAndBonus(0, t);
+		if (price > 0) {
+			apdat_.AddMoney(price, 0);
+			t.RecordAddMoney(price);
+			AddEffectMoneyUp(screen_pos_[0], screen_pos_[1] - 30, price, 0);
+		}
+		flag_ = BitUtil.On(flag_, 33);
+		ChangeState(4);
+		AddCommandTenantUse();
+		if (tdat.role_ != 5) {	// ダンジョンは Tenant.Update が外に出す
+			AddCommandWait(tdat.role_ == 2 || tdat.role_ == 9 ? USE_TIME_LONG : USE_TIME);
+			AddCommandFinishTenantUse();
+		}
+		return false;
 	}
 
+	/** モンスターが施設に着いた: 少し居座って町中をうろつき続ける。true で消える */
 	public bool ActAfterArriveMonster(data.TenantData tdat) {
-		throw new NotImplementedException("Character2.ActAfterArriveMonster");
+		AddCommandWait(USE_TIME);
+		ChangeState(17);
+		AddCommandGoTenant(7);
+		return false;
 	}
 
+	/** 行き先を決めて道順を作る (goMode 0 街の施設, 5 帰る, 6 町の外, 7 町中)。false で行き先なし */
 	public bool SetGoTenant(int goMode) {
-		throw new NotImplementedException("Character2.SetGoTenant");
+		if (!Map.IsInMap(address_[0], address_[1]))
+			return false;
+		Mapchip start = apdat_.mapchip_[address_[1]][address_[0]];
+		RouteSearch rs = RouteSearch.GetInstance();
+		Mapchip goal = DecideNextPoint(rs.RouteSearchMain(this, start, goMode, int.MaxValue), goMode);
+		if (goal == null || goal == start || !rs.SetRouteData(this, start, goal)) {
+			ResetRouteData();
+			return false;
+		}
+		SetRouteEndCompact(0);
+		SetCharaUseTenantData(goal);
+		return true;
 	}
 
+	/** 町の外をさまよう: 隣の空いた草地へ歩いてひと休み。時間が来たら帰る */
 	public void SetOutWalk(int walkMode) {
-		throw new NotImplementedException("Character2.SetOutWalk");
+		ChangeState(5);
+		if (cntOutWalk_ >= OUTWALK_TIME) {
+			GoHome();
+			return;
+		}
+		int[] d = GameUtil.DIRECT[GameUtil.Random(GameUtil.DIRECT.Length)];
+		int x = address_[0] + d[0], y = address_[1] + d[1];
+		if (Map.IsInMap(x, y) && !Map.IsInTownFence(x, y) && apdat_.mapchip_[y][x].state_ == Mapchip.STATE_PLAIN && !IsHumanAt(x, y))
+			AddCommandMoveGoalPos(x * 100 + 20 + GameUtil.Random(60), y * 100 + 20 + GameUtil.Random(60));
+		AddCommandWait(30 + GameUtil.Random(60));
+		AddCommandOutWalk(walkMode);
 	}
 
+	/** 町の外の行き先 (大砲・草地) へ向かう。なければ帰る */
 	public void SetOutWalk_toPlace() {
-		throw new NotImplementedException("Character2.SetOutWalk_toPlace");
+		if (!SetGoTenant(6))
+			GoHome();
 	}
 
+	/** モンスターが出現域 (MAA) の中をうろつく */
 	public void SetOutWalkMonster() {
-		throw new NotImplementedException("Character2.SetOutWalkMonster");
+		int[] c = maa_ != null ? maa_.address_ : address_;
+		int x = c[0] - 1 + GameUtil.Random(3), y = c[1] - 1 + GameUtil.Random(3);
+		if (Map.IsInMap(x, y) && !Map.IsInTownFence(x, y))
+			AddCommandMoveGoalPos(x * 100 + 20 + GameUtil.Random(60), y * 100 + 20 + GameUtil.Random(60));
+		AddCommandWait(30 + GameUtil.Random(90));
 	}
 
+	/** ボスの群れ: ボスの周りを走り回る */
 	public void SetMoveBossAround() {
-		throw new NotImplementedException("Character2.SetMoveBossAround");
+		Vector3D p = monsterBoss_ != null ? monsterBoss_.pos_ : pos_;
+		AddCommandMoveGoalPos((int)p.x_ - 80 + GameUtil.Random(160), (int)p.z_ - 80 + GameUtil.Random(160));
+		AddCommandMonsterBossAround();
+	}
+
+	bool IsHumanAt(int x, int y) {
+		for (int i = 0; i < apdat_.humans_.Size(); i++) {
+			Character2 c = (Character2)apdat_.humans_.ElementAt(i);
+			if (c != this && c.address_[0] == x && c.address_[1] == y)
+				return true;
+		}
+		return false;
 	}
 
 	/** 描くコマを返す。人: 向き・seb・コマ、モンスター: seb(呼び元で*3)+コマ */

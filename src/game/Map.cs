@@ -4,6 +4,7 @@ using java.util;
 using bririlin.unity.util;
 using bririlin.unity.m3d4.util3d;
 using main;
+using data;
 
 namespace game
 {
@@ -151,6 +152,54 @@ namespace game
 					}
 				}
 			}
+		}
+
+		// 新しい街: 一面の草地に街の柵、下の辺の門 (doorPosList)、上の入口 (appearPoint_、冒険者が現れて帰っていく)、
+		// 入口から柵の切れ目を通って門の前までの大通りと、街の真ん中を横切る通り
+		public void NewGame()
+		{
+			AppData apdat = AppData.GetInstance();
+			int[][] t = TOWN_ADDRESS[UserData.townAddressIndex];
+			int[] door = (int[])doorPosList.ElementAt(0);
+			Mapchip[][] mc = new Mapchip[MAPCHIP_HNUM][];
+			apdat.mapchip_ = mc;
+			for (int y = 0; y < MAPCHIP_HNUM; y++) {
+				mc[y] = new Mapchip[MAPCHIP_WNUM];
+				for (int x = 0; x < MAPCHIP_WNUM; x++) {
+					mc[y][x] = new Mapchip(x, y);
+					mc[y][x].BuildRoad(TenantData.tenantData_plain.id_);
+				}
+			}
+			// 柵: 0 横 (上下の辺), 1 縦 (左右の辺), 2 角
+			for (int y = t[1][1]; y <= t[0][1]; y++) {
+				for (int x = t[0][0]; x <= t[1][0]; x++) {
+					bool side = x == t[0][0] || x == t[1][0], end = y == t[0][1] || y == t[1][1];
+					if ((side || end) && !(y == t[1][1] && x == door[0])) {
+						mc[y][x].SetFecnceData(side && end ? 2 : side ? 1 : 0);
+					}
+				}
+			}
+			for (int i = 0; i < appearPoint_.Length; i++) {
+				TenantData.Build(appearPoint_[i], TenantData.tenantData_entranceLeft.id_ + UserData.townAddressIndex * 2 + i, 0, true, false);
+			}
+			for (int i = 0; i < 2; i++) {
+				int[] address = { door[0] + i, t[0][1] };
+				TenantData.Build(address, TenantData.tenantData_gateLeft.id_ + i, 0, false, false);
+				mc[address[1]][address[0]].SetDoorData(door[2] + i);
+			}
+			int road = TenantData.tenantData_road.id_;
+			for (int i = 0; i < appearPoint_.Length; i++) {
+				mc[appearPoint_[i][1] + 1][appearPoint_[i][0]].BuildRoad(road);
+			}
+			for (int y = appearPoint_[0][1] + 1; y < t[0][1]; y++) {
+				mc[y][door[0]].BuildRoad(road);
+			}
+			for (int x = t[0][0] + 1; x < t[1][0]; x++) {
+				mc[(t[0][1] + t[1][1]) / 2][x].BuildRoad(road);
+			}
+			UpdateMapchipId();
+			Update_roadCompretion();
+			Update_mapEva();
 		}
 
 		// 街を一回り広げる (柵・門・入口を建て直す)

@@ -249,10 +249,9 @@ namespace game
 			dungeonBarEff_ = new Vector();
 		}
 
-		// 前のゲームから引き継ぐもの
+		// 前のゲームから引き継ぐもの: システムデータに引き継ぐ記録はない
 		public void ReflectContinueGameData()
 		{
-			throw new NotImplementedException("ReflectContinueGameData");
 		}
 
 		// 下のバーの y: 0 描く範囲 (ここから PUPID_TOWNPOPULAR 上が上端), 1 窓 (出始めは下からせり上がる)
@@ -512,9 +511,76 @@ namespace game
 			}
 		}
 
+		// 重なったキャラを押し離す: モンスター同士、モンスターと冒険者 (倒れた者、ボス、止まっている者は動かさない)
 		public void Collision()
 		{
-			throw new NotImplementedException("Collision");
+			for (int i = 0; i < apdat_.monsters_.Size(); i++) {
+				Character2 m = (Character2)apdat_.monsters_.ElementAt(i);
+				for (int j = i + 1; j < apdat_.monsters_.Size(); j++) {
+					Collision_push(m, (Character2)apdat_.monsters_.ElementAt(j));
+				}
+				for (int j = 0; j < apdat_.humans_.Size(); j++) {
+					Collision_push(m, (Character2)apdat_.humans_.ElementAt(j));
+				}
+			}
+		}
+
+		void Collision_push(Character2 a, Character2 b)
+		{
+			if (!a.IsBattleChara(a) || !b.IsBattleChara(b)) {
+				return;
+			}
+			int[] ca = COLLISION_DATA[a.objType_ == 0 ? 0 : 3 + a.objSize_];
+			int[] cb = COLLISION_DATA[b.objType_ == 0 ? 0 : 3 + b.objSize_];
+			float dx = b.pos_.x_ - a.pos_.x_, dz = b.pos_.z_ - a.pos_.z_;
+			float ox = (ca[2] + cb[2]) / 2 - Math.Abs(dx), oz = (ca[3] + cb[3]) / 2 - Math.Abs(dz);
+			if (ox <= 0 || oz <= 0) {
+				return;
+			}
+			bool fixA = BitUtil.Check(a.flag_, Character2.FLG_BOSS) || BitUtil.Check(a.flag_, Character2.FLG_MOVESTOP);
+			bool fixB = BitUtil.Check(b.flag_, Character2.FLG_BOSS) || BitUtil.Check(b.flag_, Character2.FLG_MOVESTOP);
+			if (fixA && fixB) {
+				return;
+			}
+			float rate = fixA ? 1 : (fixB ? 0 : 0.5f);	// b が動く割合
+			// 重なりの浅い方の軸で押し離す
+			if (ox < oz) {
+				float s = dx < 0 ? -ox : ox;
+				a.pos_.x_ -= s * (1 - rate);
+				b.pos_.x_ += s * rate;
+			} else {
+				float s = dz < 0 ? -oz : oz;
+				a.pos_.z_ -= s * (1 - rate);
+				b.pos_.z_ += s * rate;
+			}
+		}
+
+		// 時計: 1か月 = DAY_SECOND1 秒 (20フレーム/秒) で4週。月末の少し前に月末の窓 (UpdateMonthWindow)
+		public const int MONTH_FRAME = AppData.DAY_SECOND1 * 20;
+
+		public void Update_date()
+		{
+			monthCnt_++;
+			if (monthCnt_ % (MONTH_FRAME / 4) != 0) {
+				return;
+			}
+			int[] date = apdat_.save_.ints;	// [1]年 [2]月 (0-11) [3]週 (0-3)
+			if (monthCnt_ < MONTH_FRAME) {
+				date[3]++;
+				return;
+			}
+			monthCnt_ = 0;
+			int season = apdat_.GetSeason(date[2]);
+			date[3] = 0;
+			date[2] = (date[2] + 1) % 12;
+			if (date[2] == 0) {
+				date[1]++;
+				records_[1] = records_[0];	// 収支は [今年, 去年]
+				records_[0] = JTool.MakeArray<int[][]>(new int[] { 12, 2 });
+			}
+			if (apdat_.GetSeason(date[2]) != season) {
+				asEventNumSeason_ = 1;	// 街イベントは季節に1回
+			}
 		}
 
 		public Tenant Proc_buildDungeon(QuestData questData, int treasureLv, int[] address)

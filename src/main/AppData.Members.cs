@@ -53,6 +53,7 @@ namespace main
 			eventNum_ = new int[eventData_.Length];
 			NewData();
 			udat_ = UserData.GetInstance();
+			udat_.Setting();	// 名前入力の画面も職業などの表を使う
 			frmTitle_ = new TitleForm();
 			frmGame_ = new GameForm();
 		}
@@ -248,7 +249,7 @@ namespace main
 			"82\t-1\t冒険者が街に住みはじめました！",
 			"83\t-1\t街の住人が増えました！",
 			"88\t-1\t建物が完成しました！<br>建物は冒険者が使うと<br>お金をかせぎます。",
-			"89\t-1\t万屋おじさんがやってきました！",
+			"89\t-1\t街に初めての冒険者が<br>やってきました！\t冒険者は街の施設を使って<br>お金を落としてくれます。\t施設を建てて<br>冒険者が集まる街にしましょう！",
 			"91\t-1\t街の外にモンスターが現れました！<br>冒険者が退治してくれます。",
 			"92\t-1\tダンジョンの探索が終わりました！",
 			"97\t-1\t街の人気が上がるようになりました！",
@@ -300,7 +301,7 @@ namespace main
 			"214\t-1\t闘技場ができました！",
 			"215\t-1\t道具は魔法のツボの<br>素材にもなります。",
 			"217\t-1\t巨大なモンスターを倒しました！",
-			"218\t-1\t冒険者がそろってきました！",
+			"218\t-1\t魔法を使える冒険者が<br>やってきました！\t魔法の力で<br>モンスターと戦ってくれます。",
 			"219\t-1\tモンスターが脱皮をはじめた！",
 		};
 
@@ -432,19 +433,22 @@ namespace main
 			currentSaveSlot_ = slot;
 			save_ = new Property(defSaveP_, defSaveI_, defSaveL_, defSaveS_, defSaveB_);
 			save_.strs[0] = name;
-			save_.lngs[0] = 3000;
+			save_.lngs[0] = 3000;	// 最初のお金
+			save_.ints[1] = 0;	// 1年目
+			save_.ints[2] = 0;	// 1月
+			save_.ints[3] = 0;	// 1週
 			eventNum_ = new int[eventData_.Length];
 			delayEvents_ = new Vector();
 			effect_ = new Vector();
 			effectMagicAddList_ = new Vector();
 			popupMessages_ = new Vector();
 			gameObjects_ = new Vector();
-			// 名前入力で決めた主人公の名前と性別は残す
-			CharacterData hero = characterData_[0];
-			NewData();
-			characterData_[0].SetName(hero.GetName());
-			characterData_[0].gender_ = hero.gender_;
-			throw new NotImplementedException("NewGame map building");
+			// 各データの行を新規ゲームの状態に (名前入力で決めた主人公の名前と性別は残る)
+			udat_.NewGame();
+			camera = new Camera();
+			map_ = new Map();
+			map_.NewGame();
+			frmGame_ = new GameForm();
 		}
 
 		public void SaveGame()

@@ -1,4 +1,5 @@
 using bririlin.unity.ui;
+using form;
 
 namespace main
 {
@@ -14,8 +15,11 @@ namespace main
 			jingleFrames_ = frames;
 		}
 
+		// AppData (リソース、データ、フォーム) とフォームマネージャを作り、タイトル画面から始める
 		public override void Start()
 		{
+			AppData apdat = AppData.GetInstance();
+			FormManager.GetInstance().ChangeCurrentForm(apdat.frmTitle_, false);
 		}
 	}
 }

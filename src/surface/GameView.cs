@@ -1,7 +1,6 @@
 // The game's view: the touch regions that draw code registers each frame, and the tap they hand to the form.
 using bririlin.unity.ui;
 using bririlin.unity.surface;
-using bririlin.unity.util;
 using java.util;
 
 namespace surface
@@ -45,10 +44,10 @@ namespace surface
 			AddTouch(g, id, x + r[0], y + r[1], r[2], r[3], value, option);
 		}
 
-		// the whole screen: "tap to go on" is the OK key
+		// the whole screen: "tap to go on" is the OK key (its bit index 20, as AddTouch(5, 20, ..))
 		public static void AddTouch(int id, TouchOption option)
 		{
-			AddTouch(id, CM.KEY_OK, option);
+			AddTouch(id, 20, option);
 		}
 
 		public static void AddTouch(int id, int value, TouchOption option)
@@ -61,7 +60,7 @@ namespace surface
 			touches_.RemoveAllElements();
 		}
 
-		// host: a tap at (x, y) takes the value of the topmost region holding it; a whole-screen region without a value also presses OK
+		// host: a tap at (x, y) takes the value of the topmost region holding it; the frame hands it to the top form (FormBase.Touch)
 		public void Tap(int x, int y)
 		{
 			for (int i = touches_.Size() - 1; i >= 0; i--)
@@ -74,10 +73,6 @@ namespace surface
 				{
 					touchValue_ = r[5];
 					touchOption_ = o;
-					if (r[3] == SCREEN * 2 && r[5] == CM.KEY_OK)
-					{
-						Canvas.GetInstance().SetKeys(CM.KEY_OK);
-					}
 					return;
 				}
 			}

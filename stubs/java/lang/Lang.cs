@@ -28,7 +28,9 @@ namespace java.lang {
 	}
 
 	public static class JSystem {
-		public static long CurrentTimeMillis() { return System.DateTimeOffset.Now.ToUnixTimeMilliseconds(); }
+		/// <summary>The game's clock: the host moves it on by one frame's time each frame, as on a device running at the target fps.</summary>
+		public static long time_ = System.DateTimeOffset.Now.ToUnixTimeMilliseconds();
+		public static long CurrentTimeMillis() { return time_; }
 		public static void Arraycopy(System.Array src, int srcPos, System.Array dest, int destPos, int length) { System.Array.Copy(src, srcPos, dest, destPos, length); }
 	}
 }

@@ -84,12 +84,16 @@ namespace bririlin.unity.form {
 			return true;
 		}
 
-		// host: one frame; false once the last form has gone
+		// host: one frame (the tap, if any, goes to the top form first); false once the last form has gone
 		public bool RunFrame(Graphics g) {
 			if (forms_.Count == 0) {
 				return true;
 			}
 			PreUpdate();
+			int touch = global::surface.GameView.GetInstance().touchValue_;
+			if (touch != -1) {
+				GetTopForm().Touch(touch);
+			}
 			GetTopForm().Update();
 			Updated();
 			g.BeginFrame();
