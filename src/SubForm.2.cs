@@ -1580,7 +1580,7 @@ namespace form
                                 {
                                     if (stData.CheckIfHaveBanWord(name))
                                     {
-                                        Push("使えない言葉が<br>含まれています");
+                                        Push("不可使用禁用词，请重试");
                                     }
                                     else
                                     {
@@ -1606,7 +1606,7 @@ namespace form
                                 {
                                     if (stData.CheckIfHaveBanWord(name))
                                     {
-                                        Push("使えない言葉が<br>含まれています");
+                                        Push("不可使用禁用词，请重试");
                                     }
                                     else
                                     {
@@ -1626,7 +1626,7 @@ namespace form
 					}
 					else if (select_ == 3) {
 						if (stData.CheckIfHaveBanWord(apdat_.frmTitle_.newGameName_) || stData.CheckIfHaveBanWord(charaData.GetName())) {
-							Push("使えない言葉が<br>含まれています");
+							Push("不可使用禁用词，请重试");
 						}
 						else {
 							try {

@@ -44,8 +44,8 @@ namespace ProgramTests {
 		[Fact]
 		public void BannedTownNameIsRefused() {
 			string[] shows = Play(OPEN_NAMING + "text うんこ村\ntap 163 137\nwait 2\nshow\ntap 120 150\nwait 2\nshow").Split("90,34 はじめから\n90,35 はじめから\n");
-			Assert.Contains("使えない言葉が", shows[2]);
-			Assert.DoesNotContain("使えない言葉が", shows[3]);	// OK closes the dialog, and the name was not taken
+			Assert.Contains("不可使用禁用词", shows[2]);
+			Assert.DoesNotContain("不可使用禁用词", shows[3]);	// OK closes the dialog, and the name was not taken
 			Assert.Equal(Row(shows[1], 136), Row(shows[3], 136));
 		}
 
