@@ -7,14 +7,6 @@ using UnityEngine;
 namespace ProgramTests {
 	// The start as a player plays it: title -> naming screen -> the town, through the host.
 	public class StartTests {
-		static string Play(string script) {
-			Environment.SetEnvironmentVariable("PROGRAM_SAVE_DIR", Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid()));
-			dalviren.panel.MainPanel.texts_.Clear();
-			var output = new StringWriter();
-			Host.Run(new StringReader(script + "\nquit\n"), output);
-			return output.ToString();
-		}
-
 		// the value drawn on a naming-screen row (town name y 136, adventurer 157, gender 178), right of its label at x 27
 		static string Row(string show, int y) {
 			return Regex.Match(show, @"^(?!27,)\d+," + y + " (.*)$", RegexOptions.Multiline).Groups[1].Value;
@@ -24,11 +16,11 @@ namespace ProgramTests {
 
 		[Fact]
 		public void NewGameFromTheTitleOpensTheNamedTown() {
-			string title = Play("wait 2\nshow");
+			string title = Game.Play("wait 2\nshow");
 			Assert.Contains("90,146 はじめから", title);
 			Assert.Contains("90,166 つづきから", title);
 
-			string[] shows = Play(OPEN_NAMING + "text はじまりの街\ntap 163 137\ntext ユウキ\ntap 163 158\ntap 210 185\nwait 2\nshow\n"
+			string[] shows = Game.Play(OPEN_NAMING + "text はじまりの街\ntap 163 137\ntext ユウキ\ntap 163 158\ntap 210 185\nwait 2\nshow\n"
 				+ "tap 120 208\nwait 20\nshow").Split("90,34 はじめから\n90,35 はじめから\n");
 			Assert.Equal("はじまりの街", Row(shows[2], 136));	// the naming screen took both names and the other gender
 			Assert.Equal("ユウキ", Row(shows[2], 157));
@@ -43,7 +35,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void BannedTownNameIsRefused() {
-			string[] shows = Play(OPEN_NAMING + "text うんこ村\ntap 163 137\nwait 2\nshow\ntap 120 150\nwait 2\nshow").Split("90,34 はじめから\n90,35 はじめから\n");
+			string[] shows = Game.Play(OPEN_NAMING + "text うんこ村\ntap 163 137\nwait 2\nshow\ntap 120 150\nwait 2\nshow").Split("90,34 はじめから\n90,35 はじめから\n");
 			Assert.Contains("不可使用禁用词", shows[2]);
 			Assert.DoesNotContain("不可使用禁用词", shows[3]);	// OK closes the dialog, and the name was not taken
 			Assert.Equal(Row(shows[1], 136), Row(shows[3], 136));
@@ -51,7 +43,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void ContinueWithoutSaveSaysSo() {
-			Assert.Contains("セーブデータがありません", Play("wait 2\ntap 120 168\nwait 2\nshow"));
+			Assert.Contains("セーブデータがありません", Game.Play("wait 2\ntap 120 168\nwait 2\nshow"));
 		}
 	}
 }

@@ -8,7 +8,7 @@ using surface;
 namespace form
 {
 	// 街の画面 (apdat_.frmGame_)
-	public class GameForm : MyFormBase
+	public partial class GameForm : MyFormBase
 	{
 		public const int FORM_ID = 9;
 
@@ -98,14 +98,7 @@ namespace form
 			int right = softLabels_[state_][1];
 			if (state_ == 1)
 			{
-				if (IsPushSoft(right))
-				{
-					ChangeState(0);
-				}
-				else if (IsPushSoft(left))
-				{
-					throw new System.NotImplementedException("build mode");
-				}
+				Update_build(left, right);
 			}
 			else if (IsPushSoft(left))
 			{
@@ -135,6 +128,10 @@ namespace form
 			Draw_map(g);
 			udat.Draw(g);
 			Draw_gameObjects(g);
+			if (state_ == 1)
+			{
+				Draw_build(g);
+			}
 			udat.Draw_afterZSort(g);
 			apdat_.DrawEffect(g);
 			g.PopClip();
@@ -269,12 +266,6 @@ namespace form
 			}
 		}
 
-		// address のマスに建てられるか (街の中で施設がない)
-		public bool ChBuild(int[] address, int mode, bool msg)
-		{
-			return Map.IsInTown(address[0], address[1]) && apdat_.mapchip_[address[1]][address[0]].GetTenant() == null;
-		}
-
 		// モンスター発生数の表示を更新する
 		public void UpdateEnemyAppearData()
 		{
@@ -287,11 +278,6 @@ namespace form
 					enemyAppearNum_ += maa.monsterList_.Size();
 				}
 			}
-		}
-
-		public void StartDungeonStart(int select)
-		{
-			throw new System.NotImplementedException("StartDungeonStart");
 		}
 
 		// 下のバーの部品: 0アイコン枠 1左の窓 2右の窓

@@ -280,11 +280,11 @@ namespace form
 			}
 			else if (type_ == 21)
 			{
-				throw new NotImplementedException("build list");
+				InitBuildList();
 			}
 			else if (type_ == 24)
 			{
-				throw new NotImplementedException("quest recruitment");
+				InitQuestGather();
 			}
 			else if (type_ == 22 || type_ == TYPE_INFO_TENANT)
 			{
@@ -524,9 +524,47 @@ namespace form
 					Draw_btmMsg_touch(g, selectButtons_[i], 120 + (2 * i - n + 1) * 40, top + h - 26, i == select_, i == select_, i);
 				}
 			}
+			else if (IsMenu())
+			{
+				Draw_menu(g);
+			}
+			else if (type_ == 11)
+			{
+				_drawTown(g);
+			}
+			else if (type_ == 17 || type_ == 22)
+			{
+				_drawQuest(g);
+			}
+			else if (type_ == 21)
+			{
+				_drawBuild(g);
+			}
 			else
 			{
 				_draw1_1(g);
+			}
+		}
+
+		// メニュー: 窓 (原点 x_, y_) に項目を1行28ずつ、選んでいる行に色; 行のタッチは 0x20000|行
+		private void Draw_menu(Graphics g)
+		{
+			int[] ids = MENU_IDS[MenuIndex()];
+			int w = type_ == 3 ? 68 : 88;
+			int h = ids.Length * 28 + 8;
+			int top = System.Math.Min(26, 236 - h - y_);
+			apdat_.DrawWindow3(g, 2, top, w, h);
+			for (int i = 0; i < ids.Length; i++)
+			{
+				int y = top + 4 + i * 28;
+				if (i == select_)
+				{
+					g.SetColor(SC_WINDOW_SELECT);
+					g.FillRect(6, y, w - 8, 28);
+				}
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(MENU_NAMES[ids[i]], 2 + w / 2, y + 7, 2);
+				GameView.AddTouch(g, 11, 2, y, w, 28, (int)GapTag.Tactile | i);
 			}
 		}
 
@@ -557,24 +595,33 @@ namespace form
 			return lines;
 		}
 
+		// 33-59: クエスト (SubForm.Quest.cs)、街の情報 (.Info)、魔法のツボと万屋 (.Shop)、ランクアップと街イベント (.Town)、モンスター (.Monster)
 		private void _draw1_2(Graphics g)
 		{
-			_draw2_1(g);
-		}
-
-		private void _draw2_2(Graphics g)
-		{
-			_draw2_3(g);
-		}
-
-		public void Draw_dungeonInfo(Graphics g, Quest quest, int mode)
-		{
-			throw new NotImplementedException("dungeon info screen");
-		}
-
-		public void Update_clearPoint()
-		{
-			throw new NotImplementedException("clear point screen");
+			if (type_ == TYPE_QUEST_CONTINUE || type_ == TYPE_CAMERAMOVE_DUNGEON || type_ == TYPE_CAMERAMOVE_SELECTQUEST)
+			{
+				_drawQuest(g);
+			}
+			else if (type_ >= TYPE_INFO_TOWN && type_ <= 40)
+			{
+				_drawInfo(g);
+			}
+			else if ((type_ >= TYPE_DEVELMP_TOP && type_ <= TYPE_DEVELMP_CREATE) || type_ == TYPE_MANYAPPEAHUMAN)
+			{
+				_drawShop(g);
+			}
+			else if (type_ >= TYPE_AS_RANKUP_TOWN && type_ <= TYPE_AS_EVENT_AFTER)
+			{
+				_drawTown(g);
+			}
+			else if (type_ == TYPE_CAMERAMOVE_MA || type_ == TYPE_CAMERAMOVE_MAA)
+			{
+				_drawMonster(g);
+			}
+			else
+			{
+				_draw2_1(g);
+			}
 		}
 
 		// 文を1フレームに2文字ずつ出す

@@ -405,21 +405,6 @@ namespace game
 		}
 
 		// 気持ちを上げる (medal: メダルを渡す)。演出の画面はまだないので null
-		public static SubForm SetMedalParam(CharacterData cd, int putUp, int niconico)
-		{
-			return SetMedalParam(cd, putUp, niconico, false);
-		}
-
-		public static SubForm SetMedalParam(CharacterData cd, int putUp, int niconico, bool medal)
-		{
-			cd.putUp_ += putUp;
-			cd.niconicoValue_ += niconico;
-			if (medal) {
-				cd.medalNum_++;
-			}
-			return null;
-		}
-
 		// 装備の贈り物の評価 (0-5): 今の装備よりランクが高いほど、好みの種類なら +2
 		public int GetUpParamEva(int equipRank, int presentRank, int presentType, int presentType2)
 		{
@@ -581,56 +566,6 @@ namespace game
 			if (apdat_.GetSeason(date[2]) != season) {
 				asEventNumSeason_ = 1;	// 街イベントは季節に1回
 			}
-		}
-
-		public Tenant Proc_buildDungeon(QuestData questData, int treasureLv, int[] address)
-		{
-			throw new NotImplementedException("Proc_buildDungeon");
-		}
-
-		public void Quit_quest()
-		{
-			throw new NotImplementedException("Quit_quest");
-		}
-
-		public void BuyItem(ItemData itemData, Vector list)
-		{
-			throw new NotImplementedException("BuyItem");
-		}
-
-		public void SellItem(ItemData itemData, Vector list)
-		{
-			throw new NotImplementedException("SellItem");
-		}
-
-		public void PresentItem(ItemData itemData, Vector list)
-		{
-			throw new NotImplementedException("PresentItem");
-		}
-
-		public bool ChTenantStrenBonusWindow(Tenant tenant)
-		{
-			throw new NotImplementedException("ChTenantStrenBonusWindow");
-		}
-
-		public void Draw_mentalUp(Graphics g, int page, int frame, CharacterData charaData)
-		{
-			throw new NotImplementedException("Draw_mentalUp");
-		}
-
-		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame)
-		{
-			Draw_tenantStrength(g, tenantData, frame, false);
-		}
-
-		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame, bool flag)
-		{
-			throw new NotImplementedException("Draw_tenantStrength");
-		}
-
-		public void Draw_tenantStrenBonus(Graphics g, TenantData tenantData, Vector list, int frame, int frame2, int page)
-		{
-			throw new NotImplementedException("Draw_tenantStrenBonus");
 		}
 	}
 }

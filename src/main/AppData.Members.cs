@@ -346,11 +346,6 @@ namespace main
 			return eventNum_[id] > 0;
 		}
 
-		public void ExecuteScript(string script, bool b, string arg, int[] args, int a1, int a2, int charaId)
-		{
-			throw new NotImplementedException("ExecuteScript");
-		}
-
 		// ---- ポップアップ: object[]{文字, int[]{id, フレーム, 表示延長, キー}} ----
 		public const int POPUP_WAIT = 20;
 
@@ -398,19 +393,7 @@ namespace main
 			return new int[] { start + w * index + margin, start + w * (index + 1) - margin };
 		}
 
-		// ---- お金 (save_.lngs[0]); 今年の今月の収支 udat_.records_[0][月] に記録 ----
-		public void AddMoney(int value, int kind)
-		{
-			save_.lngs[0] = System.Math.Min(save_.lngs[0] + value, MONEY_MAX);
-			udat_.records_[0][save_.ints[2]][0] += value;
-		}
-
-		public void SubMoney(int value, int kind)
-		{
-			save_.lngs[0] = System.Math.Max(save_.lngs[0] - value, 0);
-			udat_.records_[0][save_.ints[2]][1] += value;
-		}
-
+		// ---- お金 (save_.lngs[0]; 足し引きは AppData.Info.cs)
 		public bool ChPayMoney(long value)
 		{
 			return save_.lngs[0] >= value;
