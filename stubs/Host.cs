@@ -19,6 +19,11 @@ namespace UnityEngine {
 		// the commands: tap X Y, key OK|UP|DOWN|LEFT|RIGHT, soft N, text STRING, wait N, show, native, quit; '#' starts a comment
 		public static void Run(TextReader input, TextWriter output) {
 			new main.Main().Start();
+			Commands(input, output);
+		}
+
+		// runs the commands after the start; false once the game has ended
+		public static bool Commands(TextReader input, TextWriter output) {
 			Canvas canvas = Canvas.GetInstance();
 			string line;
 			while ((line = input.ReadLine()) != null) {
@@ -47,7 +52,7 @@ namespace UnityEngine {
 						if (FormManagerBase.current_ != null) {
 							FormManagerBase.current_.Quit();
 						}
-						return;
+						return false;
 					default:
 						if (w[0] != "" && !w[0].StartsWith("#")) {
 							output.WriteLine("? " + line);
@@ -61,10 +66,11 @@ namespace UnityEngine {
 				}
 				for (int i = 0; i < frames; i++) {
 					if (!Frame()) {
-						return;
+						return false;
 					}
 				}
 			}
+			return true;
 		}
 
 		// one frame with this frame's input, which is then cleared; false once the game has ended
