@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 
@@ -17,7 +18,7 @@ namespace ProgramTests {
 			return Send(script + "\nquit\n");
 		}
 
-		// starts the program (in a new save folder, or the last one: a restart); Send then plays on
+		// starts the game in this process (in a new save folder, or the last one); Send then plays on
 		public static void Start(bool newSaveDir) {
 			if (newSaveDir || saveDir_ == null) {
 				saveDir_ = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid());
@@ -31,6 +32,21 @@ namespace ProgramTests {
 			var output = new StringWriter();
 			Host.Commands(new StringReader(script), output);
 			return output.ToString();
+		}
+
+		// the program started anew (another process) on the last save folder: what it prints for the script
+		public static string Restart(string script) {
+			var info = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Program.dll")) {
+				RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false,
+			};
+			info.Environment["PROGRAM_SAVE_DIR"] = saveDir_;
+			using (var p = Process.Start(info)) {
+				p.StandardInput.Write(script + "\nquit\n");
+				p.StandardInput.Close();
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				return output;
+			}
 		}
 	}
 }

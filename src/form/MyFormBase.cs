@@ -32,8 +32,8 @@ namespace form
 		public string[] softLabel_ = new string[4];
 
 		// タッチ値 (設定の値など): 番号 -> 値
-		private static int[] touchValues_ = new int[64];
-		private static bool[] touchValueSet_ = new bool[64];
+		public static int[] touchValues_ = new int[64];
+		public static bool[] touchValueSet_ = new bool[64];
 
 		public MyFormBase() : this(0)
 		{
@@ -202,6 +202,10 @@ namespace form
 
 		public void SetTouchValue(int key, int value)
 		{
+			if (GameDefines.ADMOB_ENABLE && key == SubForm.CONFIG_VALUES[SubForm.CONFIG_ORIENTATION] && value == -1)
+			{
+				return;	// 画面回転の「自動」(横画面) は正式版だけ
+			}
 			touchValues_[key] = value;
 			touchValueSet_[key] = true;
 		}

@@ -429,7 +429,7 @@ namespace form
 				{
 					select_ = (select_ + 1) % n;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) && select_ < n)	// 下の窓の行のタップは取らない
 				{
 					return new int[] { ids[select_], select_ };
 				}
@@ -528,6 +528,10 @@ namespace form
 			{
 				Draw_menu(g);
 			}
+			else if (type_ >= 12 && type_ <= 16)
+			{
+				Draw_system(g);
+			}
 			else if (type_ == 11)
 			{
 				_drawTown(g);
@@ -565,6 +569,50 @@ namespace form
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(MENU_NAMES[ids[i]], 2 + w / 2, y + 7, 2);
 				GameView.AddTouch(g, 11, 2, y, w, 28, (int)GapTag.Tactile | i);
+			}
+		}
+
+		// システム: 12 設定, 13 操作説明, 14 セーブ, 15 みんなの冒険通信, 16 しばらく出る知らせ
+		private void Draw_system(Graphics g)
+		{
+			if (type_ == 12)
+			{
+				DrawConfig_jp(g);
+				return;
+			}
+			if (type_ == 14 || type_ == 16)
+			{
+				string msg = type_ == 16 ? text_ : saveState_ < 2 ? "セーブしています…" : text_;
+				Vector lines = SplitText(g, msg, 184);
+				int h = lines.Size() * 16 + 24;
+				apdat_.DrawWindow3(g, 20, 120 - h / 2, 200, h);
+				g.SetColor(SC_WINDOW_BLACK);
+				for (int i = 0; i < lines.Size(); i++)
+				{
+					g.DrawString2((string)lines.ElementAt(i), 120, 132 - h / 2 + i * 16, 2);
+				}
+				if (type_ == 14 && saveState_ == 2)
+				{
+					Draw_btmCursor(g);
+					GameView.AddTouch(2, TouchOption.Create(2));
+				}
+				return;
+			}
+			// 13, 15: ページをめくる (左右の矢印)
+			int pages = type_ == 13 ? apdat_.manualTexts_.Length + 1 : pagesNum_;
+			apdat_.DrawWindow(g, 220, 180, 0, type_ == 13 ? "操作説明" : "みんなの冒険通信");
+			Draw_titleBarArrow(g, 220, 180);
+			string text = type_ == 15 ? text_ : page_ < apdat_.manualTexts_.Length ? apdat_.manualTexts_[page_] : "おわり";
+			Vector rows = SplitText(g, text, 188);
+			g.SetColor(SC_WINDOW_BLACK);
+			for (int i = 0; i < rows.Size(); i++)
+			{
+				g.DrawString2((string)rows.ElementAt(i), 26, 64 + i * 18);
+			}
+			g.DrawString((page_ + 1) + "/" + pages, 120, 190, 2);
+			if (type_ == 15)
+			{
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 		}
 

@@ -2,6 +2,9 @@ using System;
 using java.util;
 using bririlin.unity.io;
 using bririlin.unity.ui;
+using bririlin.unity.util;
+using java.io;
+using java.lang;
 using data;
 using form;
 using game;
@@ -37,6 +40,11 @@ namespace main
 			resSound_ = new ResourceManager(24);
 			sysSave_ = new Property(defSysP_, defSysI_, defSysL_, defSysS_, defSysB_);
 			sysSave_.Load(RecordStore.ReadRecord(0, 0));
+			for (int i = 0; i < SubForm.CONFIG_VALUES.Length; i++)
+			{
+				MyFormBase.touchValues_[SubForm.CONFIG_VALUES[i]] = sysSave_.ints[SubForm.CONFIG_VALUES[i]];
+				MyFormBase.touchValueSet_[SubForm.CONFIG_VALUES[i]] = true;
+			}
 			eventData_ = new int[EVENT_MAX];
 			for (int i = 0; i < EVENT_MAX; i++)
 			{
@@ -93,7 +101,7 @@ namespace main
 		public ResourceManager resCom_, resCom2_, resEffect_, resEvent_, resMonster_, resWeapon_, resMapChip_, resSound_;
 
 		// セーブ: save_ はゲーム (ints[1]年 [2]月 [3]週 [12]ﾘﾆｱﾌｨﾙﾀ, lngs[0]お金, strs[0]街の名前, bins[0..24], pros[0]イベント回数)
-		// sysSave_ はシステム (ints[8]スロット [9]クリア済み, lngs[0..3]ハイスコア, strs[10]エラー記録)
+		// sysSave_ はシステム (ints[0..4]設定 [8]スロット [9]クリア済み, lngs[0..3]ハイスコア, strs[10]エラー記録)
 		public Property save_, sysSave_;
 		public int defSaveP_ = 1, defSaveI_ = 16, defSaveL_ = 4, defSaveS_ = 4, defSaveB_ = 25;
 		public int defSysP_ = 0, defSysI_ = 16, defSysL_ = 4, defSysS_ = 12, defSysB_ = 0;
@@ -378,10 +386,14 @@ namespace main
 		// 上に重なったメニューをすべて閉じる
 		public bool RemoveAllMenuForms()
 		{
+			// 開いた画面の下に残ったメニューも閉じる
 			FormManager fm = FormManager.GetInstance();
-			while (fm.GetTopForm() is SubForm && ((SubForm)fm.GetTopForm()).IsMenu())
+			for (int i = fm.forms_.Count - 1; i >= 0; i--)
 			{
-				fm.Pop();
+				if (fm.forms_[i] is SubForm && ((SubForm)fm.forms_[i]).IsMenu())
+				{
+					fm.forms_.RemoveAt(i);
+				}
 			}
 			return true;
 		}
@@ -434,20 +446,215 @@ namespace main
 			frmGame_ = new GameForm();
 		}
 
+		// LoadGame が読む順に書く (記録は 1+スロット); saveLine_ は書いていた段 (失敗の表示用)
 		public void SaveGame()
 		{
-			throw new NotImplementedException("SaveGame");
+			saveLine_ = 0;
+			save_.pros[0].ints = new int[eventNum_.Length];
+			JSystem.Arraycopy(eventNum_, 0, save_.pros[0].ints, 0, eventNum_.Length);
+			ByteArrayOutputStream os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, delayEvents_.Size());
+			for (int i = 0; i < delayEvents_.Size(); i++)
+			{
+				((DelayEvent)delayEvents_.ElementAt(i)).Serialize(os);
+			}
+			save_.bins[0] = os.ToByteArray();
+			saveLine_ = 1;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < accessoryData_.Length; i++)
+			{
+				accessoryData_[i].Serialize(os);
+			}
+			save_.bins[1] = os.ToByteArray();
+			saveLine_ = 2;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < armourData_.Length; i++)
+			{
+				armourData_[i].Serialize(os);
+			}
+			save_.bins[2] = os.ToByteArray();
+			saveLine_ = 3;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < asEventData_.Length; i++)
+			{
+				asEventData_[i].Serialize(os);
+			}
+			save_.bins[3] = os.ToByteArray();
+			saveLine_ = 4;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < characterData_.Length; i++)
+			{
+				characterData_[i].Serialize(os);
+			}
+			save_.bins[4] = os.ToByteArray();
+			saveLine_ = 5;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < itemData_.Length; i++)
+			{
+				itemData_[i].Serialize(os);
+			}
+			save_.bins[5] = os.ToByteArray();
+			saveLine_ = 6;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < jobData_.Length; i++)
+			{
+				jobData_[i].Serialize(os);
+			}
+			save_.bins[6] = os.ToByteArray();
+			saveLine_ = 7;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < magicPotRecipe_.Length; i++)
+			{
+				magicPotRecipe_[i].Serialize(os);
+			}
+			save_.bins[7] = os.ToByteArray();
+			saveLine_ = 8;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < monsterData_.Length; i++)
+			{
+				monsterData_[i].Serialize(os);
+			}
+			save_.bins[8] = os.ToByteArray();
+			saveLine_ = 9;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < popularBonus_.Length; i++)
+			{
+				popularBonus_[i].Serialize(os);
+			}
+			save_.bins[9] = os.ToByteArray();
+			saveLine_ = 10;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < questData_.Length; i++)
+			{
+				questData_[i].Serialize(os);
+			}
+			save_.bins[10] = os.ToByteArray();
+			saveLine_ = 11;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < rankUpTerm_.Length; i++)
+			{
+				rankUpTerm_[i].Serialize(os);
+			}
+			save_.bins[11] = os.ToByteArray();
+			saveLine_ = 12;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < tenantData_.Length; i++)
+			{
+				tenantData_[i].Serialize(os);
+			}
+			save_.bins[12] = os.ToByteArray();
+			saveLine_ = 13;
+			os = new ByteArrayOutputStream();
+			for (int i = 0; i < weaponData_.Length; i++)
+			{
+				weaponData_[i].Serialize(os);
+			}
+			save_.bins[13] = os.ToByteArray();
+			os = new ByteArrayOutputStream();
+			camera.Serialize(os);
+			save_.bins[14] = os.ToByteArray();
+			saveLine_ = 15;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, humans_.Size());
+			for (int i = 0; i < humans_.Size(); i++)
+			{
+				((Character2)humans_.ElementAt(i)).Serialize(os);
+			}
+			save_.bins[15] = os.ToByteArray();
+			saveLine_ = 16;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, monsters_.Size());
+			for (int i = 0; i < monsters_.Size(); i++)
+			{
+				((Character2)monsters_.ElementAt(i)).Serialize(os);
+			}
+			save_.bins[16] = os.ToByteArray();
+			saveLine_ = 17;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, itemObjs_.Size());
+			for (int i = 0; i < itemObjs_.Size(); i++)
+			{
+				((ItemObj)itemObjs_.ElementAt(i)).Serialize(os);
+			}
+			save_.bins[17] = os.ToByteArray();
+			saveLine_ = 18;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, monsterAppearAreas_.Size());
+			for (int i = 0; i < monsterAppearAreas_.Size(); i++)
+			{
+				((MAA)monsterAppearAreas_.ElementAt(i)).Serialize(os);
+			}
+			save_.bins[18] = os.ToByteArray();
+			saveLine_ = 19;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, missibleObjs_.Size());
+			for (int i = 0; i < missibleObjs_.Size(); i++)
+			{
+				((MissibleObj)missibleObjs_.ElementAt(i)).Serialize(os);
+			}
+			save_.bins[19] = os.ToByteArray();
+			saveLine_ = 20;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, quests_.Size());
+			for (int i = 0; i < quests_.Size(); i++)
+			{
+				((Quest)quests_.ElementAt(i)).Serialize(os);
+			}
+			save_.bins[20] = os.ToByteArray();
+			os = new ByteArrayOutputStream();
+			udat_.Serialize(os);
+			save_.bins[21] = os.ToByteArray();
+			// 施設の向き {施設データID, x, y, 反転}
+			saveLine_ = 22;
+			Vector tenants = udat_.tenantList_;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, tenants.Size());
+			for (int i = 0; i < tenants.Size(); i++)
+			{
+				Tenant t = (Tenant)tenants.ElementAt(i);
+				StreamUtil.WriteShort(os, (short)t.tenantDataId_);
+				StreamUtil.WriteShort(os, (short)t.baseAddress_[0]);
+				StreamUtil.WriteShort(os, (short)t.baseAddress_[1]);
+				StreamUtil.WriteShort(os, (short)t.inversion_);
+			}
+			save_.bins[22] = os.ToByteArray();
+			saveLine_ = 23;
+			os = new ByteArrayOutputStream();
+			map_.Serialize(os);
+			save_.bins[23] = os.ToByteArray();
+			// 施設: 数; 基準の x, y と施設の状態
+			saveLine_ = 24;
+			os = new ByteArrayOutputStream();
+			StreamUtil.WriteInt(os, tenants.Size());
+			for (int i = 0; i < tenants.Size(); i++)
+			{
+				Tenant t = (Tenant)tenants.ElementAt(i);
+				StreamUtil.WriteShort(os, (short)t.baseAddress_[0]);
+				StreamUtil.WriteShort(os, (short)t.baseAddress_[1]);
+				t.Serialize(os);
+			}
+			save_.bins[24] = os.ToByteArray();
+			saveLine_ = 25;
+			RecordStore.WriteRecord(0, 1 + currentSaveSlot_, save_.Save());
 		}
 
-		// システムデータはレコード0
+		// システムデータはレコード0 (設定の値も ints[0..4] に)
 		public void SaveSystem()
 		{
+			for (int i = 0; i < SubForm.CONFIG_VALUES.Length; i++)
+			{
+				sysSave_.ints[SubForm.CONFIG_VALUES[i]] = MyFormBase.touchValues_[SubForm.CONFIG_VALUES[i]];
+			}
 			RecordStore.WriteRecord(0, 0, sysSave_.Save());
 		}
 
+		// セーブの文をサーバーへ送る (mode 1: 下書き); 送れなければそのわけをダイアログで出す
 		public void SendSaveData(string text, int mode)
 		{
-			throw new NotImplementedException("SendSaveData (server)");
+			if (Http.Post(GameDefines.URL_SITE + (mode == 1 ? "scratchpad" : "save"), text) == null)
+			{
+				FormManager.GetInstance().Push(MyFormBase.MakeDialog(GetHttpErrorText()));
+			}
 		}
 	}
 }

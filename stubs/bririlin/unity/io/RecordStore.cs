@@ -30,6 +30,10 @@ namespace bririlin.unity.io {
 			File.WriteAllBytes(path, data);
 		}
 
+		public static void DeleteRecord(int store, int id) {
+			File.Delete(RecordPath(store, id));
+		}
+
 		public void CloseRecordStore() { }
 	}
 }
