@@ -168,7 +168,7 @@ namespace game
 		public int[] mpotParam_;
 		public int cnt_dungeonBar_, asEventNum_, asEventNumSeason_;
 		public int monthWindowState_, monthWindowStateCnt_, monthCnt_, eventActFlg_;
-		public int[][][] records_;		// [今年, 去年][月]{収入, 支出}
+		public int[][][] records_;		// [今年, 去年][月 * 種類数 + お金の種類]{収入, 支出}
 		public int monthSellTop, appear_rate;
 		public int[][] tpplay_stock;
 		public int downNum_, itemDiscoverNum_, residentWeekCnt_;
@@ -225,7 +225,7 @@ namespace game
 			monthWindowStateCnt_ = 0;
 			monthCnt_ = 0;
 			eventActFlg_ = 0;
-			records_ = JTool.MakeArray<int[][][]>(new int[] { 2, 12, 2 });
+			records_ = JTool.MakeArray<int[][][]>(new int[] { 2, 12 * AppData.MONEY_KIND_NUM, 2 });
 			monthSellTop = 0;
 			appear_rate = 0;
 			tpplay_stock = JTool.MakeArray<int[][]>(new int[] { 4, 2 });
@@ -561,7 +561,7 @@ namespace game
 			if (date[2] == 0) {
 				date[1]++;
 				records_[1] = records_[0];	// 収支は [今年, 去年]
-				records_[0] = JTool.MakeArray<int[][]>(new int[] { 12, 2 });
+				records_[0] = JTool.MakeArray<int[][]>(new int[] { 12 * AppData.MONEY_KIND_NUM, 2 });
 			}
 			if (apdat_.GetSeason(date[2]) != season) {
 				asEventNumSeason_ = 1;	// 街イベントは季節に1回
