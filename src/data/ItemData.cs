@@ -24,7 +24,7 @@ namespace data
 		public int[] mpotValue_;	// 魔法の壺に入れたときの {HP, SP, LV, EXP}
 		public int price_;
 		public int type2_;			// JobData.presentItemType_ の番号
-		public int type3_;			// 贈ると上がる能力値 (BP 番号), 9 魔導書
+		public int type3_;			// 贈ると上がる能力値 (BP 番号), 6 なし (回復), 9 魔導書
 		public int magicIndex_;		// 魔導書で覚える魔法
 		public int[] tenantItemUp_;	// 施設強化 {価格, 品質, 魅力}
 		public int state_;			// 0 未発見, 1 発見 (NEW), 2 既知
@@ -60,8 +60,8 @@ namespace data
 		{
 			return new ItemData[] {
 				//			 名前			ﾌﾗｸﾞ ﾗﾝｸ 店 入荷 回復 壺{HP, SP, LV, EXP} 価格 贈物 能力 魔法 強化{価格, 品質, 魅力} 所持
-				new ItemData(0, "薬草", 2, 1, 0, 10, 30, new int[] {2, 0, 0, 0}, 20, 0, 0, 0, new int[] {5, 0, 1}, 3),
-				new ItemData(1, "上薬草", 2, 2, 1, 6, 80, new int[] {5, 1, 0, 0}, 60, 0, 0, 0, new int[] {10, 1, 1}, 0),
+				new ItemData(0, "薬草", 2, 1, 0, 10, 30, new int[] {2, 0, 0, 0}, 20, 0, 6, 0, new int[] {5, 0, 1}, 3),
+				new ItemData(1, "上薬草", 2, 2, 1, 6, 80, new int[] {5, 1, 0, 0}, 60, 0, 6, 0, new int[] {10, 1, 1}, 0),
 				new ItemData(2, "魔法の粉", 2, 1, 0, 8, 0, new int[] {0, 3, 1, 0}, 50, 1, 3, 0, new int[] {0, 2, 0}, 1),
 				new ItemData(3, "木材", 2, 1, 0, 10, 0, new int[] {1, 0, 1, 1}, 30, 1, 1, 0, new int[] {20, 1, 0}, 2),
 				new ItemData(4, "宝石", 2, 3, 2, 3, 0, new int[] {2, 2, 2, 2}, 300, 2, 5, 0, new int[] {60, 3, 4}, 0),
