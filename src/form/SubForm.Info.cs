@@ -192,11 +192,14 @@ namespace form
 			g.SetColor(SC_WINDOW_BLACK);
 			g.DrawString(head, 30, TYPE_CHARA_ITEM_EFFECT);
 			g.DrawString("所持", 150, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
-			g.DrawString("価格", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
 			if (list.Size() == 0)
 			{
 				g.DrawString("持っていません", 120, 120, Graphics.CENTER);
 				return;
+			}
+			if (!(list.ElementAt(0) is ItemData))
+			{
+				g.DrawString("価格", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
 			}
 			for (int i = scrollValue_; i < list.Size() && i < scrollValue_ + 4; i++)
 			{
@@ -207,7 +210,10 @@ namespace form
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(ObjName(o), 50, cy);
 				g.DrawString(LT("<0>個", info[2]), 150, cy, Graphics.RIGHT);
-				g.DrawString(info[2] > 0 && info[0] != TYPE_ICON_ITEM ? "在庫" : YEN("G", info[3]), 210, cy, Graphics.RIGHT);
+				if (info[0] != TYPE_ICON_ITEM)
+				{
+					g.DrawString(info[2] > 0 ? "在庫" : YEN("G", info[3]), 210, cy, Graphics.RIGHT);
+				}
 			}
 			apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, list.Size() - 1, 4);
 			object sel = list.ElementAt(System.Math.Min(select_, list.Size() - 1));
