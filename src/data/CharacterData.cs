@@ -76,13 +76,14 @@ namespace data
 		public bool stockExpLvUp_;
 		public int monsterDieNum_, monsterDieExp_;
 		public int quest_downNum_, quest_nockOutNum_;
-		public string execsScript_;		// マイホーム完成時の台本 (<0> は名前)
+		// 台本 (AppData.ExecuteScript): 1行 "命令\t値" (talk 話す, money 街のお金, flag フラグ; <0> は名前)
+		public string execsScript_;		// マイホーム完成時の台本
 		public string execsScriptHope_;	// マイホーム希望時の台本
 		int[] initEquip_;
 		int initFlag_, initState_;
 
 		public CharacterData(int id, string name, int gender, int jobId, int[][] initLv, int[] equip, int flag, int state,
-			int questJoinCost, int needMyHomeHeart, int needMyHomeCost)
+			int questJoinCost, int needMyHomeHeart, int needMyHomeCost, string scriptHope, string script)
 		{
 			id_ = id;
 			name_ = name;
@@ -95,8 +96,8 @@ namespace data
 			questJoinCost_ = questJoinCost;
 			needMyHomeHeart_ = needMyHomeHeart;
 			needMyHomeCost_ = needMyHomeCost;
-			execsScript_ = "<0>さんのマイホームが完成しました!";
-			execsScriptHope_ = "<0>さんがマイホームを欲しがっています";
+			execsScript_ = script;
+			execsScriptHope_ = scriptHope;
 			baseParam_ = new int[BP_NAME.Length];
 			equipParam_ = new int[EP_NAME.Length];
 			magic_ = new bool[MAGIC_NAME.Length];
@@ -107,14 +108,28 @@ namespace data
 		public static CharacterData[] CreateAll()
 		{
 			return new CharacterData[] {
-				// 名前 性別 職業 Lv{職業, Lv} 装備{武器, 防具1, 防具2, 装飾品} ﾌﾗｸﾞ 状態 参加費 家を欲しがるﾆｺﾆｺ 家の費用
-				new CharacterData(0, INIT_NAME[0], 0, 0, new int[][] { new int[] {0, 1} }, new int[] {0, -1, -1, -1}, 8, 1, 50, 30, 2000),
-				new CharacterData(1, "ボルド", 0, 1, new int[][] { new int[] {1, 3} }, new int[] {1, -1, -1, -1}, 0, 1, 80, 40, 2500),
-				new CharacterData(2, "マリナ", 1, 2, new int[][] { new int[] {2, 2} }, new int[] {2, -1, -1, -1}, 0, 1, 80, 40, 2500),
-				new CharacterData(3, "セシル", 1, 3, new int[][] { new int[] {3, 2}, new int[] {0, 3} }, new int[] {0, -1, -1, -1}, 0, 0, 100, 50, 3000),
-				new CharacterData(4, "ジーク", 0, 4, new int[][] { new int[] {4, 4} }, new int[] {1, -1, -1, -1}, 0, 0, 120, 50, 3000),
-				new CharacterData(5, "リリィ", 1, 2, new int[][] { new int[] {2, 5} }, new int[] {2, -1, -1, -1}, 0, 0, 150, 60, 3500),
-				new CharacterData(6, "ゴードン", 0, 6, new int[][] { new int[] {6, 3}, new int[] {1, 2} }, new int[] {1, -1, -1, -1}, 0, 0, 150, 60, 3500),
+				// 名前 性別 職業 Lv{職業, Lv} 装備{武器, 防具1, 防具2, 装飾品} ﾌﾗｸﾞ 状態 参加費 家を欲しがるﾆｺﾆｺ 家の費用 / 希望時・完成時の台本
+				new CharacterData(0, INIT_NAME[0], 0, 0, new int[][] { new int[] {0, 1} }, new int[] {0, -1, -1, -1}, 8, 1, 50, 30, 2000,
+					"talk\tこの街が気に入りました!<br>ここに住めたらなあ…\nflag\t4",
+					"talk\tマイホームができた!<br>ありがとうございます!\nmoney\t200\nflag\t-4"),
+				new CharacterData(1, "ボルド", 0, 1, new int[][] { new int[] {1, 3} }, new int[] {1, -1, -1, -1}, 0, 1, 80, 40, 2500,
+					"talk\tこの街に腰を落ち着けたいな。\nflag\t4",
+					"talk\t立派な家だ!<br>お礼に稼ぎを少し置いていくぜ。\nmoney\t300\nflag\t-4"),
+				new CharacterData(2, "マリナ", 1, 2, new int[][] { new int[] {2, 2} }, new int[] {2, -1, -1, -1}, 0, 1, 80, 40, 2500,
+					"talk\tこの街に住んでみたいです。\nflag\t4",
+					"talk\t素敵なお家!<br>大事に住みますね。\nmoney\t250\nflag\t-4"),
+				new CharacterData(3, "セシル", 1, 3, new int[][] { new int[] {3, 2}, new int[] {0, 3} }, new int[] {0, -1, -1, -1}, 0, 0, 100, 50, 3000,
+					"talk\t街に家があったら<br>もっとがんばれるのに…\nflag\t4",
+					"talk\tわたしの家…!<br>これからもがんばります!\nmoney\t300\nflag\t-4"),
+				new CharacterData(4, "ジーク", 0, 4, new int[][] { new int[] {4, 4} }, new int[] {1, -1, -1, -1}, 0, 0, 120, 50, 3000,
+					"talk\tそろそろ旅も終わりにするか。\nflag\t4",
+					"talk\t悪くない家だ。<br>この街を守ってやろう。\nmoney\t400\nflag\t-4"),
+				new CharacterData(5, "リリィ", 1, 2, new int[][] { new int[] {2, 5} }, new int[] {2, -1, -1, -1}, 0, 0, 150, 60, 3500,
+					"talk\tこの街のお家に住みたいな。\nflag\t4",
+					"talk\tやったー!<br>今日からここがおうち!\nmoney\t350\nflag\t-4"),
+				new CharacterData(6, "ゴードン", 0, 6, new int[][] { new int[] {6, 3}, new int[] {1, 2} }, new int[] {1, -1, -1, -1}, 0, 0, 150, 60, 3500,
+					"talk\tわしもこの街に住みたいのう。\nflag\t4",
+					"talk\tありがたい!<br>この家で腰を落ち着けるぞ。\nmoney\t500\nflag\t-4"),
 			};
 		}
 

@@ -193,16 +193,7 @@ namespace data
 			Tenant t = new Tenant();
 			t.Init(tenantDataId, address);
 			t.inversion_ = inversion;
-			int[][] cells = SETMAPCHIP_ADDRESS[td.mapchipPattern_][inversion];
-			t.mapchips_ = new Mapchip[cells.Length];
-			for (int i = 0; i < cells.Length; i++)
-			{
-				Mapchip mc = apdat.mapchip_[address[1] + cells[i][1]][address[0] + cells[i][0]];
-				mc.BuildTenant(t, tenantDataId, i);
-				mc.mapchipDataId_ = td.mapchipDataId_;
-				mc.mapchipInversion_ = inversion;
-				t.mapchips_[i] = mc;
-			}
+			SetMapchips(t, address);
 			if (regist)
 			{
 				UserData.GetInstance().tenantList_.AddElement(t);
@@ -212,6 +203,35 @@ namespace data
 				t.ChangeState(Tenant.STATE_BUILD);
 			}
 			return t;
+		}
+
+		// 施設の形のマスに施設を置く (address が基準のマス)
+		static void SetMapchips(Tenant t, int[] address)
+		{
+			AppData apdat = AppData.GetInstance();
+			TenantData td = apdat.tenantData_[t.tenantDataId_];
+			int[][] cells = SETMAPCHIP_ADDRESS[td.mapchipPattern_][t.inversion_];
+			t.baseAddress_[0] = address[0];
+			t.baseAddress_[1] = address[1];
+			t.mapchips_ = new Mapchip[cells.Length];
+			for (int i = 0; i < cells.Length; i++)
+			{
+				Mapchip mc = apdat.mapchip_[address[1] + cells[i][1]][address[0] + cells[i][0]];
+				mc.BuildTenant(t, t.tenantDataId_, i);
+				mc.mapchipDataId_ = td.mapchipDataId_;
+				mc.mapchipInversion_ = t.inversion_;
+				t.mapchips_[i] = mc;
+			}
+		}
+
+		// 施設を address へ動かす (施設の状態はそのまま)
+		public static void MoveTenant(Tenant t, int[] address)
+		{
+			for (int i = 0; i < t.mapchips_.Length; i++)
+			{
+				t.mapchips_[i].DestructTenant(false);
+			}
+			SetMapchips(t, address);
 		}
 
 		// address のマスにある施設を取り壊す

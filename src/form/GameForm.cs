@@ -100,6 +100,10 @@ namespace form
 			{
 				Update_build(left, right);
 			}
+			else if (state_ == 7 && IsPushTenantInfo())
+			{
+				OpenTenantInfo(camera.subTenant_);	// 施設情報 (GameForm.Build.cs)
+			}
 			else if (IsPushSoft(left))
 			{
 				Push(new SubForm(3));	// メイン・メニュー

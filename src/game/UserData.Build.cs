@@ -12,9 +12,19 @@ namespace game
 	// 施設の強化
 	public partial class UserData
 	{
+		// アイテムで TSTRENBONUS_ITEMNUM 回強化したら強化ボーナスの窓を出す (true: 出した、数え直す)
 		public bool ChTenantStrenBonusWindow(Tenant tenant)
 		{
-			throw new NotImplementedException("ChTenantStrenBonusWindow");
+			if (tenant.strenBonusData[Tenant.TSTRENBONUS_ITEM] < Tenant.TSTRENBONUS_ITEMNUM)
+			{
+				return false;
+			}
+			SubForm sub = new SubForm(SubForm.TYPE_TENANT_STREN_BONUS);
+			sub.tenant_ = tenant;
+			sub.tenantData_ = tenant.GetTenantData();
+			sub.value1_ = Tenant.TSTRENBONUS_ITEM;
+			apdat_.Push(sub);
+			return true;
 		}
 
 		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame)
@@ -22,14 +32,65 @@ namespace game
 			Draw_tenantStrength(g, tenantData, frame, false);
 		}
 
+		// 強化・レベルアップの前後の値 (TenantData.tenantItemParam) を数えあげて見せる; frame < 0 はまだ出さない
+		// flag: アイテムで強化した (見出しが変わる)
 		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame, bool flag)
 		{
-			throw new NotImplementedException("Draw_tenantStrength");
+			if (frame < 0)
+			{
+				return;
+			}
+			g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+			g.DrawString(flag ? tenantData.name_ + "が強化されました!" : tenantData.name_ + " レベル" + tenantData.lv_, 120, 118, Graphics.CENTER);
+			for (int i = 0; i < TenantData.TENANTITEM_NAME.Length; i++)
+			{
+				int y = 148 + i * 18;
+				int before = TenantData.tenantItemParam[0][i], after = TenantData.tenantItemParam[1][i];
+				int v = GameUtil.RateConvert(frame, 10, 30, before, after, true);
+				g.SetColor(SubForm.SC_WINDOW_BLUE);
+				g.DrawString(TenantData.TENANTITEM_NAME[i], 40, y);
+				g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+				g.DrawString(i == 0 ? form.MyFormBase.YEN("G", before) : "" + before, 130, y, Graphics.RIGHT);
+				g.DrawString("→", 140, y);
+				g.DrawString(i == 0 ? form.MyFormBase.YEN("G", v) : "" + v, 200, y, Graphics.RIGHT);
+				if (frame >= 30 && after > before)
+				{
+					g.SetColor(SubForm.SC_WINDOW_RED);
+					g.DrawString("UP", 204, y);
+				}
+			}
 		}
 
+		// 強化ボーナス (82): 0 ページ目は施設、1 ページ目は喜ぶ冒険者たちと人気
 		public void Draw_tenantStrenBonus(Graphics g, TenantData tenantData, Vector list, int frame, int frame2, int page)
 		{
-			throw new NotImplementedException("Draw_tenantStrenBonus");
+			apdat_.DrawWindow(g, 222, SubForm.DEF_WSIZE_W5, 0, "強化ボーナス");
+			apdat_.DrawBox(g, 15, 139, 224, 202);
+			g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+			if (page == 0)
+			{
+				g.DrawString(tenantData.name_ + "を", 120, 90, Graphics.CENTER);
+				g.DrawString(Tenant.TSTRENBONUS_ITEMNUM + "回強化しました!", 120, 108, Graphics.CENTER);
+			}
+			else
+			{
+				g.DrawString("冒険者たちが喜んでいます!", 120, 90, Graphics.CENTER);
+				g.DrawString("街の人気が上がります", 120, 108, Graphics.CENTER);
+			}
+			for (int i = 0; i < list.Size() && i < 3; i++)
+			{
+				CharacterData cd = (CharacterData)list.ElementAt(i);
+				int y = 148 + i * 18;
+				int imgCnt = page == 1 ? frame2 % 16 / 4 : 0;
+				SetDispPlayerData(0, cd.GetJob().GetImgId(cd), imgCnt, 1, frame2);
+				DrawDispPlayer(g, 50, y + 16, cd.GetWeapon().id_, imgCnt);
+				g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+				g.DrawString(cd.GetName(), 70, y);
+			}
+			if (frame >= 40)
+			{
+				Draw_btmCursor(g, 120, 206, frame);
+			}
 		}
 	}
 }
