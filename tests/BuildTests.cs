@@ -91,5 +91,57 @@ namespace ProgramTests {
 			Assert.Contains("お金が足りません。", show);
 			Assert.Equal(0, game.state_);
 		}
+			// closes the talks and notices on top of the town, keeping what they showed
+		static string CloseTalks() {
+			string seen = "";
+			for (int i = 0; i < 12 && form.FormManager.GetInstance().GetTopForm() != AppData.GetInstance().frmGame_; i++) {
+				seen += Game.Send("wait 40\nshow\nkey OK\nwait 2\ntap 120 180\n");
+			}
+			return seen;
+		}
+
+		[Fact]
+		public void MyHomeForTheAdventurerWhoAsksRunsHisScripts() {
+			Game.Start(true);
+			Game.Send(Game.NEW_TOWN + "soft 4\nkey OK\nwait 30\ntap 120 180\nwait 4\nkey RIGHT\nkey OK\nwait 40\ntap 120 180\nwait 2\n" + PLACE + "key OK\nwait 2\n");
+			AppData apdat = AppData.GetInstance();
+			Tenant house = TenantAt(13, 7);
+			Assert.Equal("住宅", house.GetTenantData().name_);
+			CharacterData cd = apdat.characterData_[0];
+			cd.niconicoValue_ = cd.needMyHomeHeart_;	// he has come to like the town: at the week's end he asks (his hope script)
+			string seen = "";
+			for (int i = 0; i < 20 && (cd.flag_ & 4) == 0; i++) {
+				seen += Game.Send("wait 30\n") + CloseTalks();
+			}
+			seen += CloseTalks();
+			Assert.Contains("この街が気に入りました!", seen);
+			Assert.True((cd.flag_ & 4) != 0);
+			// the house's info -> 入居希望者 -> him: paid, his MyHome is built on its place
+			apdat.camera.subTenant_ = house;
+			apdat.frmGame_.ChangeState(7);
+			long money = apdat.save_.lngs[0];
+			Assert.Contains(cd.GetName(), Game.Send("key OK\nwait 2\nkey OK\nwait 2\nshow\nkey OK\nwait 2\n"));
+			Assert.Equal(money - cd.needMyHomeCost_, apdat.save_.lngs[0]);
+			Assert.Equal(12, TenantAt(13, 7).GetTenantData().type_);
+			seen = "";
+			for (int i = 0; i < 10 && !seen.Contains("マイホーム完成"); i++) {
+				seen += Game.Send("wait 30\n") + CloseTalks();
+			}
+			Assert.Contains("マイホームができた!", seen);	// his built script: the talk, the money, the flag off
+			Assert.Equal(money - cd.needMyHomeCost_ + 200, apdat.save_.lngs[0]);
+			Assert.Equal(0, cd.flag_ & 4);
+			Assert.Equal(1, cd.myHouse_[2]);
+			// at the month's end he pays his tax: the list, then the money
+			for (int i = 0; i < 50 && !Game.Send("wait 30\nshow\n").Contains("税金収入"); i++) {
+				if (!(form.FormManager.GetInstance().GetTopForm() is form.GameForm)) {
+					Game.Send("tap 120 180\n");
+				}
+			}
+			money = apdat.save_.lngs[0];
+			int tax = cd.taxMoney_;
+			Assert.True(tax > 0);
+			Game.Send("key OK\nwait 2\n");
+			Assert.Equal(money + tax, apdat.save_.lngs[0]);
+		}
 	}
 }

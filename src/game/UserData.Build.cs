@@ -27,6 +27,28 @@ namespace game
 			return true;
 		}
 
+		// 週ごと: マイホームを欲しがる冒険者を探す。月末: マイホームの住人の税金 (モンスターで稼いだ分の1割と Lv ごとに 20G)、
+		// 明細 (MYHOME_TAX) を見せてから受け取る (TAX_INCOME)
+		public void Update_myHome(bool monthEnd)
+		{
+			Update_residentFlg(true);
+			bool tax = false;
+			for (int i = 0; i < apdat_.characterData_.Length && monthEnd; i++)
+			{
+				CharacterData cd = apdat_.characterData_[i];
+				if (cd.state_ != 0 && cd.myHouse_[2] == 1)
+				{
+					cd.taxMoney_ += cd.GetLv() * 20 + cd.monsterMoney_ / 10;
+					tax = true;
+				}
+			}
+			if (tax)
+			{
+				apdat_.Push(new SubForm(SubForm.TYPE_TAX_INCOME));
+				apdat_.Push(new SubForm(SubForm.TYPE_MYHOME_TAX));
+			}
+		}
+
 		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame)
 		{
 			Draw_tenantStrength(g, tenantData, frame, false);

@@ -549,6 +549,7 @@ namespace game
 			if (monthCnt_ % (MONTH_FRAME / 4) != 0) {
 				return;
 			}
+			Update_myHome(monthCnt_ >= MONTH_FRAME);	// マイホーム (UserData.Build.cs)
 			int[] date = apdat_.save_.ints;	// [1]年 [2]月 (0-11) [3]週 (0-3)
 			if (monthCnt_ < MONTH_FRAME) {
 				date[3]++;
