@@ -88,7 +88,7 @@ namespace form
 				apdat_.ExecEvent(11);
 				return;
 			}
-			apdat_.SubMoney(cost, 1);
+			apdat_.SubMoney(cost, 3);	// 建設
 			int[] address = { buildCursor_[0], buildCursor_[1] };
 			if (mode == 0)
 			{

@@ -30,7 +30,7 @@ namespace main
 				}
 				else if (cmd[0] == "money")
 				{
-					AddMoney(Int32.Parse(cmd[1]), 4);
+					AddMoney(Int32.Parse(cmd[1]), 2);	// 冒険者から
 				}
 				else if (cmd[0] == "flag")
 				{
