@@ -48,22 +48,30 @@ namespace ProgramTests {
 			AppData apdat = AppData.GetInstance();
 			Tenant t = TenantAt(13, 7);
 			Assert.Equal("道具屋", t.GetTenantData().name_);
-			// the facility chosen on the town (state 7, as the facility list leaves it): OK opens its info
+			// its 20th user levels it up; chosen on the town (state 7, as the facility list leaves it), OK shows the level-up, then its info
+			TenantData td = t.GetTenantData();
+			td.tenantUserNum_ = td.GetNextLvUpNum() - 1;
+			td.AddTenantUserNum();
 			apdat.camera.subTenant_ = t;
 			apdat.frmGame_.ChangeState(7);
-			string info = Game.Send("key OK\nwait 2\nshow\n");
+			string info = Game.Send("key OK\nwait 45\nshow\nkey OK\nwait 2\nkey OK\nwait 2\nkey OK\nwait 2\nshow\n");
+			Assert.Contains("ﾚﾍﾞﾙｱｯﾌﾟしました!", info);
+			Assert.Equal(2, td.lv_);
+			Assert.False(td.isLvUp_);
 			Assert.Contains("施設情報 1/2", info);
-			Assert.Contains("道具屋", info);
 			Assert.Contains("ｱｲﾃﾑを使用する", info);
+			// OK -> an item (薬草): the facility is upgraded; the 5th upgrade brings the strength bonus (town popularity)
 			ItemData herb = apdat.itemData_[0];
-			int have = herb.haveNum_, price = t.GetTenantData().GetTenantParamAndBonus(0, t);
-			string shows = Game.Send("key OK\nwait 2\nshow\nkey OK\nwait 100\nshow\nkey OK\nwait 2\nkey OK\nwait 2\nshow\n");
-			Assert.Contains("施設強化", shows);
+			int have = herb.haveNum_, price = td.GetTenantParamAndBonus(0, t), popular = apdat.udat_.townPopuarPoint_;
+			t.strenBonusData[0] = Tenant.TSTRENBONUS_ITEMNUM - 1;
+			string shows = Game.Send("key OK\nwait 2\nshow\nkey OK\nwait 2\nshow\nkey OK\nwait 2\nkey OK\nwait 2\nkey OK\nwait 2\nkey OK\nwait 100\nkey OK\nwait 2\nshow\n");
 			Assert.Contains(herb.name_, shows);
+			Assert.Contains("5回強化しました!", shows);
 			Assert.Contains("道具屋が強化されました!", shows);
 			Assert.Equal(have - 1, herb.haveNum_);
-			Assert.Equal(price + herb.tenantItemUp_[0], t.GetTenantData().GetTenantParamAndBonus(0, t));
-			Assert.Equal(1, t.strenBonusData[0]);
+			Assert.Equal(price + herb.tenantItemUp_[0], td.GetTenantParamAndBonus(0, t));
+			Assert.Equal(0, t.strenBonusData[0]);
+			Assert.Equal(popular + 20, apdat.udat_.townPopuarPoint_);
 		}
 
 		[Fact]
