@@ -188,8 +188,6 @@ namespace data
 		// 施設を建てる。regist: 施設リストに登録する, build: 建築中から始める
 		public static Tenant Build(int[] address, int tenantDataId, int inversion, bool regist, bool build)
 		{
-			AppData apdat = AppData.GetInstance();
-			TenantData td = apdat.tenantData_[tenantDataId];
 			Tenant t = new Tenant();
 			t.Init(tenantDataId, address);
 			t.inversion_ = inversion;

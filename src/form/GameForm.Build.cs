@@ -29,10 +29,9 @@ namespace form
 				buildMsgCnt_--;
 			}
 			int x = buildCursor_[0], y = buildCursor_[1];
-			if (canvas_.CheckKeyRepeat(CM.KEY_LEFT)) x--;
-			if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT)) x++;
-			if (canvas_.CheckKeyRepeat(CM.KEY_UP)) y--;
-			if (canvas_.CheckKeyRepeat(CM.KEY_DOWN)) y++;
+			// キー: 左右で x、上下で y が1マス動く
+			x += (canvas_.CheckKeyRepeat(CM.KEY_RIGHT) ? 1 : 0) - (canvas_.CheckKeyRepeat(CM.KEY_LEFT) ? 1 : 0);
+			y += (canvas_.CheckKeyRepeat(CM.KEY_DOWN) ? 1 : 0) - (canvas_.CheckKeyRepeat(CM.KEY_UP) ? 1 : 0);
 			int t = view_.touchValue_;
 			bool tap = (t & ~0xFFFF) == TOUCH_CELL;
 			if (tap)
