@@ -10,6 +10,12 @@ namespace data
 	{
 		public enum CONTROL_FLAG { EXE_ENABLE = 1 }	// 開催でなく実行するもの
 
+		// 効果の説明 (efType_ ごと)
+		public static readonly string[] EF_EXPLAIN = {
+			"冒険者のにこにこ度と<br>街の人気が上がります。", "冒険者のにこにこ度が<br>上がります。", "街の人気が上がります。",
+			"街が広くなります。", "", "魔法のツボが<br>大きくなります。", "モンスターの巣を<br>調べます。",
+		};
+
 		public string name_;
 		public int icon_;
 		public int townRank_;	// 開催できるようになる街ランク, -1 街の人気で (PopularBonus)

@@ -36,48 +36,72 @@ namespace data
 		{
 		}
 
-		// 街ランク rank から上がる条件を満たしているか rankUpTerm_ch に入れる
-		public static void ChRankUpTerm(int rank)
+		// 条件の名前 (種類ごと)
+		public static readonly string[] TERM_NAMES = { "施設の数", "街の人気", "冒険者の数", "所持金" };
+
+		// 条件 term の {今の値, 街ランク rank から上がるのに要る値}
+		public static long[] GetTermValue(int term, int rank)
 		{
 			AppData apdat = AppData.GetInstance();
 			UserData udat = UserData.GetInstance();
-			int charaNum = 0;
-			for (int i = 0; i < apdat.characterData_.Length; i++)
+			if (term == 0)
 			{
-				if (apdat.characterData_[i].state_ != 0)
-				{
-					charaNum++;
-				}
+				return new long[] { udat.tenantList_.Size(), 5 + rank * 3 };
 			}
-			int[] terms = apdat.rankUpTerm_[rank].terms_;
+			if (term == 1)
+			{
+				return new long[] { udat.townPopuarPoint_, 100 * (rank + 1) };
+			}
+			if (term == 2)
+			{
+				int charaNum = 0;
+				for (int i = 0; i < apdat.characterData_.Length; i++)
+				{
+					if (apdat.characterData_[i].state_ != 0)
+					{
+						charaNum++;
+					}
+				}
+				return new long[] { charaNum, 2 + rank * 2 };
+			}
+			return new long[] { apdat.save_.lngs[0], 1000 * (rank + 1) };
+		}
+
+		// 街ランク rank から上がる条件を満たしているか rankUpTerm_ch に入れる
+		public static void ChRankUpTerm(int rank)
+		{
+			int[] terms = AppData.GetInstance().rankUpTerm_[rank].terms_;
 			for (int i = 0; i < terms.Length; i++)
 			{
-				if (terms[i] == 0)
-				{
-					rankUpTerm_ch[i] = udat.tenantList_.Size() >= 5 + rank * 3;
-				}
-				else if (terms[i] == 1)
-				{
-					rankUpTerm_ch[i] = udat.townPopuarPoint_ >= 100 * (rank + 1);
-				}
-				else if (terms[i] == 2)
-				{
-					rankUpTerm_ch[i] = charaNum >= 2 + rank * 2;
-				}
-				else
-				{
-					rankUpTerm_ch[i] = apdat.save_.lngs[0] >= 1000 * (rank + 1);
-				}
+				long[] v = GetTermValue(terms[i], rank);
+				rankUpTerm_ch[i] = v[0] >= v[1];
 			}
 		}
 
-		// 街ランクを 1 つ上げる (引数は呼び出し元で常に false。意味が読み取れないので使わない)
-		public static void UpRank(bool flag)
+		// 街ランクを 1 つ上げ、条件をそろえた時期 (年, 月) を tpClear_ に残す。
+		// effect: ポップアップで知らせる (ランクアップ画面からは演出の画面を出すので false)
+		public static void UpRank(bool effect)
 		{
+			AppData apdat = AppData.GetInstance();
 			UserData udat = UserData.GetInstance();
-			udat.nowRank_ = AppData.ClampMax(udat.nowRank_ + 1, 5);
+			if (udat.nowRank_ >= 5)
+			{
+				return;
+			}
+			int[][] clear = udat.tpClear_[udat.nowRank_];
+			for (int i = 0; i < clear.Length; i++)
+			{
+				clear[i][0] = apdat.save_.ints[1];
+				clear[i][1] = apdat.save_.ints[2];
+			}
+			udat.nowRank_++;
+			if (effect)
+			{
+				apdat.AddPopupMessage(0, "街ランクが" + udat.nowRank_ + "になりました");
+			}
 		}
 
+		// 遊ぶ間に変わる値はないので書かない (ランクは UserData、条件をそろえた時期は UserData.tpClear_ に入る)
 		public void Serialize(OutputStream os)
 		{
 		}

@@ -202,10 +202,54 @@ namespace game
 			Update_mapEva();
 		}
 
-		// 街を一回り広げる (柵・門・入口を建て直す)
+		// 街を一回り広げる: 今の柵と門を取り払い、広い範囲に柵・門・入口 (広さごとの絵) を建て直して、大通りを新しい門までのばす
 		public void SetNestTownExtend()
 		{
-			throw new NotImplementedException("SetNestTownExtend");
+			if (UserData.townAddressIndex >= TOWN_ADDRESS.Length - 1) {
+				return;
+			}
+			AppData apdat = AppData.GetInstance();
+			Mapchip[][] mc = apdat.mapchip_;
+			int[][] t = TOWN_ADDRESS[UserData.townAddressIndex];
+			int[] door = (int[])doorPosList.ElementAt(0);
+			for (int i = 0; i < 2; i++) {
+				TenantData.DestructTenant(new int[] { door[0] + i, t[0][1] }, false);
+			}
+			for (int y = t[1][1]; y <= t[0][1]; y++) {
+				for (int x = t[0][0]; x <= t[1][0]; x++) {
+					if (mc[y][x].state_ == Mapchip.STATE_FENCE) {
+						mc[y][x].DestructRoad();
+						mc[y][x].Init();
+					}
+				}
+			}
+			UserData.townAddressIndex++;
+			int[][] t2 = TOWN_ADDRESS[UserData.townAddressIndex];
+			for (int y = t2[1][1]; y <= t2[0][1]; y++) {
+				for (int x = t2[0][0]; x <= t2[1][0]; x++) {
+					bool side = x == t2[0][0] || x == t2[1][0], end = y == t2[0][1] || y == t2[1][1];
+					if ((side || end) && !(y == t2[1][1] && x == door[0]) && mc[y][x].GetTenant() == null) {
+						mc[y][x].SetFecnceData(side && end ? 2 : side ? 1 : 0);
+					}
+				}
+			}
+			for (int i = 0; i < 2; i++) {
+				int[] address = { door[0] + i, t2[0][1] };
+				TenantData.DestructTenant(address, false);
+				TenantData.Build(address, TenantData.tenantData_gateLeft.id_ + i, 0, false, false);
+				mc[address[1]][address[0]].SetDoorData(door[2] + i);
+				TenantData.DestructTenant(appearPoint_[i], false);
+				TenantData.Build(appearPoint_[i], TenantData.tenantData_entranceLeft.id_ + UserData.townAddressIndex * 2 + i, 0, true, false);
+			}
+			for (int y = t[0][1]; y < t2[0][1]; y++) {
+				mc[y][door[0]].BuildRoad(TenantData.tenantData_road.id_);
+			}
+			UpdateMapchipId();
+			Update_roadCompretion();
+			Update_mapEva();
+			if (apdat.frmGame_ != null) {
+				apdat.frmGame_.SetAllDraw();
+			}
 		}
 
 		// セーブ: 施設 (数; x, y, 施設データID, 反転) と道 (数; x, y, 施設データID)
@@ -242,6 +286,12 @@ namespace game
 		public void Deserialize(InputStream stream)
 		{
 			AppData apdat = AppData.GetInstance();
+			// 広げた街: 新規ゲームの柵と門から同じだけ広げる
+			int townIndex = UserData.townAddressIndex;
+			UserData.townAddressIndex = 0;
+			for (int i = 0; i < townIndex; i++) {
+				SetNestTownExtend();
+			}
 			Vector list = UserData.GetInstance().tenantList_;
 			for (int i = list.Size() - 1; i >= 0; i--) {
 				data.TenantData.DestructTenant(((Tenant)list.ElementAt(i)).baseAddress_, false);
