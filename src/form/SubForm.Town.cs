@@ -26,7 +26,7 @@ namespace form
 				string[] news = EVENT_NEWS[eventIds_[page_]];
 				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, news[0]);
 				apdat_.DrawBox(g, 15, 139, 224, 202);
-				g.DrawImage(apdat_.resEvent_.img[11], 30, TYPE_CHARA_PUTUP_BONUS);
+				g.DrawImage(apdat_.resEvent_.img[11], 30, 67);
 				Draw_lines(g, LT(news[1], apdat_.save_.strs[0] + "\t" + udat_.nowRank_), 160);
 				if (frame_ >= 40) {
 					Draw_btmCursor(g);
@@ -36,9 +36,9 @@ namespace form
 			else if (type_ == TYPE_AS_RANKUP_TOWN || type_ == TYPE_AS_RANKUP_TOWN_AUTO) {
 				// 条件: 0行目はランクアップ (AUTO は了解)、1-4行目は条件 (決定でヒント)
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "街のランクアップ");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString(LT("街ランク <0> → <1>", udat_.nowRank_ + "\t" + (udat_.nowRank_ + 1)), 120, TYPE_CHARA_ITEM_EFFECT, 2);
+				g.DrawString(LT("街ランク <0> → <1>", udat_.nowRank_ + "\t" + (udat_.nowRank_ + 1)), 120, 69, 2);
 				bool auto = type_ == TYPE_AS_RANKUP_TOWN_AUTO;
 				Draw_btmMsg_touch(g, auto ? "了解" : "ランクアップする", 120, 91, select_ == 0, select_ == 0, 0);
 				int[] terms = apdat_.rankUpTerm_[udat_.nowRank_].terms_;
@@ -74,13 +74,13 @@ namespace form
 			}
 			else if (type_ == TYPE_AS_EVENT_SELECT) {
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "街イベント");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString("イベント", 51, TYPE_CHARA_ITEM_EFFECT);
-				g.DrawString("費用", 162, TYPE_CHARA_ITEM_EFFECT);
+				g.DrawString("イベント", 51, 69);
+				g.DrawString("費用", 162, 69);
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++) {
 					AsEventData ed = (AsEventData)ary1.ElementAt(i);
-					int cy = TYPE_TP_LOCKOFF + (i - scrollValue_) * 19;
+					int cy = 97 + (i - scrollValue_) * 19;
 					if (i == select_) {
 						g.SetColor(SC_WINDOW_SELECT);
 						g.FillRect(23, cy - 2, 191, 16);
@@ -96,7 +96,7 @@ namespace form
 					g.SetColor(udat_.ChPayTownPoint(ed.price_) ? SC_WINDOW_BLACK : SC_WINDOW_RED);
 					g.DrawString(AppData.CommaSeparate(ed.price_), 206, cy, 4);
 				}
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(LT("街ポイント <0>  今季あと<1>回", AppData.CommaSeparate(udat_.townPoint_) + "\t" + udat_.asEventNumSeason_), 120, 198, 2);
 			}
@@ -105,7 +105,7 @@ namespace form
 				AsEventData ed = asEventData_;
 				bool exe = BitUtil.Check(ed.flag_, (int)AsEventData.CONTROL_FLAG.EXE_ENABLE);
 				apdat_.DrawWindow(g, DEF_WSIZE_W5, DEF_WSIZE_H5, 0, "街イベント");
-				apdat_.DrawBox(g, TYPE_DEVELMP_ITEMSELECT, TYPE_GET_OBJ_FROM_AWARD, 197, 162);
+				apdat_.DrawBox(g, 42, 95, 197, 162);
 				g.SetColor(SC_WINDOW_BLUE);
 				g.DrawString("「" + ed.name_ + "」", 120, 110, 2);
 				Draw_lines(g, AsEventData.EF_EXPLAIN[ed.efType_], 128);
@@ -119,10 +119,10 @@ namespace form
 				AsEventData ed = asEventData_;
 				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "街イベント");
 				apdat_.DrawBox(g, 15, 139, 224, 202);
-				g.DrawImage(apdat_.resEvent_.img[11], 30, TYPE_CHARA_PUTUP_BONUS);
+				g.DrawImage(apdat_.resEvent_.img[11], 30, 67);
 				Draw_spChara(g, 120, 139, 2, frame_ < ASEVENT_ANIME_TIME[1] ? 0 : 1, 0, frame_);
 				if (frame_ < ASEVENT_ANIME_TIME[1]) {
-					apdat_.Draw_fukidashi(g, ed.name_ + "!", 124, 139 - TYPE_DEVELMP_RecipeSelect);
+					apdat_.Draw_fukidashi(g, ed.name_ + "!", 124, 96);
 				}
 				if (frame_ >= ASEVENT_ANIME_TIME[0]) {
 					bool exe = BitUtil.Check(ed.flag_, (int)AsEventData.CONTROL_FLAG.EXE_ENABLE);
@@ -138,13 +138,13 @@ namespace form
 			else if (type_ == TYPE_AS_EVENT_AFTER) {
 				// 成果: 冒険者のにこにこ度 (上がった分)、2人の感想
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, asEventData_.name_);
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString("名前", 30, TYPE_CHARA_ITEM_EFFECT);
-				g.DrawString("にこにこ", 196, TYPE_CHARA_ITEM_EFFECT, 2);
+				g.DrawString("名前", 30, 69);
+				g.DrawString("にこにこ", 196, 69, 2);
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++) {
 					CharacterData cd = (CharacterData)ary1.ElementAt(i);
-					int cy = TYPE_TP_LOCKOFF + (i - scrollValue_) * 19;
+					int cy = 97 + (i - scrollValue_) * 19;
 					if (i == select_) {
 						g.SetColor(SC_WINDOW_SELECT);
 						g.FillRect(23, cy - 2, 191, 16);
@@ -155,10 +155,13 @@ namespace form
 					g.DrawString(cd.GetName(), 48, cy);
 					g.DrawString(cd.niconicoValue_ + "(+" + asEventData_.efValue_ + ")", 210, cy, 4);
 				}
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString(LT("<0>「楽しかった！」 <1>「またやってね！」",
-					apdat_.characterData_[value1_].GetName() + "\t" + apdat_.characterData_[value2_].GetName()), 120, 198, 2);
+				if (frame_ % 80 < 40) {
+					g.DrawString(apdat_.characterData_[value1_].GetName() + "「楽しかった！」", 120, 198, 2);
+				} else {
+					g.DrawString(apdat_.characterData_[value2_].GetName() + "「またやってね！」", 120, 198, 2);
+				}
 				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 		}
