@@ -36,11 +36,11 @@ namespace ProgramTests {
 				data.TenantData.Build(new int[] { 13 + i, 6 }, 11, 0, true, false);
 			}
 			udat_.townPopuarPoint_ = 100;
-			Game.Send("key OK\nkey OK\n");	// the town menu is still open: ランクアップ, then row 0
+			Game.Send("soft 2\nsoft 2\n" + TOWN_MENU + "key OK\nkey OK\n");	// (menus left open are closed first)
 			Assert.Equal(1, udat_.nowRank_);
 			Assert.Equal(1, apdat_.asEventData_[1].state_);	// 武闘大会 opens at rank 1
 			string ceremony = Game.Send("wait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\n"
-				+ "wait 215\nshow\ntap 120 180\nkey OK\nshow\n");
+				+ "wait 215\nshow\ntap 120 180\nsoft 2\nsoft 2\n" + TOWN_MENU + "key OK\nshow\n");
 			Assert.Contains("にランクアップしました！", ceremony);
 			Assert.Contains("武闘大会・防具屋・酒場 が使えます", ceremony);
 			Assert.Contains("街ランク 1 → 2", ceremony);
