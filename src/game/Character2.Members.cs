@@ -683,7 +683,7 @@ public partial class Character2 {
 
 	/** クエストの出現ランク以下から選ぶ。最後の1体はボスクエストならボス */
 	public static int GetAppearMonsterDataId_Quest(data.QuestData qd, bool isBoss) {
-		if (isBoss && BitUtil.Check(qd.flag_, 2) && qd.monster_bossData_ != -1)
+		if ((isBoss && BitUtil.Check(qd.flag_, 2) || BitUtil.Check(qd.flag_, 4)) && qd.monster_bossData_ != -1)
 			return qd.monster_bossData_;
 		return GetAppearMonsterDataId(qd.appearRank_);
 	}
