@@ -77,5 +77,74 @@ namespace ProgramTests {
 			Game.Send("wait 60\n");
 			Assert.False(Ap.itemObjs_.Contains(item));
 		}
+
+		// 突撃の決まり (Character2.AddDamage): 外れは当たらない。体力を削りきると倒れ、倒した冒険者と群れが得る
+		[Fact]
+		public void FinalBlowFellsTheMonsterAndPaysTheWinner() {
+			Game.Start(true);
+			Game.Send(Game.NEW_TOWN);
+			Character2 h = new Character2();
+			h.Init(0, 90, 0);
+			h.SetHp(h.GetHpMax());
+			Character2 m = Ap.udat_.AppearMonster(91, 2, new int[] { 10, 25 });
+			MAA maa = new MAA();
+			m.SetMAA(maa);
+			MonsterData md = m.GetMonsterData();
+			CharacterData cd = h.GetCharacterData();
+			int hp = m.GetHp(), money = cd.monsterMoney_;
+
+			h.chargeMiss_ = true;
+			Assert.False(Character2.AddDamage(h, m, hp));
+			Assert.Equal(hp, m.GetHp());
+
+			h.chargeMiss_ = false;
+			Assert.True(Character2.AddDamage(h, m, hp - 1));
+			Assert.NotEqual(3, m.state_);	// 1 left: still standing
+			Assert.Equal(0, md.dieCnt_total_);
+			Character2.AddDamage(h, m, 1);
+			Assert.Equal(3, m.state_);	// fallen
+			Assert.Equal(1, md.dieCnt_total_);
+			Assert.Equal(money + md.GetDropMoney(), cd.monsterMoney_);
+			Assert.Equal(1, cd.monsterDieNum_);
+			Assert.Equal(md.GetExp(), maa.getExpSum_);	// the troop's exp, shared when it ends
+		}
+
+		// 討伐クエストの出現域: クエストの数だけ出し、最後の1体がボスで「ボス出現！」。大量発生は最初の1体で知らせる
+		[Fact]
+		public void QuestTroopEndsWithItsBoss() {
+			Game.Start(true);
+			Game.Send(Game.NEW_TOWN + "wait 20\ntap 120 180\n");
+			QuestData qd = Ap.questData_[2];	// キングスライム討伐: 1体、ボス
+			Quest quest = Quest.GenerateQuest(qd, new int[] { 11, 24 });
+			Ap.udat_.selectQuest_ = quest;
+			MAA maa = MAA.GenerateMonsterAppearBox(MAA.MATYPE_QUEST, quest.address_, null);
+			Assert.Equal(qd.GetMonsterNum(), maa.appearNumMax_);
+			Character2 h = new Character2();
+			h.Init(0, 90, 0);
+			h.SetHp(h.GetHpMax());
+			Ap.udat_.SetInitPosData(new int[] { 11, 24 }, h);
+			Ap.humans_.AddElement(h);
+			maa.Update();
+			Assert.Equal(1, maa.appearNumSum_);
+			Character2 boss = (Character2)maa.monsterList_.ElementAt(0);
+			Assert.Equal(qd.monster_bossData_, boss.charaDataId_);
+			Assert.True((boss.flag_ & Character2.FLG_BOSS) != 0);
+			string show = Game.Send("wait 60\nshow\n");
+			Assert.Contains("ボス出現！", show);
+			Assert.Contains("キングスライムが", show);
+
+			QuestData many = Ap.questData_[18];	// スライム大量発生
+			quest = Quest.GenerateQuest(many, new int[] { 4, 27 });
+			Ap.udat_.selectQuest_ = quest;
+			maa = MAA.GenerateMonsterAppearBox(MAA.MATYPE_QUEST, quest.address_, null);
+			Ap.udat_.SetInitPosData(new int[] { 4, 27 }, h);
+			Game.Send("wait 40\ntap 120 180\nwait 2\n");
+			maa.Update();
+			Assert.Same(Ap.monsters_.ElementAt(0), maa.monsterList_.ElementAt(0));
+			Assert.Equal(many.monster_bossData_, ((Character2)Ap.monsters_.ElementAt(0)).charaDataId_);
+			show = Game.Send("wait 120\nshow\n");
+			Assert.Contains("ﾓﾝｽﾀｰ大量発生", show);
+			Assert.Contains("大量発生しています!!", show);
+		}
 	}
 }
