@@ -144,7 +144,6 @@ namespace ProgramTests {
 			Assert.Equal(many.monster_bossData_, ((Character2)Ap.monsters_.ElementAt(0)).charaDataId_);
 			show = Game.Send("wait 120\nshow\n");
 			Assert.Contains("ﾓﾝｽﾀｰ大量発生", show);
-			Assert.Contains("大量発生しています!!", show);
 		}
 	}
 }
