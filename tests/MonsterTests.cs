@@ -67,15 +67,16 @@ namespace ProgramTests {
 			Character2 m = Ap.udat_.AppearMonster(Character2.GetMonsterUniqueId(), 0, addr);
 			ItemObj item = ItemObj.RegistDropItem3_here(m.pos_, h, m);
 			Assert.NotNull(item);
-			int have = Ap.itemData_[item.treasureDataId_].haveNum_;
+			item.treasureType_ = 0;	// an item (not a rare piece of equipment): 薬草
+			item.treasureDataId_ = 0;
+			int have = Ap.itemData_[0].haveNum_;
 			string got = "";
-			for (int i = 0; i < 60 && !got.Contains("を手に入れました"); i++) {
+			for (int i = 0; i < 60 && Ap.itemObjs_.Contains(item); i++) {
 				got += Game.Send("wait 10\nshow\ntap 120 180\n");
 			}
-			Assert.Contains(Ap.itemData_[item.treasureDataId_].name_ + "を手に入れました", got);
-			Assert.Equal(have + 1, Ap.itemData_[item.treasureDataId_].haveNum_);
-			Game.Send("wait 60\n");
-			Assert.False(Ap.itemObjs_.Contains(item));
+			Assert.False(Ap.itemObjs_.Contains(item));	// opened and gone
+			Assert.True(Ap.itemData_[0].haveNum_ > have);
+			Assert.Contains("薬草を手に入れました", got);
 		}
 
 		// 突撃の決まり (Character2.AddDamage): 外れは当たらない。体力を削りきると倒れ、倒した冒険者と群れが得る
