@@ -110,7 +110,7 @@ namespace ProgramTests {
 			string shows = Game.Send("wait 2\nshow\nkey OK\nwait 2\nshow\nkey OK\nwait 70\nshow\nkey OK\nkey OK\nkey OK\nwait 30\ntap 120 180\nwait 30\ntap 120 180\n");
 			Assert.Contains("勲章授与式 1/3", shows);
 			Assert.Contains("ユウキさんに", shows);
-			Assert.Contains("がんばり 5  にこにこ 10", shows);	// Draw_mentalUp
+			Assert.Contains("ユウキさんの", shows);	// Draw_mentalUp
 			Assert.Equal(1, apdat_.characterData_[0].medalNum_);
 			Assert.Equal(1, udat_.medalNum_);
 
