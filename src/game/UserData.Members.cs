@@ -563,6 +563,7 @@ namespace game
 				date[1]++;
 				records_[1] = records_[0];	// 収支は [今年, 去年]
 				records_[0] = JTool.MakeArray<int[][]>(new int[] { 12 * AppData.MONEY_KIND_NUM, 2 });
+				FormManager.GetInstance().Push(new SubForm(SubForm.TYPE_MEDAL_LIST));	// 年の初めの勲章授与式
 			}
 			if (apdat_.GetSeason(date[2]) != season) {
 				asEventNumSeason_ = 1;	// 街イベントは季節に1回

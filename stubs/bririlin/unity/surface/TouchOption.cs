@@ -21,7 +21,8 @@ namespace bririlin.unity.surface {
 			return o;
 		}
 
-		public TouchOption Margin(int left, int top, int right, int bottom) {
+		// the game's calls give the sides as left, right, top, bottom (rows widen sideways, up/down arrows reach up/down)
+		public TouchOption Margin(int left, int right, int top, int bottom) {
 			margin_ = new int[] { left, top, right, bottom };
 			return this;
 		}
