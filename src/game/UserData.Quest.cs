@@ -9,17 +9,107 @@ using main;
 
 namespace game
 {
-	// クエスト: ダンジョンを建てる、中止
+	// クエスト: 毎週の依頼、ダンジョンを建てる、中止
 	public partial class UserData
 	{
-		public Tenant Proc_buildDungeon(QuestData questData, int treasureLv, int[] address)
+		const int QUEST_WAIT_MAX = 3;	// 受けられる依頼の数
+
+		// 出発した一行で街にいない冒険者を呼ぶ (探索が始まるまで)。週の始めに、受けていない依頼が QUEST_WAIT_MAX より少なければダンジョンの依頼を1つ出す
+		public void Update_quest()
 		{
-			throw new NotImplementedException("Proc_buildDungeon");
+			Tenant dungeon = IsSelectQuest() ? selectQuest_.GetDungeon() : null;
+			for (int i = 0; dungeon != null && dungeon.dungeonCnt_ == 0 && i < joinQuestList_.Size(); i++) {
+				int id = ((JInteger)joinQuestList_.ElementAt(i)).IntValue();
+				bool inTown = !BitUtil.Check(apdat_.characterData_[id].flag_, 2);
+				for (int j = 0; j < apdat_.humans_.Size() && !inTown; j++) {
+					inTown = ((Character2)apdat_.humans_.ElementAt(j)).charaDataId_ == id;
+				}
+				if (!inTown) {
+					Character2 human = AppearHuman(Character2.GetHumanUniqueId(), id);
+					human.AddCommandGoTenant(0);
+					apdat_.humans_.AddElement(human);
+					Regist_btmBarMsg(0, id);
+				}
+			}
+			if (monthCnt_ % (MONTH_FRAME / 4) != 0) {
+				return;
+			}
+			int num = 0;
+			for (int i = 0; i < apdat_.quests_.Size(); i++) {
+				if (apdat_.quests_.ElementAt(i) != selectQuest_) {
+					num++;
+				}
+			}
+			if (num < QUEST_WAIT_MAX && GenerateQuest(0) != null) {
+				isExistNewQuest_ = true;
+			}
 		}
 
+		// クエストのダンジョンを address に建て、お宝と魔物を置く (建てられなければ null)
+		public Tenant Proc_buildDungeon(QuestData questData, int treasureLv, int[] address)
+		{
+			Vector dungeons = TenantData.tenantData_dungeons;
+			if (dungeons == null || dungeons.Size() == 0) {
+				return null;
+			}
+			TenantData td = (TenantData)dungeons.ElementAt(GameUtil.Random(dungeons.Size()));
+			int[][] cells = TenantData.SETMAPCHIP_ADDRESS[td.mapchipPattern_][0];
+			for (int i = 0; i < cells.Length; i++) {
+				int x = address[0] + cells[i][0], y = address[1] + cells[i][1];
+				if (!Map.IsInMap(x, y) || Map.IsInTown(x, y) || apdat_.mapchip_[y][x].state_ != Mapchip.STATE_PLAIN) {
+					td = (TenantData)dungeons.FirstElement();	// 入らなければ1マスのダンジョン
+					break;
+				}
+			}
+			Tenant dungeon = TenantData.Build(address, td.id_, 0, true, false);
+			dungeon.treasureLv_ = treasureLv;
+			// 採掘リスト {探索率, 0 お宝/1 魔物, 状態, カウント, 種類/-, ID/体力}
+			int[][] items = GetQuestItemList(treasureLv, 2 + treasureLv / 3, questData.type_);
+			int monsterNum = 1 + treasureLv / 4;
+			int n = items.Length + monsterNum;
+			for (int i = 0, k = 0; i < n; i++) {
+				int req = 10 + 80 * i / n + GameUtil.Random(80 / n);
+				if (k < items.Length && (i % 2 == 0 || monsterNum == 0)) {
+					dungeon.dungeonObjList_.AddElement(new int[] { req, 0, 0, 0, items[k][0], items[k][1] });
+					k++;
+				} else {
+					dungeon.dungeonObjList_.AddElement(new int[] { req, 1, 0, 0, 0, 2 + treasureLv / 3 });
+					monsterNum--;
+				}
+			}
+			apdat_.map_.UpdateMapchipId();
+			return dungeon;
+		}
+
+		// 実行中のクエストをやめる: 一行を街へ戻し、クエストとダンジョンをなくす
 		public void Quit_quest()
 		{
-			throw new NotImplementedException("Quit_quest");
+			Quest quest = selectQuest_;
+			if (quest == null) {
+				return;
+			}
+			int[] adr = quest.address_;
+			Tenant dungeon = quest.GetDungeon();
+			for (int i = 0; i < apdat_.humans_.Size(); i++) {
+				Character2 c = (Character2)apdat_.humans_.ElementAt(i);
+				if (!BitUtil.Check(c.GetCharacterData().flag_, 2) || c.useTenant_[0] != adr[0] || c.useTenant_[1] != adr[1]) {
+					continue;
+				}
+				if (dungeon != null) {
+					dungeon.RemoveTenantUseHuman(c);
+				}
+				c.flag_ = BitUtil.Off(c.flag_, 33);
+				c.ClearScript();
+				c.ResetRouteData();
+				c.ChangeState(0);
+				c.AddCommandWait(i * 5);
+				c.AddCommandGoTenant(0);
+			}
+			Quest.EndSelectQuest();
+			if (dungeon != null) {
+				TenantData.DestructTenant(dungeon.baseAddress_, true);
+				apdat_.map_.UpdateMapchipId();
+			}
 		}
 	}
 }

@@ -885,6 +885,12 @@ namespace form
 					apdat_.frmGame_.StartDungeonStart(select_);
 					formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
 				}
+				else if (apdat_.IsPushSoftLabel(7))
+				{
+					SubForm infoForm = new SubForm(TYPE_QUEST_INFO);
+					infoForm.quest_ = (Quest)ary1.ElementAt(select_);
+					return Push(infoForm);
+				}
 			}
 			else if (type_ == 23)
 			{
