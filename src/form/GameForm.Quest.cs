@@ -2,6 +2,7 @@ using bririlin.unity.ui;
 using bririlin.unity.util;
 using bririlin.unity.surface;
 using java.lang;
+using java.util;
 using data;
 using game;
 using main;
@@ -12,7 +13,7 @@ namespace form
 	// クエストの出発
 	public partial class GameForm
 	{
-		// 一覧の select 番目のクエストに、前に集めた一行 (いなければ街にいる冒険者) で出発する
+		// 一覧の select 番目のクエストに、前に集めた一行 (いなければ募集に応える冒険者) で出発する
 		public void StartDungeonStart(int select)
 		{
 			UserData udat = apdat_.udat_;
@@ -30,13 +31,10 @@ namespace form
 			}
 			if (udat.joinQuestList_.Size() == 0)
 			{
-				for (int i = 0; i < apdat_.humans_.Size() && udat.joinQuestList_.Size() < 9; i++)
+				Vector list = udat.GetQuestCandidates();
+				for (int i = 0; i < list.Size(); i++)
 				{
-					Character2 c = (Character2)apdat_.humans_.ElementAt(i);
-					if (c.objType_ == 0 && !BitUtil.Check(c.flag_, Character2.FLG_GOHOME))
-					{
-						udat.joinQuestList_.AddElement(new JInteger(c.charaDataId_));
-					}
+					udat.joinQuestList_.AddElement(new JInteger(((CharacterData)list.ElementAt(i)).id_));	// 街にいなければ呼ぶ (UserData.Update_quest)
 				}
 			}
 			if (udat.joinQuestList_.Size() == 0)

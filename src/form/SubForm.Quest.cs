@@ -16,7 +16,7 @@ namespace form
 	{
 		const int CLEARPOINT_TIME = 30;	// クエストポイントのゲージが伸びきるフレーム
 
-		// 募集に集まる冒険者 {キャラデータID, 登場までのフレーム (負), ふきだし (-1 なし)}: 街にいる冒険者、いなければ知っている冒険者 (3人まで)
+		// 募集に集まる冒険者 {キャラデータID, 登場までのフレーム (負), ふきだし (-1 なし)} (UserData.GetQuestCandidates)
 		private void InitQuestGather()
 		{
 			ary1 = new Vector();
@@ -28,38 +28,19 @@ namespace form
 			{
 				apdat_.characterData_[i].flag_ = BitUtil.Off(apdat_.characterData_[i].flag_, 2);
 			}
-			for (int i = 0; i < apdat_.humans_.Size() && ary1.Size() < 9; i++)
+			// ふきだしは1人おきに、レベルとクエストのランクの差で
+			Vector list = udat_.GetQuestCandidates();
+			for (int i = 0; i < list.Size(); i++)
 			{
-				Character2 c = (Character2)apdat_.humans_.ElementAt(i);
-				if (c.objType_ == 0 && !BitUtil.Check(c.flag_, Character2.FLG_GOHOME))
+				CharacterData cd = (CharacterData)list.ElementAt(i);
+				int fuki = AppData.Clamp(cd.GetLv() - qd.appearRank_ * 2 + 1, 0, 5);
+				if (qd.type_ == 0 && fuki <= 1)
 				{
-					AddQuestGather(c.GetCharacterData(), qd);
+					fuki = 6;
 				}
+				ary1.AddElement(new int[] { cd.id_, -10 - i * 20, i % 2 == 0 ? fuki : -1 });
+				cd.flag_ = BitUtil.On(cd.flag_, 2);
 			}
-			for (int i = 0; i < apdat_.characterData_.Length && ary1.Size() < 3; i++)
-			{
-				if (apdat_.characterData_[i].state_ != 0)
-				{
-					AddQuestGather(apdat_.characterData_[i], qd);
-				}
-			}
-		}
-
-		// ひとり加える (もう来ていれば何もしない)。ふきだしは1人おきに、レベルとクエストのランクの差で
-		private void AddQuestGather(CharacterData cd, QuestData qd)
-		{
-			if (BitUtil.Check(cd.flag_, 2))
-			{
-				return;
-			}
-			int n = ary1.Size();
-			int fuki = AppData.Clamp(cd.GetLv() - qd.appearRank_ * 2 + 1, 0, 5);
-			if (qd.type_ == 0 && fuki <= 1)
-			{
-				fuki = 6;
-			}
-			ary1.AddElement(new int[] { cd.id_, -10 - n * 20, n % 2 == 0 ? fuki : -1 });
-			cd.flag_ = BitUtil.On(cd.flag_, 2);
 		}
 
 		private void _drawQuest(Graphics g)

@@ -13,8 +13,11 @@ namespace game
 	public partial class UserData
 	{
 		const int QUEST_WAIT_MAX = 3;	// 受けられる依頼の数
+		const int QUEST_WEEK_MAX = 8;	// この週数ごとに続けるか聞く
+		SubForm continueForm_;			// クエスト継続 (閉じたら答えを見る)
 
-		// 出発した一行で街にいない冒険者を呼ぶ (探索が始まるまで)。週の始めに、受けていない依頼が QUEST_WAIT_MAX より少なければダンジョンの依頼を1つ出す
+		// 毎フレーム: 出発した一行で街にいない冒険者を呼ぶ (探索が始まるまで)、クエスト継続の答え。
+		// 週の始め: 実行中なら QUEST_WEEK_MAX 週ごとに続けるか聞き、受けていない依頼が QUEST_WAIT_MAX より少なければダンジョンの依頼を1つ出す
 		public void Update_quest()
 		{
 			Tenant dungeon = IsSelectQuest() ? selectQuest_.GetDungeon() : null;
@@ -31,8 +34,25 @@ namespace game
 					Regist_btmBarMsg(0, id);
 				}
 			}
+			if (continueForm_ != null && !formMan_.forms_.Contains(continueForm_)) {
+				if (continueForm_.result_ == 0 && IsSelectQuest()) {
+					apdat_.SubMoney(continueForm_.value1_, 4);
+					apdat_.AddPopupMessage(PUPID_QUEST_CONTINUE);
+				} else if (IsSelectQuest()) {
+					Quit_quest();
+					apdat_.AddPopupMessage(PUPID_QUEST_CONTINUE_NOT);
+				}
+				continueForm_ = null;
+			}
 			if (monthCnt_ % (MONTH_FRAME / 4) != 0) {
 				return;
+			}
+			if (IsSelectQuest() && ++questActWeekNum_ >= QUEST_WEEK_MAX && continueForm_ == null) {
+				questActWeekNum_ = 0;
+				continueForm_ = new SubForm(SubForm.TYPE_QUEST_CONTINUE);
+				continueForm_.quest_ = selectQuest_;
+				continueForm_.value1_ = selectQuest_.GetQuestData().cost_;
+				apdat_.Push(continueForm_);
 			}
 			int num = 0;
 			for (int i = 0; i < apdat_.quests_.Size(); i++) {
@@ -43,6 +63,29 @@ namespace game
 			if (num < QUEST_WAIT_MAX && GenerateQuest(0) != null) {
 				isExistNewQuest_ = true;
 			}
+		}
+
+		// 募集に応える冒険者 (CharacterData): 街にいて帰るところでない冒険者 (9人まで)、3人に足りなければ街にいない知っている冒険者
+		public Vector GetQuestCandidates()
+		{
+			Vector list = new Vector();
+			for (int i = 0; i < apdat_.humans_.Size() && list.Size() < 9; i++) {
+				Character2 c = (Character2)apdat_.humans_.ElementAt(i);
+				if (c.objType_ == 0 && !BitUtil.Check(c.flag_, Character2.FLG_GOHOME)) {
+					list.AddElement(c.GetCharacterData());
+				}
+			}
+			for (int i = 0; i < apdat_.characterData_.Length && list.Size() < 3; i++) {
+				CharacterData cd = apdat_.characterData_[i];
+				bool inTown = false;
+				for (int j = 0; j < apdat_.humans_.Size() && !inTown; j++) {
+					inTown = ((Character2)apdat_.humans_.ElementAt(j)).charaDataId_ == i;
+				}
+				if (cd.state_ != 0 && !inTown) {
+					list.AddElement(cd);
+				}
+			}
+			return list;
 		}
 
 		// クエストのダンジョンを address に建て、お宝と魔物を置く (建てられなければ null)

@@ -1059,6 +1059,7 @@ namespace form
 						SubForm startForm = new SubForm(28);
 						startForm.quest_ = quest2;
 						startForm.questData_ = questData3;
+						startForm.value1_ = udat_.GetQuestJoinCommentIndex(questData3);
 						Push(startForm);
 					}
 					else if (decide || debugKey)
@@ -1079,6 +1080,7 @@ namespace form
 					SubForm startForm2 = new SubForm(28);
 					startForm2.quest_ = quest3;
 					startForm2.questData_ = questData4;
+					startForm2.value1_ = udat_.GetQuestJoinCommentIndex(questData4);
 					Push(startForm2);
 				}
 				else if (apdat_.IsPushSoftLabel(7))

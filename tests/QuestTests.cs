@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using Xunit;
+using data;
+using game;
+using java.lang;
+using bririlin.unity.util;
+using main;
+
+namespace ProgramTests {
+	// Quests into dungeons, played through the host: the list, recruiting, the run, the results, the abort.
+	public class QuestTests {
+		const string OPEN_LIST = "soft 4\ntap 46 65\ntap 100 70\nwait 2\nshow\n";
+		// 23 pay -> 24 gather (300 frames) -> its talk (2 pages) -> 25 participants
+		const string RECRUIT = "key OK\nkey OK\nwait 320\ntap 120 180\nwait 20\ntap 120 180\nwait 20\nshow\n";
+
+		static AppData App { get { return AppData.GetInstance(); } }
+		static UserData Udat { get { return UserData.GetInstance(); } }
+
+		// plays on (reading the talks that pop up with keys) until done() or the frame limit; returns the last show
+		static string PlayUntil(Func<string, bool> done, int limit, string keys = "key OK\n") {
+			string show = "";
+			for (int f = 0; f < limit; f += 50) {
+				show = Game.Send("wait 50\nshow\n");
+				if (done(show)) {
+					return show;
+				}
+				Game.Send(keys);
+			}
+			return show;
+		}
+
+		static CharacterData Member(int i) {
+			return App.characterData_[((JInteger)Udat.joinQuestList_.ElementAt(i)).IntValue()];
+		}
+
+		[Fact]
+		public void DungeonQuestPlaysFromTheListToItsResults() {
+			Game.Start(true);
+			string list = Game.Send(Game.NEW_TOWN + OPEN_LIST);
+			Quest quest = (Quest)App.quests_.ElementAt(0);
+			QuestData qd = quest.GetQuestData();
+			Tenant dungeon = quest.GetDungeon();	// a dungeon facility where the quest's address is, with its treasure level
+			Assert.Equal(5, dungeon.GetTenantData().role_);
+			Assert.Equal(quest.address_, dungeon.baseAddress_);
+			Assert.Equal(quest.treasureLv_, dungeon.treasureLv_);
+			Assert.Contains("30,97 " + qd.GetName(), list);
+			Assert.Contains("Lv" + quest.treasureLv_, list);
+			Assert.Contains("人気+" + qd.upTownPopular_, list);
+
+			string party = Game.Send(RECRUIT);
+			Assert.Contains(Udat.joinQuestList_.Size() + "名が参加", party);
+			Assert.Contains(Member(0).GetName(), party);
+			Assert.Contains("開始する", Game.Send("soft 12\nshow\n"));
+			Assert.Contains("「" + qd.GetName() + "」に出発しました", Game.Send("key OK\nwait 110\nshow\n"));
+			Assert.Same(quest, Udat.selectQuest_);
+
+			int popular = Udat.townPopuarPoint_ + Udat.townPopuarPointStock_;
+			string result = PlayUntil(s => s.Contains("勝利！"), 6000);
+			Assert.Contains("勝利！", result);
+			Assert.Contains("お宝をｹﾞｯﾄしました!", result);
+			Assert.Contains("「" + qd.GetName() + "」", result);
+			// the reward: every treasure of the dungeon was got, the town's popularity rose, the quest is gone
+			for (int i = 0; i < dungeon.dungeonObjList_.Size(); i++) {
+				int[] objt = (int[])dungeon.dungeonObjList_.ElementAt(i);
+				if (objt[1] == 0) {
+					Assert.True(objt[2] >= 2);
+					Assert.True(objt[4] == 0 ? App.itemData_[objt[5]].haveNum_ > 0 : objt[4] != 1 || App.weaponData_[objt[5]].state_ != 0);
+					Assert.Contains(objt[4] == 0 ? App.itemData_[objt[5]].name_ : "", result);
+				}
+			}
+			Assert.Equal(popular + qd.upTownPopular_, Udat.townPopuarPoint_ + Udat.townPopuarPointStock_);
+			Assert.False(App.quests_.Contains(quest));
+			Assert.False(Udat.tenantList_.Contains(dungeon));
+			Assert.Null(Udat.selectQuest_);
+			Assert.Equal(1, Udat.questNum_);
+			// what the party gained: the experience of the dungeon's level
+			for (int i = 0; i < Udat.joinQuestList_.Size(); i++) {
+				Assert.Equal(quest.treasureLv_ * 5, Member(i).stockExp_);
+			}
+			Assert.Contains("50 / 500", PlayUntil(s => s.Contains("50 / 500"), 600));	// then the quest points, shown rising
+		}
+
+		[Fact]
+		public void AbortedQuestBringsThePartyBackToTown() {
+			Game.Start(true);
+			Game.Send(Game.NEW_TOWN + OPEN_LIST);
+			Quest quest = (Quest)App.quests_.ElementAt(0);
+			Tenant dungeon = quest.GetDungeon();
+			Game.Send("soft 6\nwait 2\n");	// the list's 出発: departs with the adventurers in town
+			Assert.Same(quest, Udat.selectQuest_);
+			Assert.True(Udat.joinQuestList_.Size() > 0);
+			PlayUntil(s => dungeon.tenantUserList_.Size() > 0, 3000);
+			Assert.True(dungeon.tenantUserList_.Size() > 0);
+
+			string dialog = Game.Send("soft 4\ntap 46 65\ntap 100 98\nwait 2\nshow\n");
+			Assert.Contains("実行中のクエストを", dialog);
+			Assert.Contains("クエストを中止しました", Game.Send("key OK\nwait 2\nshow\n"));
+			Assert.Null(Udat.selectQuest_);
+			Assert.False(App.quests_.Contains(quest));
+			Assert.False(Udat.tenantList_.Contains(dungeon));
+			Assert.Equal(0, dungeon.tenantUserList_.Size());
+			// every member walks back into the town (first the talks and the menus are closed)
+			var members = new HashSet<int>();
+			var seen = new HashSet<int>();
+			for (int i = 0; i < Udat.joinQuestList_.Size(); i++) {
+				members.Add(((JInteger)Udat.joinQuestList_.ElementAt(i)).IntValue());
+			}
+			for (int f = 0; f < 4000 && seen.Count < members.Count; f += 10) {
+				Game.Send(f < 300 ? "wait 5\ntap 120 180\nwait 5\nsoft 2\n" : "wait 10\n");
+				for (int i = 0; i < App.humans_.Size(); i++) {
+					Character2 c = (Character2)App.humans_.ElementAt(i);
+					Assert.False(BitUtil.Check(c.GetCharacterData().flag_, 2));
+					if (c.isInTown_ && members.Contains(c.charaDataId_)) {
+						seen.Add(c.charaDataId_);
+					}
+				}
+			}
+			Assert.Equal(members.Count, seen.Count);
+		}
+
+		[Fact]
+		public void LongQuestAsksToContinueAndStopsWhenRefused() {
+			Game.Start(true);
+			Game.Send(Game.NEW_TOWN + OPEN_LIST + "soft 6\nwait 2\n");
+			Quest quest = Udat.selectQuest_;
+			Udat.questActWeekNum_ = 7;
+			string ask = PlayUntil(s => s.Contains("クエスト継続"), 400);
+			Assert.Contains("の期間が過ぎました", ask);
+			Assert.Contains(quest.GetQuestData().cost_ + "G", ask);
+			Assert.Contains("クエストをやめます", Game.Send("key RIGHT\nkey OK\nshow\n"));
+			Assert.Contains("クエストを続けられません", Game.Send("key OK\nwait 2\nshow\n"));
+			Assert.Null(Udat.selectQuest_);
+			Assert.False(App.quests_.Contains(quest));
+		}
+
+		[Fact]
+		public void WeeklyQuestsStopAtThree() {
+			Game.Start(true);
+			Game.Send(Game.NEW_TOWN);
+			Assert.Equal(1, App.quests_.Size());
+			PlayUntil(s => false, UserData.MONTH_FRAME * 2);
+			Assert.Equal(3, App.quests_.Size());
+			Assert.Contains("ダンジョン探索 費用", Game.Send("key OK\n" + OPEN_LIST));
+		}
+	}
+}
