@@ -100,7 +100,7 @@ namespace ProgramTests {
 			Assert.False(App.quests_.Contains(quest));
 			Assert.False(Udat.tenantList_.Contains(dungeon));
 			Assert.Equal(0, dungeon.tenantUserList_.Size());
-			// every member walks back into the town (first the talks and the menus are closed)
+			// every member walks back into the town, or on home through it (first the talks and the menus are closed)
 			var members = new HashSet<int>();
 			var seen = new HashSet<int>();
 			for (int i = 0; i < Udat.joinQuestList_.Size(); i++) {
@@ -111,7 +111,7 @@ namespace ProgramTests {
 				for (int i = 0; i < App.humans_.Size(); i++) {
 					Character2 c = (Character2)App.humans_.ElementAt(i);
 					Assert.False(BitUtil.Check(c.GetCharacterData().flag_, 2));
-					if (c.isInTown_ && members.Contains(c.charaDataId_)) {
+					if ((c.isInTown_ || BitUtil.Check(c.flag_, Character2.FLG_GOHOME)) && members.Contains(c.charaDataId_)) {
 						seen.Add(c.charaDataId_);
 					}
 				}

@@ -23,11 +23,11 @@ namespace game
 			Tenant dungeon = IsSelectQuest() ? selectQuest_.GetDungeon() : null;
 			for (int i = 0; dungeon != null && dungeon.dungeonCnt_ == 0 && i < joinQuestList_.Size(); i++) {
 				int id = ((JInteger)joinQuestList_.ElementAt(i)).IntValue();
-				bool inTown = !BitUtil.Check(apdat_.characterData_[id].flag_, 2);
-				for (int j = 0; j < apdat_.humans_.Size() && !inTown; j++) {
-					inTown = ((Character2)apdat_.humans_.ElementAt(j)).charaDataId_ == id;
+				bool here = !BitUtil.Check(apdat_.characterData_[id].flag_, 2);	// 一行から外れたか、街にいる
+				for (int j = 0; j < apdat_.humans_.Size() && !here; j++) {
+					here = ((Character2)apdat_.humans_.ElementAt(j)).charaDataId_ == id;
 				}
-				if (!inTown) {
+				if (!here) {
 					Character2 human = AppearHuman(Character2.GetHumanUniqueId(), id);
 					human.AddCommandGoTenant(0);
 					apdat_.humans_.AddElement(human);
