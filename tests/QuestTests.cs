@@ -48,6 +48,9 @@ namespace ProgramTests {
 			Assert.Contains("Lv" + quest.treasureLv_, list);
 			Assert.Contains("人気+" + qd.upTownPopular_, list);
 
+			string info = Game.Send("soft 7\nwait 2\nshow\nkey OK\nwait 2\n");	// 情報: the quest info
+			Assert.Contains("お宝ランク", info);
+			Assert.Contains(dungeon.GetDungeonName(), info);
 			string party = Game.Send(RECRUIT);
 			Assert.Contains(Udat.joinQuestList_.Size() + "名が参加", party);
 			Assert.Contains(Member(0).GetName(), party);
@@ -93,7 +96,11 @@ namespace ProgramTests {
 			PlayUntil(s => dungeon.tenantUserList_.Size() > 0, 3000);
 			Assert.True(dungeon.tenantUserList_.Size() > 0);
 
-			string dialog = Game.Send("soft 4\ntap 46 65\ntap 100 98\nwait 2\nshow\n");
+			// the quest list while it runs is the party (26)
+			string running = Game.Send("soft 4\ntap 46 65\ntap 100 70\nwait 2\ntap 120 210\nwait 20\ntap 120 210\nwait 120\nshow\n");
+			Assert.Contains(quest.GetQuestData().GetName() + "を実行中", running);
+			Assert.Contains(Member(0).GetName(), running);
+			string dialog = Game.Send("soft 2\ntap 100 98\nwait 2\nshow\n");
 			Assert.Contains("実行中のクエストを", dialog);
 			Assert.Contains("クエストを中止しました", Game.Send("key OK\nwait 2\nshow\n"));
 			Assert.Null(Udat.selectQuest_);
