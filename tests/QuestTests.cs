@@ -100,7 +100,7 @@ namespace ProgramTests {
 			string running = Game.Send("soft 4\ntap 46 65\ntap 100 70\nwait 2\ntap 120 210\nwait 20\ntap 120 210\nwait 120\nshow\n");
 			Assert.Contains(quest.GetQuestData().GetName() + "を実行中", running);
 			Assert.Contains(Member(0).GetName(), running);
-			string dialog = Game.Send("soft 2\ntap 100 98\nwait 2\nshow\n");
+			string dialog = Game.Send("soft 2\nwait 2\nsoft 4\ntap 46 65\ntap 100 98\nwait 2\nshow\n");
 			Assert.Contains("実行中のクエストを", dialog);
 			Assert.Contains("クエストを中止しました", Game.Send("key OK\nwait 2\nshow\n"));
 			Assert.Null(Udat.selectQuest_);

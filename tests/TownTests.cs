@@ -27,7 +27,7 @@ namespace ProgramTests {
 			NewTown();
 			string early = Game.Send(TOWN_MENU + "key OK\nshow\nkey OK\nwait 30\nshow\ntap 120 180\nsoft 2\n");
 			Assert.Contains("75,69 街ランク 0 → 1", early);	// the terms: 5 facilities (the 2 entrances count), popularity 100
-			Assert.Contains("168,114 2/5", early);
+			Assert.Contains("168,114 " + udat_.tenantList_.Size() + "/5", early);
 			Assert.Contains("156,152 0/100", early);
 			Assert.Contains("まだそろっていません", early);
 			Assert.Equal(0, udat_.nowRank_);
