@@ -643,7 +643,7 @@ namespace form
 			return lines;
 		}
 
-		// 33-59: クエスト (SubForm.Quest.cs)、街の情報 (.Info)、魔法のツボと万屋 (.Shop)、ランクアップと街イベント (.Town)、モンスター (.Monster)
+		// 33-59: クエスト (SubForm.Quest.cs)、街の情報、魔法のツボと万屋、ランクアップと街イベント、モンスター
 		private void _draw1_2(Graphics g)
 		{
 			if (type_ == TYPE_QUEST_CONTINUE || type_ == TYPE_CAMERAMOVE_DUNGEON || type_ == TYPE_CAMERAMOVE_SELECTQUEST)
@@ -709,6 +709,1124 @@ namespace form
 				int tag = s.LastIndexOf('<');
 				return tag > s.LastIndexOf('>') ? s.Substring(0, tag) : s;
 			}
+		}
+
+		// ---- 建設の窓 (21) ----
+		// ページ: 0 お店, 1 住宅・飾り, 2 道と整備 (-1 撤去, -2 移動)
+		public static readonly string[] BUILD_PAGE_NAME = { "お店", "住宅・飾り", "道・整備" };
+		public static readonly string[] BUILD_SP_NAME = { "撤去", "移動" };
+		public const int BUILD_MOVE_COST = 300;
+
+		// 建てられる施設の一覧 (3ページ)
+		private void InitBuildList()
+		{
+			buildList_ = new Vector[BUILD_PAGE_NAME.Length];
+			for (int i = 0; i < buildList_.Length; i++)
+			{
+				buildList_[i] = new Vector();
+			}
+			for (int i = 0; i < apdat_.tenantData_.Length; i++)
+			{
+				TenantData td = apdat_.tenantData_[i];
+				if (td.state_ != 2)
+				{
+					continue;
+				}
+				if (td.type_ == 3 || td.type_ == 8)
+				{
+					buildList_[0].AddElement(new JInteger(td.id_));
+				}
+				else if (td.type_ == 13 || td.type_ == 2)
+				{
+					buildList_[1].AddElement(new JInteger(td.id_));
+				}
+				else if (td.type_ == 6)
+				{
+					buildList_[2].AddElement(new JInteger(td.id_));
+				}
+			}
+			buildList_[2].AddElement(new JInteger(-1));
+			buildList_[2].AddElement(new JInteger(-2));
+			UpdateSoftKeyBuildWIndow(buildList_[0].Size() > 0 ? ((JInteger)buildList_[0].ElementAt(0)).IntValue() : -1);
+		}
+
+		// 名前と建築費: 撤去はただ、移動は BUILD_MOVE_COST
+		private void _drawBuild(Graphics g)
+		{
+			apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("建設 <0>/3", (long)(page_ + 1)));
+			apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+			Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
+			int y = TYPE_CHARA_ITEM_EFFECT;
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString(BUILD_PAGE_NAME[page_], 30, y);
+			g.DrawString("費用", 210, y, 4);
+			y = TYPE_TP_LOCKOFF;
+			Vector list = buildList_[page_];
+			int cost = 0;
+			for (int i = scrollValue_; i < list.Size() && i < scrollValue_ + 5; i++)
+			{
+				int id = ((JInteger)list.ElementAt(i)).IntValue();
+				int cy = y + (i - scrollValue_) * 19;
+				if (i == select_)
+				{
+					g.SetColor(SC_WINDOW_SELECT);
+					g.FillRect(23, cy - 2, 191, 16);
+					apdat_.resCom_.seb[21].Draw(g, 21, cy + 8, apdat_.resCom_.img, -1);
+				}
+				GameView.AddTouch(g, 11, 23, cy - 2, 191, 16, (int)GapTag.Tactile | i);
+				string name;
+				int c;
+				if (id < 0)
+				{
+					name = BUILD_SP_NAME[-id - 1];
+					c = id == -2 ? BUILD_MOVE_COST : 0;
+				}
+				else
+				{
+					TenantData td = apdat_.tenantData_[id];
+					Draw_icon(g, 30, cy - 2, 9, td.icon_);
+					name = td.name_ + (td.new_ ? " NEW" : "");
+					c = td.GetBuildCost();
+				}
+				if (i == select_)
+				{
+					cost = c;
+				}
+				g.SetColor(c > apdat_.save_.lngs[0] ? SC_WINDOW_RED : SC_WINDOW_BLACK);
+				g.DrawString(name, 50, cy);
+				g.DrawString(YEN("G", c), 210, cy, 4);
+			}
+			apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, list.Size() - 1, 5);
+			// 所持金と、足りないときの知らせ
+			y = 199;
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString("所持金", 30, y);
+			g.DrawString(YEN("G", apdat_.save_.lngs[0]), 210, y, 4);
+			if (select_ < list.Size() && cost > apdat_.save_.lngs[0])
+			{
+				g.SetColor(SC_WINDOW_RED);
+				g.DrawString("お金が足りません", 120, y - 16, 2);
+			}
+		}
+
+		// ---- 街の情報 (34-40) と冒険者の画面 (63-73) ----
+		// 冒険者一覧 (35, 40) のページの見出し
+		static readonly string[][] MEMBERLIST_HEAD = {
+			new string[] { "職業", "Lv" }, new string[] { "がんばり", "満足" }, new string[] { "攻撃力", "防御力" }, new string[] { "勲章", "住居" },
+		};
+		// プレゼントの品の種類 (64 のページ)
+		static readonly string[] PRESENT_TAB = { "武器", "鎧", "盾・帽子", "装飾品", "アイテム" };
+
+		private void _drawInfo(Graphics g)
+		{
+			if (type_ == TYPE_INFO_TOWN)
+			{
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "街の情報");
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				int people = 0;
+				for (int i = 0; i < apdat_.characterData_.Length; i++)
+				{
+					if (apdat_.characterData_[i].state_ != 0)
+					{
+						people++;
+					}
+				}
+				string[] names = { "街の名前", "街ランク", "人気", "冒険者", "施設", "所持金", "街ポイント" };
+				string[] values = { apdat_.save_.strs[0], LT("ランク<0>", udat_.nowRank_ + 1), string.Empty + udat_.townPopuarPoint_,
+					LT("<0>人", people), LT("<0>軒", udat_.tenantList_.Size()), YEN("G", apdat_.save_.lngs[0]), LT("<0>pt", udat_.townPoint_) };
+				for (int i = 0; i < names.Length; i++)
+				{
+					int y = 79 + i * 15;
+					g.SetColor(SC_WINDOW_BLUE);
+					g.DrawString(names[i], 30, y);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(values[i], 210, y, Graphics.RIGHT);
+				}
+				Draw_btmMsg_touch(g, "施設の一覧", 120, 195, true, true, 0);
+			}
+			else if (type_ == TYPE_INFO_TENANT)
+			{
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "施設の一覧");
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("施設", 30, TYPE_CHARA_ITEM_EFFECT);
+				g.DrawString("今年の収支", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
+				{
+					Tenant t = (Tenant)ary1.ElementAt(i);
+					TenantData td = apdat_.tenantData_[t.tenantDataId_];
+					int cy = Draw_infoRow(g, i, TYPE_TP_LOCKOFF + (i - scrollValue_) * 19, 16);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(td.name_, 30, cy);
+					g.DrawString(LT("Lv<0>", td.lv_), 130, cy);
+					g.DrawString(YEN("G", t.GetRecordIncome()), 210, cy, Graphics.RIGHT);
+				}
+				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				Draw_btmMsg(g, "選んだ施設へ移動します", 197, false, false);
+			}
+			else if (type_ == TYPE_INFO_MEMBERLIST || type_ == 40)
+			{
+				int pages = type_ == 40 ? 3 : 4;
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT(type_ == 40 ? "プレゼント <0>/<1>" : "冒険者 <0>/<1>", (page_ + 1) + "\t" + pages));
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("名前", 30, TYPE_CHARA_ITEM_EFFECT);
+				g.DrawString(MEMBERLIST_HEAD[page_][0], 160, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				g.DrawString(MEMBERLIST_HEAD[page_][1], 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
+				{
+					CharacterData cd = (CharacterData)ary1.ElementAt(i);
+					int cy = Draw_infoRow(g, i, TYPE_TP_LOCKOFF + (i - scrollValue_) * 19, 16);
+					if (cd.new_)
+					{
+						g.DrawImage(apdat_.resCom_.img[147], 10, cy + 2);
+					}
+					Draw_charaBackRect(g, 29, cy - 2, 16, 16);
+					Draw_charaClip(g, 29, cy - 1, cd.GetJob().GetImgId(cd), 1, 15, 14);
+					string[] v = {
+						cd.GetJob().name_, string.Empty + cd.GetLv(), string.Empty + cd.putUp_, string.Empty + cd.niconicoValue_,
+						string.Empty + cd.equipParam_[1], string.Empty + cd.equipParam_[2], string.Empty + cd.medalNum_, cd.myHouse_[2] != 0 ? "あり" : "なし",
+					};
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(cd.GetName(), 48, cy);
+					g.DrawString(v[page_ * 2], 160, cy, Graphics.RIGHT);
+					g.DrawString(v[page_ * 2 + 1], 210, cy, Graphics.RIGHT);
+				}
+				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				Draw_btmMsg(g, type_ == 40 ? "プレゼントする冒険者を選んでください" : "冒険者を選ぶと詳しい情報", 197, false, false);
+			}
+			else if (type_ == TYPE_INFO_INCOME)
+			{
+				// 今月 (page 0) / 今年 (page 1) の種類ごとの収入と支出
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT(page_ == 0 ? "今月の収支 <0>/2" : "今年の収支 <0>/2", page_ + 1));
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("収入", 150, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				g.DrawString("支出", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				int month = apdat_.save_.ints[2];
+				int[] total = new int[2];
+				for (int k = 0; k < AppData.MONEY_KIND_NUM; k++)
+				{
+					int[] sum = new int[2];
+					for (int m = page_ == 0 ? month : 0; m <= month; m++)
+					{
+						sum[0] += apdat_.GetMoneyRecord(m, k)[0];
+						sum[1] += apdat_.GetMoneyRecord(m, k)[1];
+					}
+					total[0] += sum[0];
+					total[1] += sum[1];
+					int y = 83 + k * 18;
+					g.SetColor(SC_WINDOW_BLUE);
+					g.DrawString(AppData.MONEY_KIND_NAME[k], 30, y);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(YEN("G", sum[0]), 150, y, Graphics.RIGHT);
+					g.DrawString(YEN("G", sum[1]), 210, y, Graphics.RIGHT);
+				}
+				g.SetColor(SC_WINDOW_BLUE);
+				g.DrawString("合計", 30, 173);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(YEN("G", total[0]), 150, 173, Graphics.RIGHT);
+				g.DrawString(YEN("G", total[1]), 210, 173, Graphics.RIGHT);
+				g.DrawString("収支", 30, 197);
+				g.SetColor(total[0] >= total[1] ? SC_WINDOW_BLUE : SC_WINDOW_RED);
+				g.DrawString((total[0] >= total[1] ? "+" : "-") + YEN("G", System.Math.Abs(total[0] - total[1])), 210, 197, Graphics.RIGHT);
+			}
+			else if (type_ == TYPE_INFO_ITEM)
+			{
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "アイテム");
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("名前", 30, TYPE_CHARA_ITEM_EFFECT);
+				g.DrawString("所持", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
+				{
+					ItemData item = (ItemData)ary1.ElementAt(i);
+					int cy = Draw_infoRow(g, i, TYPE_TP_LOCKOFF + (i - scrollValue_) * 19, 16);
+					if (item.new_)
+					{
+						g.DrawImage(apdat_.resCom_.img[147], 10, cy + 2);
+					}
+					Draw_icon(g, 30, cy - 2, TYPE_ICON_ITEM, item.icon_);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(item.name_, 50, cy);
+					g.DrawString(LT("<0>個", item.haveNum_), 210, cy, Graphics.RIGHT);
+				}
+				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				g.SetColor(SC_WINDOW_BLACK);
+				ItemData.Draw_itemExplain(g, (ItemData)ary1.ElementAt(select_), 120, 197);
+			}
+			else if (type_ == TYPE_INFO_EQUIP)
+			{
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("装備品 <0>/4", page_ + 1));
+				Draw_objList(g, arys[page_], CharacterData.EQUIP_NAME[page_]);
+			}
+		}
+
+		// 一覧の行 i (y cy, 高さ h) の選択の地とカーソル、タッチ (0x20000|i); 文字の y を返す
+		private int Draw_infoRow(Graphics g, int i, int cy, int h)
+		{
+			if (i == select_)
+			{
+				g.SetColor(SC_WINDOW_SELECT);
+				g.FillRect(23, cy - 2, 191, h);
+			}
+			GameView.AddTouch(g, 11, 3, cy - 2, 231, h, (int)GapTag.Tactile | i);
+			if (i == select_)
+			{
+				apdat_.resCom_.seb[21].Draw(g, 21, cy + 8, apdat_.resCom_.img);
+			}
+			return cy;
+		}
+
+		// 装備品・アイテムの一覧 (4行): アイコン、名前、所持数、価格 (持っていれば 在庫)。下に選んでいる品の能力
+		private void Draw_objList(Graphics g, Vector list, string head)
+		{
+			apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+			Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString(head, 30, TYPE_CHARA_ITEM_EFFECT);
+			g.DrawString("所持", 150, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+			if (list.Size() == 0)
+			{
+				g.DrawString("持っていません", 120, 120, Graphics.CENTER);
+				return;
+			}
+			if (!(list.ElementAt(0) is ItemData))
+			{
+				g.DrawString("価格", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+			}
+			for (int i = scrollValue_; i < list.Size() && i < scrollValue_ + 4; i++)
+			{
+				object o = list.ElementAt(i);
+				int[] info = ObjInfo(o);
+				int cy = Draw_infoRow(g, i, TYPE_TAX_INCOME + (i - scrollValue_) * 24, 18);
+				Draw_icon(g, 30, cy - 3, info[0], info[1]);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(ObjName(o), 50, cy);
+				g.DrawString(LT("<0>個", info[2]), 150, cy, Graphics.RIGHT);
+				if (info[0] != TYPE_ICON_ITEM)
+				{
+					g.DrawString(info[2] > 0 ? "在庫" : YEN("G", info[3]), 210, cy, Graphics.RIGHT);
+				}
+			}
+			apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, list.Size() - 1, 4);
+			object sel = list.ElementAt(System.Math.Min(select_, list.Size() - 1));
+			g.SetColor(SC_WINDOW_BLACK);
+			if (sel is ItemData)
+			{
+				ItemData.Draw_itemExplain(g, (ItemData)sel, 120, 197);
+			}
+			else
+			{
+				g.DrawString(ParamText(ObjParam(sel)), 120, 197, Graphics.CENTER);
+			}
+		}
+
+		// 装備品 (0 武器, 1-2 防具, 3 装飾品) の id 番
+		private object GetEquip(int kind, int id)
+		{
+			if (kind == 0)
+			{
+				return apdat_.weaponData_[id];
+			}
+			return kind == 3 ? (object)apdat_.accessoryData_[id] : apdat_.armourData_[id];
+		}
+
+		private static string ObjName(object o)
+		{
+			if (o is WeaponData)
+			{
+				return ((WeaponData)o).name_;
+			}
+			if (o is ArmourData)
+			{
+				return ((ArmourData)o).name_;
+			}
+			if (o is AccessoryData)
+			{
+				return ((AccessoryData)o).name_;
+			}
+			return ((ItemData)o).name_;
+		}
+
+		// {Draw_icon の種類, アイコン, 所持数, 価格, ランク}
+		private static int[] ObjInfo(object o)
+		{
+			if (o is WeaponData)
+			{
+				WeaponData w = (WeaponData)o;
+				return new int[] { TYPE_ICON_WEAPON, w.icon_, w.haveNum_, w.price_, w.rankQuest_ };
+			}
+			if (o is ArmourData)
+			{
+				ArmourData a = (ArmourData)o;
+				return new int[] { TYPE_ICON_ARMOUR, a.icon_, a.haveNum_, a.price_, a.rankQuest_ };
+			}
+			if (o is AccessoryData)
+			{
+				AccessoryData a = (AccessoryData)o;
+				return new int[] { TYPE_ICON_ACCESSORY, a.icon_, a.haveNum_, a.price_, a.rankQuest_ };
+			}
+			ItemData item = (ItemData)o;
+			return new int[] { TYPE_ICON_ITEM, item.icon_, item.haveNum_, item.price_, item.rankQuest_ };
+		}
+
+		// 能力 (CharacterData.EP_NAME 順); アイテムは null
+		private static int[] ObjParam(object o)
+		{
+			if (o is WeaponData)
+			{
+				return ((WeaponData)o).eq_param_;
+			}
+			if (o is ArmourData)
+			{
+				return ((ArmourData)o).eq_param_;
+			}
+			return o is AccessoryData ? ((AccessoryData)o).eq_param_ : null;
+		}
+
+		// "攻撃力+10 魔力+2"
+		private static string ParamText(int[] p)
+		{
+			string s = string.Empty;
+			for (int i = 0; p != null && i < p.Length; i++)
+			{
+				if (p[i] != 0)
+				{
+					s += (s.Length > 0 ? " " : string.Empty) + CharacterData.EP_NAME[i] + (p[i] > 0 ? "+" : string.Empty) + p[i];
+				}
+			}
+			return s;
+		}
+
+		// 63-73: 転職、プレゼント、がんばり、装備・アイテムの効果、ジョブ熟練、装備品情報
+		private void _draw2_2(Graphics g)
+		{
+			if (type_ == TYPE_CHARA_JOBCHANGE_ANIME)
+			{
+				// 転職: JOBCHANGE_ANIME[0] の半ばで新しい職業の姿になる
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "転職");
+				apdat_.DrawBox(g, 15, 139, 224, 202);
+				bool changed = frame_ >= JOBCHANGE_ANIME[0] / 2;
+				JobData job = changed ? jobData_ : charaData_.GetJob();
+				UserData.SetDispPlayerData(changed ? 4 : 0, job.GetImgId(charaData_), 0, 2, frame_);
+				UserData.DrawDispPlayer(g, 120, 120);
+				if (frame_ >= JOBCHANGE_ANIME[0])
+				{
+					apdat_.Draw_fukidashi(g, UserData.MPOT_FUKIDASHI, 120, 120 - TYPE_DEVELMP_RecipeSelect);
+				}
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(LT("<0>さんが", charaData_.GetName()), 120, 158, Graphics.CENTER);
+				if (changed)
+				{
+					g.DrawString(LT("<0>になりました!", jobData_.name_), 120, 178, Graphics.CENTER);
+				}
+				if (frame_ >= JOBCHANGE_ANIME[JOBCHANGE_ANIME.Length - 1])
+				{
+					Draw_btmCursor(g);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_CHARA_PRESENT_ITEMSELECT)
+			{
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("<0>さんへ <1>/5", charaData_.GetName() + "\t" + (page_ + 1)));
+				Draw_objList(g, arys[page_], PRESENT_TAB[page_]);
+			}
+			else if (type_ == TYPE_CHARA_PRESENT_ITEMSELECT_INFO)
+			{
+				// 確認: 品、能力、今の装備、代金
+				object o = GetEquip(value1_, value2_);
+				int[] info = ObjInfo(o);
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "プレゼント");
+				apdat_.DrawBox(g, 15, 74, 224, 184);
+				Draw_icon(g, 30, 80, info[0], info[1]);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(ObjName(o), 52, 82);
+				g.DrawString(ParamText(ObjParam(o)), 30, 104);
+				int slot = value1_;
+				if (value1_ == 1 || value1_ == 2)
+				{
+					slot = ((ArmourData)o).type_ == 2 ? 1 : 2;
+				}
+				int now = charaData_.equipDataId_[slot];
+				g.SetColor(SC_WINDOW_BLUE);
+				g.DrawString("今の装備", 30, 126);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(now == -1 ? "装備なし" : ObjName(GetEquip(value1_, now)), 210, 126, Graphics.RIGHT);
+				g.SetColor(SC_WINDOW_BLUE);
+				g.DrawString("代金", 30, 148);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(info[2] > 0 ? "在庫から" : YEN("G", info[3]), 210, 148, Graphics.RIGHT);
+				g.DrawString(LT("<0>さんにプレゼントしますか?", charaData_.GetName()), 120, 166, Graphics.CENTER);
+				Draw_btmMsg_touch(g, "プレゼントする", 120, 195, true, true, 0);
+			}
+			else if (type_ == TYPE_CHARA_PRESENT_ANIME)
+			{
+				// 1ページ目: 品が飛んでいき、喜びの言葉; 2ページ目: 気持ちが上がる
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "プレゼント");
+				apdat_.DrawBox(g, 15, 139, 224, 202);
+				UserData.SetDispPlayerData(page_ == 0 && frame_ < PRESENT_ANIME[0] ? 0 : 4, charaData_.GetJob().GetImgId(charaData_), 0, 2, frame_);
+				UserData.DrawDispPlayer(g, 150, 120);
+				object o = itemData_ != null ? (object)itemData_ : weaponData_ != null ? (object)weaponData_ : armourData_ != null ? (object)armourData_ : accessoryData_;
+				int[] info = ObjInfo(o);
+				if (page_ == 0)
+				{
+					if (frame_ < PRESENT_ANIME[0])
+					{
+						Draw_icon(g, GameUtil.RateConvert(frame_, 0, PRESENT_ANIME[0], 60, 142, true), 100, info[0], info[1]);
+					}
+					else
+					{
+						apdat_.Draw_fukidashi(g, presentMsg_, 150, 120 - TYPE_DEVELMP_RecipeSelect);
+					}
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(LT("<0>さんに", charaData_.GetName()), 120, 154, Graphics.CENTER);
+					g.DrawString(LT("<0>をプレゼントしました", ObjName(o)), 120, 172, Graphics.CENTER);
+					if (itemData_ != null && itemData_.recoverValue_ > 0 && frame_ >= PRESENT_ANIME[0])
+					{
+						g.DrawString(LT("HPが<0>回復!", itemData_.recoverValue_), 120, 190, Graphics.CENTER);
+					}
+				}
+				else
+				{
+					udat_.Draw_mentalUp(g, page_, frame_ - PRESENT_ANIME[1], charaData_);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_CHARA_PUTUP_BONUS || type_ == TYPE_CHARA_EQUIP_EFFECT)
+			{
+				// 能力の変化 (前 -> 後, 差) を1行ずつ
+				int[][] p = CharacterData.charaEquipParam[type_ == TYPE_CHARA_PUTUP_BONUS ? 0 : 1];
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, type_ == TYPE_CHARA_PUTUP_BONUS ? "がんばり" : "装備");
+				apdat_.DrawBox(g, 15, 74, 224, 184);
+				g.SetColor(SC_WINDOW_BLACK);
+				if (type_ == TYPE_CHARA_PUTUP_BONUS)
+				{
+					g.DrawString(LT("<0>さんのがんばりで", charaData_.GetName()), 120, 80, Graphics.CENTER);
+					g.DrawString("能力が上がりました!", 120, 96, Graphics.CENTER);
+				}
+				else
+				{
+					g.DrawString(LT("<0>さんが", charaData_.GetName()), 120, 80, Graphics.CENTER);
+					g.DrawString(LT("<0>を装備しました!", ObjName(GetEquip(value1_, value2_))), 120, 96, Graphics.CENTER);
+				}
+				for (int i = 0; i < p[0].Length; i++)
+				{
+					if (frame_ < CHARAPUTUP_ANIME_TIME[0] + i * 6)
+					{
+						break;
+					}
+					int y = 116 + i * 16;
+					g.SetColor(SC_WINDOW_BLUE);
+					g.DrawString(CharacterData.EP_NAME[i], 40, y);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(p[0][i] + " → " + p[1][i], 160, y, Graphics.RIGHT);
+					if (p[2][i] != 0)
+					{
+						g.SetColor(p[2][i] > 0 ? SC_WINDOW_RED : SC_WINDOW_BLUE);
+						g.DrawString((p[2][i] > 0 ? "+" : string.Empty) + p[2][i], 205, y, Graphics.RIGHT);
+					}
+				}
+				if (frame_ >= CHARAPUTUP_ANIME_TIME[CHARAPUTUP_ANIME_TIME.Length - 2])
+				{
+					Draw_btmCursor(g);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_CHARA_ITEM_EFFECT)
+			{
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "アイテムの効果");
+				apdat_.DrawBox(g, 15, 74, 224, 184);
+				Draw_icon(g, 112, 90, TYPE_ICON_ITEM, itemData_.icon_);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(LT("<0>の効果で", itemData_.name_), 120, 120, Graphics.CENTER);
+				if (frame_ >= CHARAITEM_ANIME_TIME[0])
+				{
+					g.DrawString(LT("<0>が<1>上がりました!", CharacterData.BP_NAME[itemData_.type3_] + "\t" + (1 + itemData_.rankQuest_)), 120, 140, Graphics.CENTER);
+				}
+				if (frame_ >= CHARAITEM_ANIME_TIME[CHARAITEM_ANIME_TIME.Length - 2])
+				{
+					Draw_btmCursor(g);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_CHARA_LVMAX)
+			{
+				// 0 熟練した, 1 熟練ボーナス, 2 転職するか
+				JobData job = charaData_.GetJob();
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "ジョブ熟練");
+				apdat_.DrawBox(g, 15, 139, 224, 202);
+				UserData.SetDispPlayerData(4, job.GetImgId(charaData_), 0, 2, frame_);
+				UserData.DrawDispPlayer(g, 120, 120);
+				g.SetColor(SC_WINDOW_BLACK);
+				if (page_ == 0)
+				{
+					g.DrawString(LT("<0>さんが", charaData_.GetName()), 120, 154, Graphics.CENTER);
+					g.DrawString(LT("<0>をきわめました!", job.name_), 120, 174, Graphics.CENTER);
+				}
+				else if (page_ == 1)
+				{
+					g.DrawString("熟練ボーナス", 120, 154, Graphics.CENTER);
+					g.DrawString(job.masterBonusType_ < 10 ? LT("<0>+<1>", CharacterData.BP_NAME[job.masterBonusType_] + "\t" + job.masterBonusValue_)
+						: LT("<0>が使えるようになりました", CharacterData.MAGIC_NAME[job.masterBonusType_ % 10]), 120, 174, Graphics.CENTER);
+				}
+				else
+				{
+					g.DrawString("転職しますか?", 120, 150, Graphics.CENTER);
+					Draw_btmMsg_touch(g, "転職する", 80, 176, select_ == 0, select_ == 0, 0);
+					Draw_btmMsg_touch(g, "しない", 160, 176, select_ == 1, select_ == 1, 1);
+				}
+				if (frame_ >= 40 && page_ != 2)
+				{
+					Draw_btmCursor(g);
+					GameView.AddTouch(2, TouchOption.Create(2));
+				}
+			}
+			else if (type_ == TYPE_EQUIP_INFO || type_ == TYPE_EQUIP_INFO_FROM_TENANT || type_ == TYPE_EQUIP_INFO_FROM_PRESENT)
+			{
+				// 装備品の詳しい情報 (左右で ary1 の {種類, 番号} を切り替え)
+				int[] e = (int[])ary1.ElementAt(page_);
+				object o = GetEquip(e[0], e[1]);
+				int[] info = ObjInfo(o);
+				int[] p = ObjParam(o);
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("装備品情報 <0>/<1>", (page_ + 1) + "\t" + ary1.Size()));
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
+				Draw_icon(g, 30, 80, info[0], info[1]);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(ObjName(o), 52, 82);
+				g.DrawString(e[0] == 0 ? CharacterData.EQUIP_NAME[0] : ((e[0] == 3) ? CharacterData.EQUIP_NAME[3] : CharacterData.EQUIP_NAME[((ArmourData)o).type_ == 2 ? 1 : 2]), 210, 82, Graphics.RIGHT);
+				for (int i = 0; i < p.Length; i++)
+				{
+					int y = 104 + i / 2 * 18;
+					int x = 30 + i % 2 * 95;
+					g.SetColor(SC_WINDOW_BLUE);
+					g.DrawString(CharacterData.EP_NAME[i], x, y);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(string.Empty + p[i], x + 85, y, Graphics.RIGHT);
+				}
+				g.SetColor(SC_WINDOW_BLUE);
+				g.DrawString("所持", 30, 144);
+				g.DrawString("価格", 125, 144);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(LT("<0>個", info[2]), 115, 144, Graphics.RIGHT);
+				g.DrawString(YEN("G", info[3]), 210, 144, Graphics.RIGHT);
+				if (o is WeaponData)
+				{
+					WeaponData w = (WeaponData)o;
+					string[] charge = { "斬る", "弓", "槍" };
+					g.DrawString(LT("<0>  <1>回攻撃", charge[w.chargeType_] + "\t" + w.chargeNumMax_), 30, 162);
+				}
+				Draw_btmCursor(g);
+			}
+			else
+			{
+				_draw2_3(g);
+			}
+		}
+
+		// ---- モンスターへのカメラ (55 出現したモンスターへ, 56 先頭のモンスター (大量発生) へ) ----
+		int[] cameraCpos_ = new int[2];
+
+		private void _drawMonster(Graphics g)
+		{
+			string s;
+			if (type_ == TYPE_CAMERAMOVE_MA)
+			{
+				Camera.ConvertScreenToCamera(apdat_.frmGame_.cameraMoveGoalSpos, cameraCpos_);
+				s = monsterData_ != null ? LT("<0>が現れました", monsterData_.name_) : "モンスター出現";
+			}
+			else
+			{
+				if (apdat_.monsters_.Size() == 0)
+				{
+					return;
+				}
+				Character2 c2 = (Character2)apdat_.monsters_.ElementAt(0);
+				Camera.ConvertScreenToCamera(c2.screen_pos_, cameraCpos_);
+				s = LT("<0>の群れ", c2.GetMonsterData().name_);
+			}
+			// 行き先の印と、上の札
+			udat_.Draw_btmCursor(g, cameraCpos_[0], cameraCpos_[1] - 40, frame_);
+			apdat_.DrawWindow3(g, 40, 30, 160, 20);
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString(s, 120, 34, 2);
+		}
+
+		// ---- 魔法のツボ (41-47) と万屋おじさん (59) ----
+		static readonly string[] MPOT_OBJNAME = { "アイテム", "武器", "防具", "装飾品", "施設" };
+		static readonly int[] MPOT_COLX = { 116, 138, 166, 201 };	// レシピ2頁の列 (中央)
+
+		private void _drawShop(Graphics g)
+		{
+			int x, y, cx, cy;
+			if (type_ == TYPE_DEVELMP_TOP)
+			{
+				// ツボの中身; 左右で 素材を入れる / 道具を作る
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "魔法のツボ");
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				Draw_mpotState(g, 80);
+				y = 158;
+				Draw_btmMsg_touch(g, "素材を入れる", 70, y, select_ == 0, select_ == 0, 0);
+				Draw_btmMsg_touch(g, "道具を作る", 170, y, select_ == 1, select_ == 1, 1);
+				y = 198;
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(select_ == 0 ? "道具をツボに入れて力をためます" : "ためた力でレシピの物を作ります", 120, y, 2);
+			}
+			else if (type_ == TYPE_DEVELMP_ITEMSELECT)
+			{
+				// 入れる道具の一覧 (5行)
+				int cap = UserData.MPOTP_CAPACITY[udat_.mpotParam_[(int)UserData.MGP.capacity]];
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("素材を入れる <0>/<1>", udat_.mpotParam_[(int)UserData.MGP.create] + "\t" + cap));
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				y = TYPE_CHARA_ITEM_EFFECT;
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("名前", 30, y);
+				g.DrawString("所持", 185, y);
+				x = 30;
+				y = TYPE_TP_LOCKOFF;
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
+				{
+					ItemData item = (ItemData)ary1.ElementAt(i);
+					cy = y + (i - scrollValue_) * 19;
+					Draw_mpotRow(g, x, cy, i);
+					Draw_icon(g, x, cy - 2, TYPE_ICON_ITEM, item.icon_);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(item.name_, x + 20, cy);
+					g.DrawString(item.haveNum_, 210, cy, Graphics.RIGHT);
+				}
+				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				if (ary1.Size() > 0)
+				{
+					// 選んだ道具で上がる力
+					int[] v = ((ItemData)ary1.ElementAt(select_)).mpotValue_;
+					Draw_mpotValues(g, 199, v);
+				}
+			}
+			else if (type_ == TYPE_DEVELMP_RecipeSelect)
+			{
+				// レシピ一覧: 1頁 名前と要る知識, 2頁 要るツボの力
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("レシピ <0>/2", page_ + 1));
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
+				y = TYPE_CHARA_ITEM_EFFECT;
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("名前", 30, y);
+				if (page_ == 0)
+				{
+					g.DrawString("知識", 185, y);
+				}
+				else
+				{
+					for (int k = 0; k < 4; k++)
+					{
+						g.DrawString(UserData.MPOTP_ELEMENTNAME[k], MPOT_COLX[k], y, 2);
+					}
+				}
+				x = 30;
+				y = TYPE_TP_LOCKOFF;
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
+				{
+					MagicPotRecipe recipe = (MagicPotRecipe)ary1.ElementAt(i);
+					cy = y + (i - scrollValue_) * 19;
+					Draw_mpotRow(g, x, cy, i);
+					g.SetColor(SC_WINDOW_BLACK);
+					if (recipe.state_ == 0)
+					{
+						g.DrawString("？？？", x + 20, cy);
+					}
+					else
+					{
+						Draw_recipeIcon(g, x, cy - 2, recipe);
+						g.DrawString(recipe.name_, x + 20, cy);
+					}
+					if (page_ == 0)
+					{
+						g.DrawString(recipe.mpotKnowLedge_, 210, cy, Graphics.RIGHT);
+					}
+					else
+					{
+						for (int k = 0; k < 4; k++)
+						{
+							g.SetColor(udat_.mpotParam_[(int)UserData.MGP.hp + k] < recipe.mpotParam_[k] ? SC_WINDOW_RED : SC_WINDOW_BLACK);
+							g.DrawString(recipe.mpotParam_[k], MPOT_COLX[k], cy, 2);
+						}
+					}
+				}
+				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				MagicPotRecipe sel = (MagicPotRecipe)ary1.ElementAt(select_);
+				g.SetColor(SC_WINDOW_BLACK);
+				if (sel.state_ == 0)
+				{
+					g.DrawString(LT("知識が<0>になると覚えます", sel.mpotKnowLedge_), 120, 199, 2);
+				}
+				else
+				{
+					g.DrawString(LT("<0>を作ります", MPOT_OBJNAME[sel.objType_]), 120, 199, 2);
+				}
+			}
+			else if (type_ == TYPE_DEVELMP_ANIME1)
+			{
+				// 道具がツボに落ちて、ツボの力が上がる
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "魔法のツボ");
+				apdat_.DrawBox(g, 15, 139, 224, 202);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(LT("<0>を入れました", itemData_.name_), 120, 70, 2);
+				g.DrawImage(apdat_.resEvent_.img[17], 96, 100);	// ツボ
+				if (frame_ < MPOT_ANIME_TIME1[1])
+				{
+					cy = GameUtil.RateConvert(frame_, MPOT_ANIME_TIME1[0], MPOT_ANIME_TIME1[1], 84, 100, true);
+					Draw_icon(g, 112, cy, TYPE_ICON_ITEM, itemData_.icon_);
+				}
+				else if (frame_ < MPOT_ANIME_TIME1[2])
+				{
+					apdat_.DrawSeb(g, 120, 104, apdat_.resEffect_.seb[6], apdat_.resEffect_.img[6], (frame_ - MPOT_ANIME_TIME1[1]) % 12 / 4);
+				}
+				else if (UserData.MPOT_FUKIDASHI != null)
+				{
+					apdat_.Draw_fukidashi(g, UserData.MPOT_FUKIDASHI, 170, 96);
+				}
+				udat_.Draw_mporThrow(g, frame_ - MPOT_ANIME_TIME1[2]);
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_DEVELMP_OPEN_PARAM)
+			{
+				// 時がたって素材がとけ、ツボの力と知識が上がる (行ごとに数える)
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "魔法のツボ");
+				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("ツボの中で素材がとけました！", 120, 80, 2);
+				int f = frame_ - CHARAPUTUP_ANIME_TIME_OPEN[0];
+				for (int i = 0; i < UserData.MPOTINDEX.Length; i++)
+				{
+					int idx = UserData.MPOTINDEX[i];
+					cy = 104 + i * 15;
+					int num = GameUtil.RateConvert_countAnime(f, i * 6, i * 6 + 12, UserData.mpParam[0][idx], UserData.mpParam[1][idx], true);
+					g.SetColor(SC_WINDOW_BLUE);
+					g.DrawString(idx < 4 ? UserData.MPOTP_ELEMENTNAME[idx] : "知識", 50, cy);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(num, 150, cy, Graphics.RIGHT);
+					if (f >= i * 6 && UserData.mpParam[2][idx] != 0)
+					{
+						g.DrawString("+" + UserData.mpParam[2][idx], 160, cy);
+					}
+				}
+				if (frame_ >= CHARAPUTUP_ANIME_TIME_OPEN[CHARAPUTUP_ANIME_TIME_OPEN.Length - 1])
+				{
+					Draw_btmCursor(g);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_DEVELMP_GETRECIPE || type_ == TYPE_DEVELMP_CREATE)
+			{
+				// 新しいレシピ / レシピの物を作る (要る力とツボの力)
+				MagicPotRecipe recipe = magicPotRecipe_;
+				bool create = type_ == TYPE_DEVELMP_CREATE;
+				apdat_.DrawWindow(g, 200, DEF_WSIZE_H6, 0, create ? "魔法のツボ" : "新しいレシピ");
+				apdat_.DrawBox(g, 27, 60, 213, 190);
+				int ww = 20 + g.GetFont(null).StringWidth(recipe.name_);
+				y = 68;
+				Draw_recipeIcon(g, 120 - ww / 2, y, recipe);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(recipe.name_, 120 - ww / 2 + 20, y + 3);
+				g.DrawString(create ? LT("(<0>) を作ります", MPOT_OBJNAME[recipe.objType_]) : "のレシピを覚えました！", 120, y + 24, 2);
+				y = 118;
+				g.DrawString("要る力", 120, y, Graphics.RIGHT);
+				g.DrawString("ツボ", 180, y, Graphics.RIGHT);
+				for (int k = 0; k < 4; k++)
+				{
+					cy = y + 14 + k * 14;
+					int have = udat_.mpotParam_[(int)UserData.MGP.hp + k];
+					g.SetColor(SC_WINDOW_BLUE);
+					g.DrawString(UserData.MPOTP_ELEMENTNAME[k], 40, cy);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(recipe.mpotParam_[k], 120, cy, Graphics.RIGHT);
+					g.SetColor(have < recipe.mpotParam_[k] ? SC_WINDOW_RED : SC_WINDOW_BLACK);
+					g.DrawString(have, 180, cy, Graphics.RIGHT);
+				}
+				if (create && !udat_.ChPayMagicPotPoint(recipe))
+				{
+					g.SetColor(SC_WINDOW_RED);
+					g.DrawString("ツボの力が足りません", 120, 196, 2);
+				}
+				else
+				{
+					Draw_btmMsg(g, create ? "作る" : "了解", 194, true, frame_ > 6);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_MANYAPPEAHUMAN)
+			{
+				// 万屋おじさんが歩いてきて、あいさつ
+				CharacterData cd = (CharacterData)ary1.ElementAt(0);
+				apdat_.DrawWindow(g, 200, DEF_WSIZE_H5, 0, "万屋おじさん");
+				apdat_.DrawBox(g, 27, 95, 213, 170);
+				cx = GameUtil.RateConvert(frame_, 0, MANYHUMAN_ANIME[0], 200, 120, true);
+				cy = 140;
+				UserData.SetDispPlayerData(frame_ < MANYHUMAN_ANIME[0] ? 8 : 0, cd.GetJob().GetImgId(cd), frame_ % 16 / 4, 1, frame_);
+				UserData.DrawDispPlayer(g, cx, cy, -1, 0);
+				if (frame_ >= MANYHUMAN_ANIME[0])
+				{
+					apdat_.Draw_fukidashi(g, "まいど！", 120, 104);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(LT("<0>さんがやってきました！", LT(cd.GetName())), 120, 148, 2);
+				}
+				if (frame_ >= MANYHUMAN_ANIME[MANYHUMAN_ANIME.Length - 1])
+				{
+					Draw_btmCursor(g, 200, 166);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+		}
+
+		// ツボの中身: 知識、素材の数、4つの力
+		private void Draw_mpotState(Graphics g, int y)
+		{
+			int[] p = udat_.mpotParam_;
+			g.SetColor(SC_WINDOW_BLUE);
+			g.DrawString("知識", 40, y);
+			g.DrawString("素材", 130, y);
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString(p[(int)UserData.MGP.mat], 100, y, Graphics.RIGHT);
+			g.DrawString(LT("<0>/<1>", p[(int)UserData.MGP.create] + "\t" + UserData.MPOTP_CAPACITY[p[(int)UserData.MGP.capacity]]), 200, y, Graphics.RIGHT);
+			for (int k = 0; k < 4; k++)
+			{
+				int cx = 40 + k / 2 * 90;
+				int cy = y + 24 + k % 2 * 20;
+				g.SetColor(SC_WINDOW_BLUE);
+				g.DrawString(UserData.MPOTP_ELEMENTNAME[k], cx, cy);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(p[(int)UserData.MGP.hp + k], cx + 60, cy, Graphics.RIGHT);
+			}
+		}
+
+		// 4つの力を1行に "体力+2 .."
+		private void Draw_mpotValues(Graphics g, int y, int[] v)
+		{
+			string s = UserData.MPOTP_ELEMENTNAME[0] + "+" + v[0];
+			for (int k = 1; k < 4; k++)
+			{
+				s += " " + UserData.MPOTP_ELEMENTNAME[k] + "+" + v[k];
+			}
+			g.SetColor(SC_WINDOW_BLACK);
+			g.DrawString(s, 120, y, 2);
+		}
+
+		// 一覧の行: 選んでいれば色とカーソル; タッチ 0x20000|行
+		private void Draw_mpotRow(Graphics g, int cx, int cy, int i)
+		{
+			if (i == select_)
+			{
+				g.SetColor(SC_WINDOW_SELECT);
+				g.FillRect(cx - 7, cy - 2, 191, 16);
+				apdat_.resCom_.seb[21].Draw(g, cx - 9, cy + 8, apdat_.resCom_.img);
+			}
+			GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, (int)GapTag.Tactile | i, TouchOption.Create(16).Margin(TYPE_QUEST_INFO, TYPE_QUEST_INFO, 0, 0));
+		}
+
+		// レシピで作る物のアイコン (施設は無し)
+		private static void Draw_recipeIcon(Graphics g, int x, int y, MagicPotRecipe recipe)
+		{
+			AppData ap = AppData.GetInstance();
+			int id = recipe.objDataId_;
+			if (recipe.objType_ == 0)
+			{
+				Draw_icon(g, x, y, TYPE_ICON_ITEM, ap.itemData_[id].icon_);
+			}
+			else if (recipe.objType_ == 1)
+			{
+				Draw_icon(g, x, y, TYPE_ICON_WEAPON, ap.weaponData_[id].icon_);
+			}
+			else if (recipe.objType_ == 2)
+			{
+				Draw_icon(g, x, y, TYPE_ICON_ARMOUR, ap.armourData_[id].icon_);
+			}
+			else if (recipe.objType_ == 3)
+			{
+				Draw_icon(g, x, y, TYPE_ICON_ACCESSORY, ap.accessoryData_[id].icon_);
+			}
+		}
+
+		// ---- 街のランクアップ (48-50)、街イベント (51-54)、イベントの知らせ (11) ----
+		// イベントの知らせ (type 11) の {題, 文}: eventIds_ の番号ごと (0 はランクアップのファンファーレ、1 は街イベントのジングル)
+		static readonly string[][] EVENT_NEWS = {
+			new string[] { "街のランクアップ", "<0>が<br>ランク<1>の街になりました！" },
+			new string[] { "街イベント", "新しい街イベントが<br>開催できるようになりました！" },
+		};
+
+		private void _drawTown(Graphics g)
+		{
+			if (type_ == 11) {
+				string[] news = EVENT_NEWS[eventIds_[page_]];
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, news[0]);
+				apdat_.DrawBox(g, 15, 139, 224, 202);
+				g.DrawImage(apdat_.resEvent_.img[11], 30, 67);
+				Draw_lines(g, LT(news[1], apdat_.save_.strs[0] + "\t" + udat_.nowRank_), 160);
+				if (frame_ >= 40) {
+					Draw_btmCursor(g);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_AS_RANKUP_TOWN || type_ == TYPE_AS_RANKUP_TOWN_AUTO) {
+				// 条件: 0行目はランクアップ (AUTO は了解)、1-4行目は条件 (決定でヒント)
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "街のランクアップ");
+				apdat_.DrawBox(g, 17, 74, 219, 184);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(LT("街ランク <0> → <1>", udat_.nowRank_ + "\t" + (udat_.nowRank_ + 1)), 120, 69, 2);
+				bool auto = type_ == TYPE_AS_RANKUP_TOWN_AUTO;
+				Draw_btmMsg_touch(g, auto ? "了解" : "ランクアップする", 120, 91, select_ == 0, select_ == 0, 0);
+				int[] terms = apdat_.rankUpTerm_[udat_.nowRank_].terms_;
+				for (int i = 0; i < terms.Length; i++) {
+					int cy = 114 + i * 19;
+					if (select_ == i + 1) {
+						g.SetColor(SC_WINDOW_SELECT);
+						g.FillRect(23, cy - 2, 191, 16);
+					}
+					if (!auto) {
+						GameView.AddTouch(g, 11, 23, cy - 2, 191, 16, (int)GapTag.Tactile | (i + 1));
+					}
+					long[] v = RankUpTerm.GetTermValue(terms[i], udat_.nowRank_);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(RankUpTerm.TERM_NAMES[terms[i]], 30, cy);
+					g.DrawString(AppData.CommaSeparate(v[0]) + "/" + AppData.CommaSeparate(v[1]), 186, cy, 4);
+					g.SetColor(RankUpTerm.rankUpTerm_ch[i] ? SC_WINDOW_BLUE : SC_WINDOW_RED);
+					g.DrawString(RankUpTerm.rankUpTerm_ch[i] ? "○" : "×", 206, cy, 2);
+				}
+				string next = Get_rankOpenNames(udat_.nowRank_ + 1);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(next.Length > 0 ? "次のランクで " + next : "条件をそろえてランクアップ", 120, 198, 2);
+			}
+			else if (type_ == TYPE_AS_RANKUP_TOWN_ANIME) {
+				// 式典: 門が開く、松明・女神像、燭台を運ぶ; 終わりに新しく使えるもの
+				udat_.Draw_townRankUp(g, frame_, frame2_, page_, ary1);
+				string open = Get_rankOpenNames(udat_.nowRank_);
+				if (page_ == 2 && open.Length > 0) {
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(open + " が使えます", 120, 70, 2);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_AS_EVENT_SELECT) {
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "街イベント");
+				apdat_.DrawBox(g, 17, 74, 219, 184);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("イベント", 51, 69);
+				g.DrawString("費用", 162, 69);
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++) {
+					AsEventData ed = (AsEventData)ary1.ElementAt(i);
+					int cy = 97 + (i - scrollValue_) * 19;
+					if (i == select_) {
+						g.SetColor(SC_WINDOW_SELECT);
+						g.FillRect(23, cy - 2, 191, 16);
+					}
+					GameView.AddTouch(g, 11, 3, cy - 2, 231, 16, (int)GapTag.Tactile | i);
+					Draw_icon(g, 29, cy - 2, TYPE_ICON_MAP, ed.icon_);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(ed.name_, 48, cy);
+					if (ed.new_) {
+						g.SetColor(SC_WINDOW_RED);
+						g.DrawString("NEW", 140, cy, 4);
+					}
+					g.SetColor(udat_.ChPayTownPoint(ed.price_) ? SC_WINDOW_BLACK : SC_WINDOW_RED);
+					g.DrawString(AppData.CommaSeparate(ed.price_), 206, cy, 4);
+				}
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString(LT("街ポイント <0>  今季あと<1>回", AppData.CommaSeparate(udat_.townPoint_) + "\t" + udat_.asEventNumSeason_), 120, 198, 2);
+			}
+			else if (type_ == TYPE_AS_EVENT_INFO) {
+				// 開催の確認: はい / いいえ (左右)
+				AsEventData ed = asEventData_;
+				bool exe = BitUtil.Check(ed.flag_, (int)AsEventData.CONTROL_FLAG.EXE_ENABLE);
+				apdat_.DrawWindow(g, DEF_WSIZE_W5, DEF_WSIZE_H5, 0, "街イベント");
+				apdat_.DrawBox(g, 42, 95, 197, 162);
+				g.SetColor(SC_WINDOW_BLUE);
+				g.DrawString("「" + ed.name_ + "」", 120, 110, 2);
+				Draw_lines(g, AsEventData.EF_EXPLAIN[ed.efType_], 128);
+				g.DrawString(LT("費用 <0>街ポイント", AppData.CommaSeparate(ed.price_)), 120, 160, 2);
+				g.DrawString(exe ? "実行しますか?" : "開催しますか?", 120, 92, 2);
+				for (int i = 0; i < 2; i++) {
+					Draw_btmMsg_touch(g, BUTTONSTR_HAI_IIE[i], 90 + i * 60, 176, i == select_, i == select_, i);
+				}
+			}
+			else if (type_ == TYPE_AS_EVENT_ANIME) {
+				AsEventData ed = asEventData_;
+				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "街イベント");
+				apdat_.DrawBox(g, 15, 139, 224, 202);
+				g.DrawImage(apdat_.resEvent_.img[11], 30, 67);
+				Draw_spChara(g, 120, 139, 2, frame_ < ASEVENT_ANIME_TIME[1] ? 0 : 1, 0, frame_);
+				if (frame_ < ASEVENT_ANIME_TIME[1]) {
+					apdat_.Draw_fukidashi(g, ed.name_ + "!", 124, 96);
+				}
+				if (frame_ >= ASEVENT_ANIME_TIME[0]) {
+					bool exe = BitUtil.Check(ed.flag_, (int)AsEventData.CONTROL_FLAG.EXE_ENABLE);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString("「" + ed.name_ + (exe ? "」を実行しました！" : "」を開催しました！"), 120, 158, 2);
+					Draw_lines(g, AsEventData.EF_EXPLAIN[ed.efType_], 176);
+				}
+				if (frame_ >= ASEVENT_ANIME_TIME[ASEVENT_ANIME_TIME.Length - 1]) {
+					Draw_btmCursor(g);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+			else if (type_ == TYPE_AS_EVENT_AFTER) {
+				// 成果: 冒険者のにこにこ度 (上がった分)、2人の感想
+				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, asEventData_.name_);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
+				g.SetColor(SC_WINDOW_BLACK);
+				g.DrawString("名前", 30, 69);
+				g.DrawString("にこにこ", 196, 69, 2);
+				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++) {
+					CharacterData cd = (CharacterData)ary1.ElementAt(i);
+					int cy = 97 + (i - scrollValue_) * 19;
+					if (i == select_) {
+						g.SetColor(SC_WINDOW_SELECT);
+						g.FillRect(23, cy - 2, 191, 16);
+					}
+					Draw_charaBackRect(g, 29, cy - 2, 16, 16);
+					Draw_charaClip(g, 29, cy - 1, cd.GetJob().GetImgId(cd), 1, 15, 14);
+					g.SetColor(SC_WINDOW_BLACK);
+					g.DrawString(cd.GetName(), 48, cy);
+					g.DrawString(cd.niconicoValue_ + "(+" + asEventData_.efValue_ + ")", 210, cy, 4);
+				}
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				g.SetColor(SC_WINDOW_BLACK);
+				if (frame_ % 80 < 40) {
+					g.DrawString(apdat_.characterData_[value1_].GetName() + "「楽しかった！」", 120, 198, 2);
+				} else {
+					g.DrawString(apdat_.characterData_[value2_].GetName() + "「またやってね！」", 120, 198, 2);
+				}
+				GameView.AddTouch(2, TouchOption.Create(2));
+			}
+		}
+
+		// 文を <br> で行に分けて中央に1行18ずつ
+		void Draw_lines(Graphics g, string text, int y)
+		{
+			Vector lines = SplitText(g, text, 190);
+			g.SetColor(SC_WINDOW_BLACK);
+			for (int i = 0; i < lines.Size(); i++) {
+				g.DrawString((string)lines.ElementAt(i), 120, y + i * 18, 2);
+			}
+		}
+
+		// 街ランク rank で使えるようになる街イベントと売りに出る施設の名前 ("・" でつなぐ)
+		string Get_rankOpenNames(int rank)
+		{
+			string s = string.Empty;
+			for (int i = 0; i < apdat_.asEventData_.Length; i++) {
+				if (apdat_.asEventData_[i].townRank_ == rank) {
+					s += (s.Length > 0 ? "・" : string.Empty) + apdat_.asEventData_[i].name_;
+				}
+			}
+			for (int i = 0; i < apdat_.tenantData_.Length; i++) {
+				if (apdat_.tenantData_[i].sellTownRank_ == rank) {
+					s += (s.Length > 0 ? "・" : string.Empty) + apdat_.tenantData_[i].name_;
+				}
+			}
+			return s;
 		}
 	}
 }

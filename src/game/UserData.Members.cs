@@ -549,7 +549,7 @@ namespace game
 			if (monthCnt_ % (MONTH_FRAME / 4) != 0) {
 				return;
 			}
-			Update_myHome(monthCnt_ >= MONTH_FRAME);	// マイホーム (UserData.Build.cs)
+			Update_myHome(monthCnt_ >= MONTH_FRAME);	// マイホーム
 			int[] date = apdat_.save_.ints;	// [1]年 [2]月 (0-11) [3]週 (0-3)
 			if (monthCnt_ < MONTH_FRAME) {
 				date[3]++;
@@ -567,6 +567,211 @@ namespace game
 			}
 			if (apdat_.GetSeason(date[2]) != season) {
 				asEventNumSeason_ = 1;	// 街イベントは季節に1回
+			}
+		}
+
+		// ---- 施設の強化 ----
+		// アイテムで TSTRENBONUS_ITEMNUM 回強化したら強化ボーナスの窓を出す (true: 出した、数え直す)
+		public bool ChTenantStrenBonusWindow(Tenant tenant)
+		{
+			if (tenant.strenBonusData[Tenant.TSTRENBONUS_ITEM] < Tenant.TSTRENBONUS_ITEMNUM)
+			{
+				return false;
+			}
+			SubForm sub = new SubForm(SubForm.TYPE_TENANT_STREN_BONUS);
+			sub.tenant_ = tenant;
+			sub.tenantData_ = tenant.GetTenantData();
+			sub.value1_ = Tenant.TSTRENBONUS_ITEM;
+			apdat_.Push(sub);
+			return true;
+		}
+
+		// 週ごと: マイホームを欲しがる冒険者を探す。月末: マイホームの住人の税金 (モンスターで稼いだ分の1割と Lv ごとに 20G)、
+		// 明細 (MYHOME_TAX) を見せてから受け取る (TAX_INCOME)
+		public void Update_myHome(bool monthEnd)
+		{
+			Update_residentFlg(true);
+			bool tax = false;
+			for (int i = 0; i < apdat_.characterData_.Length && monthEnd; i++)
+			{
+				CharacterData cd = apdat_.characterData_[i];
+				if (cd.state_ != 0 && cd.myHouse_[2] == 1)
+				{
+					cd.taxMoney_ += cd.GetLv() * 20 + cd.monsterMoney_ / 10;
+					tax = true;
+				}
+			}
+			if (tax)
+			{
+				apdat_.Push(new SubForm(SubForm.TYPE_TAX_INCOME));
+				apdat_.Push(new SubForm(SubForm.TYPE_MYHOME_TAX));
+			}
+		}
+
+		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame)
+		{
+			Draw_tenantStrength(g, tenantData, frame, false);
+		}
+
+		// 強化・レベルアップの前後の値 (TenantData.tenantItemParam) を数えあげて見せる; frame < 0 はまだ出さない
+		// flag: アイテムで強化した (見出しが変わる)
+		public void Draw_tenantStrength(Graphics g, TenantData tenantData, int frame, bool flag)
+		{
+			if (frame < 0)
+			{
+				return;
+			}
+			g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+			g.DrawString(flag ? tenantData.name_ + "が強化されました!" : tenantData.name_ + " レベル" + tenantData.lv_, 120, 118, Graphics.CENTER);
+			for (int i = 0; i < TenantData.TENANTITEM_NAME.Length; i++)
+			{
+				int y = 148 + i * 18;
+				int before = TenantData.tenantItemParam[0][i], after = TenantData.tenantItemParam[1][i];
+				int v = GameUtil.RateConvert(frame, 10, 30, before, after, true);
+				g.SetColor(SubForm.SC_WINDOW_BLUE);
+				g.DrawString(TenantData.TENANTITEM_NAME[i], 40, y);
+				g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+				g.DrawString(i == 0 ? form.MyFormBase.YEN("G", before) : "" + before, 130, y, Graphics.RIGHT);
+				g.DrawString("→", 140, y);
+				g.DrawString(i == 0 ? form.MyFormBase.YEN("G", v) : "" + v, 200, y, Graphics.RIGHT);
+				if (frame >= 30 && after > before)
+				{
+					g.SetColor(SubForm.SC_WINDOW_RED);
+					g.DrawString("UP", 204, y);
+				}
+			}
+		}
+
+		// 強化ボーナス (82): 0 ページ目は施設、1 ページ目は喜ぶ冒険者たちと人気
+		public void Draw_tenantStrenBonus(Graphics g, TenantData tenantData, Vector list, int frame, int frame2, int page)
+		{
+			apdat_.DrawWindow(g, 222, SubForm.DEF_WSIZE_W5, 0, "強化ボーナス");
+			apdat_.DrawBox(g, 15, 139, 224, 202);
+			g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+			if (page == 0)
+			{
+				g.DrawString(tenantData.name_ + "を", 120, 90, Graphics.CENTER);
+				g.DrawString(Tenant.TSTRENBONUS_ITEMNUM + "回強化しました!", 120, 108, Graphics.CENTER);
+			}
+			else
+			{
+				g.DrawString("冒険者たちが喜んでいます!", 120, 90, Graphics.CENTER);
+				g.DrawString("街の人気が上がります", 120, 108, Graphics.CENTER);
+			}
+			for (int i = 0; i < list.Size() && i < 3; i++)
+			{
+				CharacterData cd = (CharacterData)list.ElementAt(i);
+				int y = 148 + i * 18;
+				int imgCnt = page == 1 ? frame2 % 16 / 4 : 0;
+				SetDispPlayerData(0, cd.GetJob().GetImgId(cd), imgCnt, 1, frame2);
+				DrawDispPlayer(g, 50, y + 16, cd.GetWeapon().id_, imgCnt);
+				g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+				g.DrawString(cd.GetName(), 70, y);
+			}
+			if (frame >= 40)
+			{
+				Draw_btmCursor(g, 120, 206, frame);
+			}
+		}
+
+		// ---- プレゼント、がんばり・満足 ----
+		public const int PUTUP_BONUS_STEP = 10;	// がんばりがこれだけ貯まるごとに能力値がすべて1上がる
+		// 最後に上がった気持ち {がんばり, 満足} (Draw_mentalUp が描く)
+		public static int[] mentalUp_ = new int[2];
+
+		// 持っているアイテムを1つ使う (冒険者へのプレゼント、施設の強化): 在庫が減り、なくなれば一覧から消える。
+		// 効き目 (回復、能力値、魔法) はプレゼントの演出 (SubForm.SetPresentParam) が出す
+		public void PresentItem(ItemData itemData, Vector list)
+		{
+			itemData.SubItem();
+			itemData.new_ = false;
+			if (itemData.haveNum_ <= 0) {
+				list.RemoveElement(itemData);
+			}
+			RefreshNewItem();
+		}
+
+		public static SubForm SetMedalParam(CharacterData cd, int putUp, int niconico)
+		{
+			return SetMedalParam(cd, putUp, niconico, false);
+		}
+
+		// がんばり・満足を上げる (medal: 勲章も1つ)。がんばりが PUTUP_BONUS_STEP の区切りを越えたら能力値が上がり、
+		// その演出 (TYPE_CHARA_PUTUP_BONUS) を返す; 呼び出し元が charaData_ を入れて積む。越えなければ null
+		public static SubForm SetMedalParam(CharacterData cd, int putUp, int niconico, bool medal)
+		{
+			mentalUp_[0] = putUp;
+			mentalUp_[1] = niconico;
+			int bonus = (cd.putUp_ + putUp) / PUTUP_BONUS_STEP - cd.putUp_ / PUTUP_BONUS_STEP;
+			cd.putUp_ += putUp;
+			cd.niconicoValue_ += niconico;
+			if (medal) {
+				cd.medalNum_++;
+			}
+			if (bonus <= 0) {
+				return null;
+			}
+			// [0 前, 1 後, 2 差][HP, 攻撃力, 防御力, 魔力]
+			int[][] p = CharacterData.charaEquipParam[0];
+			cd.UpdateBattleParam();
+			p[0] = (int[])cd.equipParam_.Clone();
+			for (int i = 0; i < CharacterData.BP_NAME.Length; i++) {
+				cd.AddTUseValue(i, bonus);
+			}
+			p[1] = (int[])cd.equipParam_.Clone();
+			for (int i = 0; i < p[2].Length; i++) {
+				p[2][i] = p[1][i] - p[0][i];
+			}
+			return new SubForm(SubForm.TYPE_CHARA_PUTUP_BONUS);
+		}
+
+		// 気持ちが上がった様子 (勲章授与式、マイホーム完成、プレゼントの2ページ目 page 1 に、下の箱 y 139-202 へ):
+		// 名前、次に がんばり、満足 の今の値と上がった分が frame 10, 20 で順に出る
+		public void Draw_mentalUp(Graphics g, int page, int frame, CharacterData charaData)
+		{
+			if (page == 0) {
+				return;
+			}
+			g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+			g.DrawString(MyFormBase.LT("<0>さんの", charaData.GetName()), 120, 146, Graphics.CENTER);
+			string[] names = { "がんばり", "満足" };
+			int[] values = { charaData.putUp_, charaData.niconicoValue_ };
+			for (int i = 0; i < names.Length; i++) {
+				if (frame < (i + 1) * 10) {
+					break;
+				}
+				int y = 164 + i * 18;
+				g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
+				g.DrawString(names[i], 50, y);
+				g.DrawString(string.Empty + values[i], 150, y, Graphics.RIGHT);
+				if (mentalUp_[i] > 0) {
+					g.SetColor(SubForm.SC_WINDOW_RED);
+					g.DrawString("+" + mentalUp_[i], 190, y, Graphics.RIGHT);
+				}
+			}
+		}
+
+		// ---- お店: アイテムの購入と売却 ----
+		// 店の在庫を1つ買う (お金が足りるかは画面が確かめる); 売り切れたら list から外す
+		public void BuyItem(ItemData itemData, Vector list)
+		{
+			apdat_.SubMoney(itemData.price_, 1);	// 1 お店
+			itemData.restNum_--;
+			itemData.AddItem();
+			if (itemData.restNum_ <= 0)
+			{
+				list.RemoveElement(itemData);
+			}
+		}
+
+		// 1つを半値で売る; 無くなったら list から外す
+		public void SellItem(ItemData itemData, Vector list)
+		{
+			apdat_.AddMoney(itemData.price_ / 2, 1);	// 1 お店
+			itemData.SubItem();
+			if (itemData.haveNum_ <= 0)
+			{
+				list.RemoveElement(itemData);
 			}
 		}
 	}

@@ -405,7 +405,7 @@ namespace main
 			return new int[] { start + w * index + margin, start + w * (index + 1) - margin };
 		}
 
-		// ---- お金 (save_.lngs[0]; 足し引きは AppData.Info.cs)
+		// ---- お金 (save_.lngs[0]; 足し引きは下の収支)
 		public bool ChPayMoney(long value)
 		{
 			return save_.lngs[0] >= value;
@@ -655,6 +655,60 @@ namespace main
 			{
 				FormManager.GetInstance().Push(MyFormBase.MakeDialog(GetHttpErrorText()));
 			}
+		}
+
+		// ---- 冒険者のスクリプト (マイホーム) ----
+		// 台本 (CharacterData.execsScript_ など) を行 a1 から実行する。1行は "命令\t値":
+		// talk 冒険者が話す (<0> は名前、<1>.. は arg), money 街のお金が増える, flag 冒険者のフラグを立てる (負なら降ろす)
+		// talk: 会話は b のとき出す、a2 は話す人の種類 (1 冒険者 charaId)
+		public void ExecuteScript(string script, bool b, string arg, int[] args, int a1, int a2, int charaId)
+		{
+			CharacterData cd = characterData_[charaId];
+			string[] lines = StringUtil.Split(script, "\n");
+			for (int i = a1; i < lines.Length; i++)
+			{
+				string[] cmd = StringUtil.Split(lines[i], "\t");
+				if (cmd[0] == "talk" && b)
+				{
+					SubForm talk = MyFormBase.MakeTalkForm(charaId, cmd[1], cd.GetName() + (arg == null ? "" : "\t" + arg));
+					talk.humanCharaType_ = a2;
+					Push(talk);
+				}
+				else if (cmd[0] == "money")
+				{
+					AddMoney(Int32.Parse(cmd[1]), 2);	// 冒険者から
+				}
+				else if (cmd[0] == "flag")
+				{
+					int flag = Int32.Parse(cmd[1]);
+					cd.flag_ = flag > 0 ? BitUtil.On(cd.flag_, flag) : BitUtil.Off(cd.flag_, -flag);
+				}
+			}
+		}
+
+		// ---- 収支 ----
+		// お金の出入りの種類 (AddMoney/SubMoney の kind): 0 施設の売上, 1 アイテムの売買, 2 冒険者 (プレゼント・マイホーム),
+		// 3 建設, 4 その他 (クエストの費用、報酬、税金)
+		public const int MONEY_KIND_NUM = 5;
+		public static readonly string[] MONEY_KIND_NAME = { "施設", "アイテム", "冒険者", "建設", "その他" };
+
+		// ---- お金 (save_.lngs[0]); udat_.records_[0 今年][月 * MONEY_KIND_NUM + kind]{収入, 支出} に記録 ----
+		public void AddMoney(int value, int kind)
+		{
+			save_.lngs[0] = System.Math.Min(save_.lngs[0] + value, MONEY_MAX);
+			GetMoneyRecord(save_.ints[2], kind)[0] += value;
+		}
+
+		public void SubMoney(int value, int kind)
+		{
+			save_.lngs[0] = System.Math.Max(save_.lngs[0] - value, 0);
+			GetMoneyRecord(save_.ints[2], kind)[1] += value;
+		}
+
+		// 今年の month 月の kind の {収入, 支出}
+		public int[] GetMoneyRecord(int month, int kind)
+		{
+			return udat_.records_[0][month * MONEY_KIND_NUM + kind];
 		}
 	}
 }
