@@ -18,10 +18,10 @@ namespace ProgramTests {
 		static UserData Udat { get { return UserData.GetInstance(); } }
 
 		// plays on (reading the talks that pop up with keys) until done() or the frame limit; returns the last show
-		static string PlayUntil(Func<string, bool> done, int limit, string keys = "key OK\n") {
+		static string PlayUntil(Func<string, bool> done, int limit, string keys = "key OK\n", int step = 50) {
 			string show = "";
-			for (int f = 0; f < limit; f += 50) {
-				show = Game.Send("wait 50\nshow\n");
+			for (int f = 0; f < limit; f += step) {
+				show = Game.Send("wait " + step + "\nshow\n");
 				if (done(show)) {
 					return show;
 				}
@@ -82,6 +82,42 @@ namespace ProgramTests {
 				Assert.Equal(quest.treasureLv_ * 5, Member(i).stockExp_);
 			}
 			Assert.Contains("50 / 500", PlayUntil(s => s.Contains("50 / 500"), 600));	// then the quest points, shown rising
+		}
+
+		[Fact]
+		public void MonsterQuestPlaysFromTheListToItsResults() {
+			Game.Start(true);
+			Game.Send(Game.NEW_TOWN);
+			Udat.questPoint_ = UserData.QUEST_BOSS;	// the points reached: the next weekly quest is the boss's
+			Assert.Contains("討伐クエストが届きました", PlayUntil(s => s.Contains("討伐クエストが届きました"), 900, "key OK\n", 10));
+			int row = App.quests_.Size() - 1;
+			Quest quest = (Quest)App.quests_.ElementAt(row);
+			QuestData qd = quest.GetQuestData();
+			Assert.Equal(1, qd.type_);
+			Assert.True(BitUtil.Check(qd.flag_, 2));
+			Assert.Null(quest.GetDungeon());
+			string list = Game.Send("key OK\nwait 2\n" + OPEN_LIST + "tap 100 " + (97 + row * 19) + "\nwait 2\nshow\n");
+			Assert.Contains("モンスター討伐 費用", list);
+			Game.Send(RECRUIT);
+			Assert.Contains("討伐に出発しました", Game.Send("soft 12\nkey OK\nwait 110\nshow\n"));
+			Assert.Same(quest, Udat.selectQuest_);
+			Assert.Equal(MAA.STATE_QUEST, quest.maa_.state_);
+
+			int popular = Udat.townPopuarPoint_ + Udat.townPopuarPointStock_;
+			string result = PlayUntil(s => s.Contains("倒した数"), 8000, "tap 120 180\nkey OK\n");
+			Assert.Contains("倒した数", result);
+			Assert.Contains(qd.GetName(true) + "をクリア!", result);
+			int kills = 0;
+			for (int i = 0; i < Udat.joinQuestList_.Size(); i++) {
+				kills += Member(i).quest_nockOutNum_;
+				Assert.Contains(Member(i).GetName(), result);
+			}
+			Assert.True(kills > 0);	// the boss fell to the party, its falls counted
+			Assert.True(App.monsterData_[qd.monster_bossData_].dieCnt_total_ > 0);
+			Assert.Equal(popular + qd.upTownPopular_, Udat.townPopuarPoint_ + Udat.townPopuarPointStock_);
+			Assert.Null(Udat.selectQuest_);
+			Assert.False(App.quests_.Contains(quest));
+			Assert.Equal(1, Udat.questRank_);	// the boss's quest raised the quest rank
 		}
 
 		[Fact]

@@ -59,7 +59,7 @@ namespace form
 				cd.comeBackMonth_ = 0;
 				cd.flag_ = BitUtil.On(cd.flag_, 2);
 			}
-			apdat_.AddPopupMessage(UserData.PUPID_QUEST_START, quest.GetQuestData().GetName());
+			apdat_.AddPopupMessage(dungeon != null ? UserData.PUPID_QUEST_START : UserData.PUPID_QUEST_MONSTER_START, quest.GetQuestData().GetName());
 			udat.questActWeekNum_ = 0;
 			ChangeState(0);
 		}

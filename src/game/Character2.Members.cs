@@ -561,6 +561,12 @@ public partial class Character2 {
 		}
 		int[] d = GameUtil.DIRECT[GameUtil.Random(GameUtil.DIRECT.Length)];
 		int x = address_[0] + d[0], y = address_[1] + d[1];
+		Quest quest = udat_.selectQuest_;
+		if (quest != null && quest.maa_ != null && BitUtil.Check(GetCharacterData().flag_, 2)) {	// 討伐の一行は群れのところへ戻る
+			x = quest.address_[0];
+			y = quest.address_[1];
+			cntOutWalk_ = 0;
+		}
 		if (Map.IsInMap(x, y) && !Map.IsInTownFence(x, y) && apdat_.mapchip_[y][x].state_ == Mapchip.STATE_PLAIN && !IsHumanAt(x, y))
 			AddCommandMoveGoalPos(x * 100 + 20 + GameUtil.Random(60), y * 100 + 20 + GameUtil.Random(60));
 		AddCommandWait(30 + GameUtil.Random(60));

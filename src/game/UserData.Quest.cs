@@ -17,7 +17,7 @@ namespace game
 		SubForm continueForm_;			// クエスト継続 (閉じたら答えを見る)
 
 		// 毎フレーム: 出発した一行で街にいない冒険者を呼ぶ (探索が始まるまで)、クエスト継続の答え。
-		// 週の始め: 実行中なら QUEST_WEEK_MAX 週ごとに続けるか聞き、受けていない依頼が QUEST_WAIT_MAX より少なければダンジョンの依頼を1つ出す
+		// 週の始め: 実行中なら QUEST_WEEK_MAX 週ごとに続けるか聞き、受けていない依頼が QUEST_WAIT_MAX より少なければ依頼を1つ出す
 		public void Update_quest()
 		{
 			Tenant dungeon = IsSelectQuest() ? selectQuest_.GetDungeon() : null;
@@ -60,8 +60,18 @@ namespace game
 					num++;
 				}
 			}
-			if (num < QUEST_WAIT_MAX && GenerateQuest(0) != null) {
+			// 一覧が空ならダンジョン (最初の依頼はダンジョン: CAMERAMOVE_DUNGEON)、ほかは半々。
+			// クエストポイントが QUEST_BOSS に届けば、ボス討伐が一覧にないうちは討伐 (GetStartQuest がボスを出す)
+			bool boss = false;
+			for (int i = 0; i < apdat_.quests_.Size(); i++) {
+				boss |= BitUtil.Check(((Quest)apdat_.quests_.ElementAt(i)).GetQuestData().flag_, 2);
+			}
+			int type = apdat_.quests_.Size() == 0 ? 0 : questPoint_ >= QUEST_BOSS ? (boss ? 0 : 1) : GameUtil.Random(2);
+			if (num < QUEST_WAIT_MAX && GenerateQuest(type) != null) {
 				isExistNewQuest_ = true;
+				if (type == 1) {
+					apdat_.AddPopupMessage(PUPID_QUEST_MONSTER);
+				}
 			}
 		}
 

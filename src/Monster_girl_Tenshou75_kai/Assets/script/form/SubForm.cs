@@ -1201,7 +1201,7 @@ namespace form
 						characterData4.comeBackMonth_ = 0;
 						characterData4.flag_ = BitUtil.On(characterData4.flag_, 2);
 					}
-					apdat_.AddPopupMessage(15, questData5.GetName());
+					apdat_.AddPopupMessage(questData5.type_ == 1 ? 24 : 15, questData5.GetName());
 					udat_.questActWeekNum_ = 0;
 					return Pop();
 				}
