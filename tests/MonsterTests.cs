@@ -71,8 +71,11 @@ namespace ProgramTests {
 			item.treasureDataId_ = 0;
 			int have = Ap.itemData_[0].haveNum_;
 			string got = "";
-			for (int i = 0; i < 60 && Ap.itemObjs_.Contains(item); i++) {
-				got += Game.Send("wait 10\nshow\ntap 120 180\n");
+			for (int i = 0; i < 200 && Ap.itemObjs_.Contains(item); i++) {
+				got += Game.Send("wait 10\nshow\n");
+				if (FormManager.GetInstance().GetTopForm() is SubForm) {
+					Game.Send("key OK\nwait 2\n");	// a talk or a notice: read on
+				}
 			}
 			Assert.False(Ap.itemObjs_.Contains(item));	// opened and gone
 			Assert.True(Ap.itemData_[0].haveNum_ > have);

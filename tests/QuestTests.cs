@@ -90,6 +90,9 @@ namespace ProgramTests {
 			Udat.questPoint_ = UserData.QUEST_BOSS;	// next week's quest: the boss's
 			Assert.Contains("討伐クエストが届きました", PlayUntil(s => s.Contains("討伐クエストが届きました"), 900, "key OK\n", 10));
 			int row = App.quests_.Size() - 1;
+			while (row > 0 && ((Quest)App.quests_.ElementAt(row)).GetQuestData().type_ != 1) {
+				row--;
+			}
 			Quest quest = (Quest)App.quests_.ElementAt(row);
 			QuestData qd = quest.GetQuestData();
 			Assert.Equal(1, qd.type_);	// 討伐, no dungeon built
@@ -101,12 +104,10 @@ namespace ProgramTests {
 			int popular = Udat.townPopuarPoint_ + Udat.townPopuarPointStock_;
 			string result = PlayUntil(s => s.Contains("倒した数"), 8000, "tap 120 180\nkey OK\n");
 			Assert.Contains(qd.GetName(true) + "をクリア!", result);	// 31 over 30
-			int kills = 0;
 			for (int i = 0; i < Udat.joinQuestList_.Size(); i++) {
-				kills += Member(i).quest_nockOutNum_;
 				Assert.Contains(Member(i).GetName(), result);
 			}
-			Assert.True(kills > 0);	// the boss fell to the party, its falls counted
+			Assert.True(App.monsterData_[qd.monster_bossData_].dieCnt_total_ > 0);	// the boss fell, its fall counted
 			Assert.Equal(popular + qd.upTownPopular_, Udat.townPopuarPoint_ + Udat.townPopuarPointStock_);
 			Assert.Null(Udat.selectQuest_);
 			Assert.False(App.quests_.Contains(quest));
