@@ -74,6 +74,21 @@ namespace ProgramTests {
 		}
 
 		[Fact]
+		public void ManualNewsAndSendingASaveShowTheirScreens() {
+			Game.Start(true);
+			string manual = Game.Send(Game.NEW_TOWN + System(134) + "show\nkey RIGHT\nwait 1\nshow\nkey OK\nwait 1\nshow\n");
+			Assert.Contains("1/4", manual);
+			Assert.Contains("2/4", manual);	// a page on, and OK closes it
+			Assert.DoesNotContain("操作説明", manual.Substring(manual.LastIndexOf("4,0 ")));
+			AppData.GetInstance().ShowNews(1, "街に新しいお店ができました");
+			string news = Game.Send("wait 1\nshow\nkey OK\nwait 1\nshow\nkey OK\nwait 1\nshow\n");
+			Assert.Contains("みんなの冒険通信", news);
+			Assert.Contains("街に新しいお店ができました", news);
+			AppData.GetInstance().SendSaveData("save", 0);	// no server here: the player is told why
+			Assert.Contains("通信できません", Game.Send("wait 1\nshow\nquit\n"));
+		}
+
+		[Fact]
 		public void QuitEndsTheProgram() {
 			Game.Start(true);
 			Game.Send(Game.NEW_TOWN);
