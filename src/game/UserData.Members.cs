@@ -404,7 +404,6 @@ namespace game
 			return sum;
 		}
 
-		// 気持ちを上げる (medal: メダルを渡す)。演出の画面はまだないので null
 		// 装備の贈り物の評価 (0-5): 今の装備よりランクが高いほど、好みの種類なら +2
 		public int GetUpParamEva(int equipRank, int presentRank, int presentType, int presentType2)
 		{
