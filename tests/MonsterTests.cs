@@ -72,6 +72,15 @@ namespace ProgramTests {
 			int have = Ap.itemData_[0].haveNum_;
 			string got = "";
 			for (int i = 0; i < 200 && Ap.itemObjs_.Contains(item); i++) {
+				if (i % 40 == 39) {	// the adventurer walked off: the item lies beside another one out of town
+					for (int k = 0; k < Ap.humans_.Size(); k++) {
+						Character2 c = (Character2)Ap.humans_.ElementAt(k);
+						if (c.state_ == 5 && item.state_ == 3) {
+							item.pos_.Set(c.pos_);
+							Camera.ConvertGlobalToAddress(item.pos_, item.address_);
+						}
+					}
+				}
 				got += Game.Send("wait 10\nshow\n");
 				if (FormManager.GetInstance().GetTopForm() is SubForm) {
 					Game.Send("key OK\nwait 2\n");	// a talk or a notice: read on
