@@ -109,10 +109,6 @@ namespace form
 		// スロットの扱いが閉じたあと: 0 つづきから, 1 はじめから (上書きを確かめた), 2 データ削除 (確かめた)
 		bool SlotAction()
 		{
-			if (!apdat_.IsTopForm(this))
-			{
-				return true;
-			}
 			SubForm form = slotForm_;
 			slotForm_ = null;
 			if (form.result_ == 0 && form.dialog_ == null)

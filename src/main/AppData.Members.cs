@@ -452,190 +452,73 @@ namespace main
 			saveLine_ = 0;
 			save_.pros[0].ints = new int[eventNum_.Length];
 			JSystem.Arraycopy(eventNum_, 0, save_.pros[0].ints, 0, eventNum_.Length);
-			ByteArrayOutputStream os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, delayEvents_.Size());
-			for (int i = 0; i < delayEvents_.Size(); i++)
-			{
-				((DelayEvent)delayEvents_.ElementAt(i)).Serialize(os);
-			}
-			save_.bins[0] = os.ToByteArray();
-			saveLine_ = 1;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < accessoryData_.Length; i++)
-			{
-				accessoryData_[i].Serialize(os);
-			}
-			save_.bins[1] = os.ToByteArray();
-			saveLine_ = 2;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < armourData_.Length; i++)
-			{
-				armourData_[i].Serialize(os);
-			}
-			save_.bins[2] = os.ToByteArray();
-			saveLine_ = 3;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < asEventData_.Length; i++)
-			{
-				asEventData_[i].Serialize(os);
-			}
-			save_.bins[3] = os.ToByteArray();
-			saveLine_ = 4;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < characterData_.Length; i++)
-			{
-				characterData_[i].Serialize(os);
-			}
-			save_.bins[4] = os.ToByteArray();
-			saveLine_ = 5;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < itemData_.Length; i++)
-			{
-				itemData_[i].Serialize(os);
-			}
-			save_.bins[5] = os.ToByteArray();
-			saveLine_ = 6;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < jobData_.Length; i++)
-			{
-				jobData_[i].Serialize(os);
-			}
-			save_.bins[6] = os.ToByteArray();
-			saveLine_ = 7;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < magicPotRecipe_.Length; i++)
-			{
-				magicPotRecipe_[i].Serialize(os);
-			}
-			save_.bins[7] = os.ToByteArray();
-			saveLine_ = 8;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < monsterData_.Length; i++)
-			{
-				monsterData_[i].Serialize(os);
-			}
-			save_.bins[8] = os.ToByteArray();
-			saveLine_ = 9;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < popularBonus_.Length; i++)
-			{
-				popularBonus_[i].Serialize(os);
-			}
-			save_.bins[9] = os.ToByteArray();
-			saveLine_ = 10;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < questData_.Length; i++)
-			{
-				questData_[i].Serialize(os);
-			}
-			save_.bins[10] = os.ToByteArray();
-			saveLine_ = 11;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < rankUpTerm_.Length; i++)
-			{
-				rankUpTerm_[i].Serialize(os);
-			}
-			save_.bins[11] = os.ToByteArray();
-			saveLine_ = 12;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < tenantData_.Length; i++)
-			{
-				tenantData_[i].Serialize(os);
-			}
-			save_.bins[12] = os.ToByteArray();
-			saveLine_ = 13;
-			os = new ByteArrayOutputStream();
-			for (int i = 0; i < weaponData_.Length; i++)
-			{
-				weaponData_[i].Serialize(os);
-			}
-			save_.bins[13] = os.ToByteArray();
-			os = new ByteArrayOutputStream();
-			camera.Serialize(os);
-			save_.bins[14] = os.ToByteArray();
-			saveLine_ = 15;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, humans_.Size());
-			for (int i = 0; i < humans_.Size(); i++)
-			{
-				((Character2)humans_.ElementAt(i)).Serialize(os);
-			}
-			save_.bins[15] = os.ToByteArray();
-			saveLine_ = 16;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, monsters_.Size());
-			for (int i = 0; i < monsters_.Size(); i++)
-			{
-				((Character2)monsters_.ElementAt(i)).Serialize(os);
-			}
-			save_.bins[16] = os.ToByteArray();
-			saveLine_ = 17;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, itemObjs_.Size());
-			for (int i = 0; i < itemObjs_.Size(); i++)
-			{
-				((ItemObj)itemObjs_.ElementAt(i)).Serialize(os);
-			}
-			save_.bins[17] = os.ToByteArray();
-			saveLine_ = 18;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, monsterAppearAreas_.Size());
-			for (int i = 0; i < monsterAppearAreas_.Size(); i++)
-			{
-				((MAA)monsterAppearAreas_.ElementAt(i)).Serialize(os);
-			}
-			save_.bins[18] = os.ToByteArray();
-			saveLine_ = 19;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, missibleObjs_.Size());
-			for (int i = 0; i < missibleObjs_.Size(); i++)
-			{
-				((MissibleObj)missibleObjs_.ElementAt(i)).Serialize(os);
-			}
-			save_.bins[19] = os.ToByteArray();
-			saveLine_ = 20;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, quests_.Size());
-			for (int i = 0; i < quests_.Size(); i++)
-			{
-				((Quest)quests_.ElementAt(i)).Serialize(os);
-			}
-			save_.bins[20] = os.ToByteArray();
-			os = new ByteArrayOutputStream();
-			udat_.Serialize(os);
-			save_.bins[21] = os.ToByteArray();
+			SaveList(0, delayEvents_, (os, o) => ((DelayEvent)o).Serialize(os));
+			SaveBin(1, accessoryData_.Length, (os, i) => accessoryData_[i].Serialize(os));
+			SaveBin(2, armourData_.Length, (os, i) => armourData_[i].Serialize(os));
+			SaveBin(3, asEventData_.Length, (os, i) => asEventData_[i].Serialize(os));
+			SaveBin(4, characterData_.Length, (os, i) => characterData_[i].Serialize(os));
+			SaveBin(5, itemData_.Length, (os, i) => itemData_[i].Serialize(os));
+			SaveBin(6, jobData_.Length, (os, i) => jobData_[i].Serialize(os));
+			SaveBin(7, magicPotRecipe_.Length, (os, i) => magicPotRecipe_[i].Serialize(os));
+			SaveBin(8, monsterData_.Length, (os, i) => monsterData_[i].Serialize(os));
+			SaveBin(9, popularBonus_.Length, (os, i) => popularBonus_[i].Serialize(os));
+			SaveBin(10, questData_.Length, (os, i) => questData_[i].Serialize(os));
+			SaveBin(11, rankUpTerm_.Length, (os, i) => rankUpTerm_[i].Serialize(os));
+			SaveBin(12, tenantData_.Length, (os, i) => tenantData_[i].Serialize(os));
+			SaveBin(13, weaponData_.Length, (os, i) => weaponData_[i].Serialize(os));
+			SaveBin(14, 1, (os, i) => camera.Serialize(os));
+			SaveList(15, humans_, (os, o) => ((Character2)o).Serialize(os));
+			SaveList(16, monsters_, (os, o) => ((Character2)o).Serialize(os));
+			SaveList(17, itemObjs_, (os, o) => ((ItemObj)o).Serialize(os));
+			SaveList(18, monsterAppearAreas_, (os, o) => ((MAA)o).Serialize(os));
+			SaveList(19, missibleObjs_, (os, o) => ((MissibleObj)o).Serialize(os));
+			SaveList(20, quests_, (os, o) => ((Quest)o).Serialize(os));
+			SaveBin(21, 1, (os, i) => udat_.Serialize(os));
 			// 施設の向き {施設データID, x, y, 反転}
-			saveLine_ = 22;
-			Vector tenants = udat_.tenantList_;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, tenants.Size());
-			for (int i = 0; i < tenants.Size(); i++)
+			SaveList(22, udat_.tenantList_, (os, o) =>
 			{
-				Tenant t = (Tenant)tenants.ElementAt(i);
+				Tenant t = (Tenant)o;
 				StreamUtil.WriteShort(os, (short)t.tenantDataId_);
 				StreamUtil.WriteShort(os, (short)t.baseAddress_[0]);
 				StreamUtil.WriteShort(os, (short)t.baseAddress_[1]);
 				StreamUtil.WriteShort(os, (short)t.inversion_);
-			}
-			save_.bins[22] = os.ToByteArray();
-			saveLine_ = 23;
-			os = new ByteArrayOutputStream();
-			map_.Serialize(os);
-			save_.bins[23] = os.ToByteArray();
-			// 施設: 数; 基準の x, y と施設の状態
-			saveLine_ = 24;
-			os = new ByteArrayOutputStream();
-			StreamUtil.WriteInt(os, tenants.Size());
-			for (int i = 0; i < tenants.Size(); i++)
+			});
+			SaveBin(23, 1, (os, i) => map_.Serialize(os));
+			// 施設: 基準の x, y と施設の状態
+			SaveList(24, udat_.tenantList_, (os, o) =>
 			{
-				Tenant t = (Tenant)tenants.ElementAt(i);
+				Tenant t = (Tenant)o;
 				StreamUtil.WriteShort(os, (short)t.baseAddress_[0]);
 				StreamUtil.WriteShort(os, (short)t.baseAddress_[1]);
 				t.Serialize(os);
-			}
-			save_.bins[24] = os.ToByteArray();
+			});
 			saveLine_ = 25;
 			RecordStore.WriteRecord(0, 1 + currentSaveSlot_, save_.Save());
+		}
+
+		// セーブの段 line (save_.bins) を書く: 行 0..rows-1 を write で
+		void SaveBin(int line, int rows, Action<OutputStream, int> write)
+		{
+			saveLine_ = line;
+			ByteArrayOutputStream os = new ByteArrayOutputStream();
+			for (int i = 0; i < rows; i++)
+			{
+				write(os, i);
+			}
+			save_.bins[line] = os.ToByteArray();
+		}
+
+		// 数を書いてから list の要素を1つずつ
+		void SaveList(int line, Vector list, Action<OutputStream, object> write)
+		{
+			SaveBin(line, 1, (os, n) =>
+			{
+				StreamUtil.WriteInt(os, list.Size());
+				for (int i = 0; i < list.Size(); i++)
+				{
+					write(os, list.ElementAt(i));
+				}
+			});
 		}
 
 		// システムデータはレコード0 (設定の値も ints[0..4] に)
