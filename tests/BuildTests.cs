@@ -22,7 +22,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void BuiltShopStandsCostsItsPriceAndIsUsed() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + Pick(0, true));
 			AppData apdat = AppData.GetInstance();
 			long money = apdat.save_.lngs[0];
@@ -43,7 +43,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void FacilityInfoUpgradesWithAnItem() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + Pick(1, true) + PLACE + "key OK\nwait 2\n");
 			AppData apdat = AppData.GetInstance();
 			Tenant t = TenantAt(13, 7);
@@ -76,7 +76,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void BuildIsRefusedWhereTheGroundIsTakenOrMoneyShort() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + Pick(0, true) + PLACE + "key OK\nwait 2\n");
 			AppData apdat = AppData.GetInstance();
 			form.GameForm game = apdat.frmGame_;
@@ -110,7 +110,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void MyHomeForTheAdventurerWhoAsksRunsHisScripts() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + "soft 4\nkey OK\nwait 30\ntap 120 180\nwait 4\nkey RIGHT\nkey OK\nwait 40\ntap 120 180\nwait 2\n" + PLACE + "key OK\nwait 2\n");
 			AppData apdat = AppData.GetInstance();
 			Tenant house = TenantAt(13, 7);

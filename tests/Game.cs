@@ -14,15 +14,13 @@ namespace ProgramTests {
 
 		// a whole run: start, the script, quit
 		public static string Play(string script) {
-			Start(true);
+			Start();
 			return Send(script + "\nquit\n");
 		}
 
-		// starts the game in this process (in a new save folder, or the last one); Send then plays on
-		public static void Start(bool newSaveDir) {
-			if (newSaveDir || saveDir_ == null) {
-				saveDir_ = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid());
-			}
+		// starts the game in this process, in a new save folder; Send then plays on
+		public static void Start() {
+			saveDir_ = Path.Combine(Path.GetTempPath(), "program-tests-" + Guid.NewGuid());
 			Environment.SetEnvironmentVariable("PROGRAM_SAVE_DIR", saveDir_);
 			dalviren.panel.MainPanel.texts_.Clear();
 			new main.Main().Start();

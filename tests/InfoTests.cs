@@ -14,7 +14,7 @@ namespace ProgramTests {
 		const string TALK = "wait 20\ntap 120 180\nwait 2\n";	// reads a one-page talk
 
 		static AppData Town() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			return AppData.GetInstance();
 		}

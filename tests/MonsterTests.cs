@@ -12,7 +12,7 @@ namespace ProgramTests {
 
 		// 新しい街を7月 (モンスターが出始める月) から、画面が出れば読んでタップで閉じながら進める
 		static string PlayUntil(Func<bool> done, int rounds) {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			Ap.save_.ints[2] = 6;
 			string shows = "";
@@ -94,7 +94,7 @@ namespace ProgramTests {
 		// 突撃の決まり (Character2.AddDamage): 外れは当たらない。体力を削りきると倒れ、倒した冒険者と群れが得る
 		[Fact]
 		public void FinalBlowFellsTheMonsterAndPaysTheWinner() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			Character2 h = new Character2();
 			h.Init(0, 90, 0);
@@ -125,7 +125,7 @@ namespace ProgramTests {
 		// 討伐クエストの出現域: クエストの数だけ出し、最後の1体がボスで「ボス出現！」。大量発生は最初の1体で知らせる
 		[Fact]
 		public void QuestTroopEndsWithItsBoss() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + "wait 20\ntap 120 180\n");
 			QuestData qd = Ap.questData_[2];	// キングスライム討伐: 1体、ボス
 			Quest quest = Quest.GenerateQuest(qd, new int[] { 11, 24 });

@@ -36,7 +36,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void DungeonQuestPlaysFromTheListToItsResults() {
-			Game.Start(true);
+			Game.Start();
 			string list = Game.Send(Game.NEW_TOWN + OPEN_LIST);
 			Quest quest = (Quest)App.quests_.ElementAt(0);
 			QuestData qd = quest.GetQuestData();
@@ -85,7 +85,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void MonsterQuestPlaysFromTheListToItsResults() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			Udat.questPoint_ = UserData.QUEST_BOSS;	// next week's quest: the boss's
 			Assert.Contains("討伐クエストが届きました", PlayUntil(s => s.Contains("討伐クエストが届きました"), 900, "key OK\n", 10));
@@ -116,7 +116,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void AbortedQuestBringsThePartyBackToTown() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + OPEN_LIST);
 			Quest quest = (Quest)App.quests_.ElementAt(0);
 			Tenant dungeon = quest.GetDungeon();
@@ -157,7 +157,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void LongQuestAsksToContinueAndStopsWhenRefused() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + OPEN_LIST + "soft 6\nwait 2\n");
 			Quest quest = Udat.selectQuest_;
 			Udat.questActWeekNum_ = 7;
@@ -172,7 +172,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void WeeklyQuestsStopAtThree() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			Assert.Equal(1, App.quests_.Size());
 			PlayUntil(s => false, UserData.MONTH_FRAME * 2);

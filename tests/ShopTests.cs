@@ -14,7 +14,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void BuyAnItemAndSellItBack() {
-			Game.Start(true);
+			Game.Start();
 			data.ItemData herb = Ap.itemData_[0];	// 薬草 20G, 3 held, 10 in stock
 			string shown = Game.Send(Game.NEW_TOWN + SHOP + "key OK\nshow\nkey OK\nshow\nwait 1\n");
 			Assert.Contains("50,97 薬草", shown);	// the buy list
@@ -33,7 +33,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void ShopRefusesShortMoneyAndDropsSoldOutAndSoldOffRows() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			data.ItemData herb = Ap.itemData_[0];
 			Ap.save_.lngs[0] = 10;
@@ -58,7 +58,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void BuyAFacilityWithTownPoints() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			data.TenantData bakery = null;
 			foreach (data.TenantData td in Ap.tenantData_) if (td.name_ == "パン屋") bakery = td;
@@ -75,7 +75,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void MagicPotTakesAnItemAndMakesARecipe() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			data.ItemData herb = Ap.itemData_[0], goodHerb = Ap.itemData_[1];	// 上薬草 needs 体力10 技5
 			Ud.mpotParam_[(int)UserData.MGP.hp] = 8;
@@ -98,7 +98,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void AWeekLaterThePotMeltsItsMaterialAndTeachesARecipe() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			int[] p = Ud.mpotParam_;
 			p[(int)UserData.MGP.create] = 1;

@@ -17,7 +17,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void SavedTownComesBackAfterARestart() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			var save = AppData.GetInstance().save_;
 			save.lngs[0] = 4321;
@@ -37,7 +37,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void TheChosenSlotLoadsAndDeletedSlotIsGone() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + SAVE + "quit\n");
 			// a second town in slot 2: はじめから on the slot list
 			string warn = Game.Restart("wait 2\ntap 120 148\nwait 2\ntap 100 118\nwait 2\nshow\nsoft 2\nwait 2\ntap 100 142\nwait 2\ntext ふたつめの街\ntap 163 137\ntap 120 208\nwait 20\n"
@@ -53,7 +53,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void ConfigIsKeptOverARestartButLandscapeStaysLocked() {
-			Game.Start(true);
+			Game.Start();
 			// SE one step up; the orientation row: 自動 (landscape) is the full version's
 			string shown = Game.Send(Game.NEW_TOWN + System(106) + "key DOWN\nkey RIGHT\nkey DOWN\nkey DOWN\nkey DOWN\nkey LEFT\nwait 1\nshow\nsoft 2\nwait 2\nquit\n");
 			Assert.Contains("正式版でご利用頂けます!!", shown);
@@ -64,18 +64,18 @@ namespace ProgramTests {
 
 		[Fact]
 		public void TrialShowsNoHighScoreAndMainMenuLinksTheSite() {
-			Game.Start(true);
+			Game.Start();
 			string shown = Game.Send(Game.NEW_TOWN + System(162) + "wait 10\nshow\nquit\n");
 			Assert.Contains("正式版でご利用頂けます!!", shown);
 			Assert.IsNotType<form.RankForm>(bririlin.unity.form.FormManagerBase.current_.GetTopForm());
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN + "soft 4\nwait 1\nsoft 5\nwait 1\nquit\n");
 			Assert.Contains("Canvas.OpenBrowser(" + GameDefines.URL_SITE + ")", UnityEngine.AndroidJavaClass.calls_);
 		}
 
 		[Fact]
 		public void ManualNewsAndSendingASaveShowTheirScreens() {
-			Game.Start(true);
+			Game.Start();
 			string manual = Game.Send(Game.NEW_TOWN + System(134) + "show\nkey RIGHT\nwait 1\nshow\nkey OK\nwait 1\nshow\n");
 			Assert.Contains("1/4", manual);
 			Assert.Contains("2/4", manual);	// a page on, and OK closes it
@@ -90,7 +90,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void QuitEndsTheProgram() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			Assert.False(UnityEngine.Host.Commands(new System.IO.StringReader(System(190) + "key LEFT\nkey OK\nwait 2\n"), new System.IO.StringWriter()));
 		}

@@ -11,7 +11,7 @@ namespace ProgramTests {
 		UserData udat_;
 
 		void NewTown() {
-			Game.Start(true);
+			Game.Start();
 			Game.Send(Game.NEW_TOWN);
 			apdat_ = main.AppData.GetInstance();
 			udat_ = UserData.GetInstance();
