@@ -35,7 +35,7 @@ namespace data
 		public string name_;
 		public int icon_;
 		public int type_;				// 1 ダンジョン, 2 飾り, 3 店, 4 入口, 5 門, 6 道, 7 草地, 8 仕掛け, 10 海, 11 背景, 12 マイホーム, 13 住宅
-		public int role_;				// 1 店, 2 酒場, 3 家・出口, 4 門, 5 ダンジョン, 6 大砲, 7 闘技場, 9 宿屋
+		public int role_;				// 1 店, 2 宿屋, 3 家・出口, 4 門, 5 ダンジョン, 6 大砲, 7 闘技場
 		public int distinctionIndex_;	// 1 武器屋, 3 大砲, 4 防具屋, 5 装飾品屋, 6 住宅
 		public int mapchipPattern_;		// SETMAPCHIP_ADDRESS の形
 		public int mapchipIndex_;		// 門・入口の向き 2 左, 3 右
@@ -95,8 +95,8 @@ namespace data
 				new TenantData(5, "装飾品屋", 3, 1, 5, 1, 0, 5, 200, 4, new int[] {0, 0, 30, 20}, n, 600, 150, 2, 0, -1, 0),
 				new TenantData(6, "道具屋", 3, 1, 0, 1, 0, 5, 160, 4 | 1024, new int[] {50, 3, 40, 15}, n, 400, 0, -1, 2, 0, 1),
 				new TenantData(7, "パン屋", 3, 1, 0, 0, 0, 4, 120, 4, new int[] {30, 2, 30, 10}, n, 300, 50, 0, 0, 1, 2),
-				new TenantData(8, "宿屋", 3, 9, 2, 2, 0, 6, 240, 4 | 2048, new int[] {80, 3, 50, 30}, n, 800, 0, -1, 2, -1, 0),
-				new TenantData(9, "酒場", 3, 2, 7, 1, 0, 5, 200, 4 | 4096, new int[] {60, 4, 40, 25}, new int[] {3, 0}, 700, 150, 1, 0, 2, 1),
+				new TenantData(8, "宿屋", 3, 2, 2, 2, 0, 6, 240, 4 | 2048, new int[] {80, 3, 50, 30}, n, 800, 0, -1, 2, -1, 0),
+				new TenantData(9, "酒場", 3, 1, 7, 1, 0, 5, 200, 4 | 4096, new int[] {60, 4, 40, 25}, new int[] {3, 0}, 700, 150, 1, 0, 2, 1),
 				new TenantData(10, "大砲", 8, 6, 3, 0, 0, 11, 200, 4 | 16384, new int[] {0, 0, 20, 10}, n, 1000, 200, 2, 0, -1, 0),
 				new TenantData(11, "噴水", 2, 0, 0, 0, 0, 11, 80, 4, new int[] {0, 0, 0, 5}, new int[] {10, 1}, 200, 80, 0, 0, -1, 0),
 				new TenantData(12, "花壇", 2, 0, 0, 0, 0, 11, 60, 4, new int[] {0, 0, 0, 2}, new int[] {5, 2}, 100, 40, 0, 0, -1, 0),

@@ -300,17 +300,22 @@ public partial class Character2 {
 			Proc_battleAct();
 	}
 
-	/** 戦闘のあと: 弱っているか帰る途中なら帰る、ほかは町の外を歩き直す */
+	/** 戦闘のあと: 帰る途中か、弱ったクエストの一行なら帰る。弱っていれば宿屋へ (なければ SCR_GOTENANT が帰す)、ほかは町の外を歩き直す */
 	void EndBattle() {
 		maa_ = null;
 		maaGroup_ = null;
 		flag_ = BitUtil.Off(flag_, FLG_BATTLEINGROUP);
-		if (GetHp() * 3 < GetHpMax() || BitUtil.Check(flag_, FLG_GOHOME)) {
+		bool weak = GetHp() * 3 < GetHpMax();
+		if (BitUtil.Check(flag_, FLG_GOHOME) || weak && BitUtil.Check(GetCharacterData().flag_, 2)) {
 			GoHome();
 			return;
 		}
 		ClearScript();
 		ResetRouteData();
+		if (weak) {
+			AddCommandGoTenant(4);
+			return;
+		}
 		ChangeState(5);
 		AddCommandOutWalk(0);
 	}
@@ -510,9 +515,9 @@ public partial class Character2 {
 		} else if (tdat.role_ == 6 || tdat.role_ == 7) {
 			cntUsePlace_[3]++;
 		}
-		// 施設の中に入る (描かない)。代金は街の収入
+		// 施設の中に入る (描かない)。代金 (店では替える装備の値段も) は街の収入
 		Tenant t = apdat_.mapchip_[useTenant_[1]][useTenant_[0]].GetTenant();
-		int price = tdat.GetTenantParamAndBonus(0, t);
+		int price = tdat.GetTenantParamAndBonus(0, t) + GetNextEquipPrice(tdat);
 		if (price > 0) {
 			apdat_.AddMoney(price, 0);
 			t.RecordAddMoney(price);
@@ -521,11 +526,27 @@ public partial class Character2 {
 		flag_ = BitUtil.On(flag_, 33);
 		ChangeState(4);
 		AddCommandTenantUse();
+		if (tdat.role_ == 2) {	// 宿屋: 終わりの INN_RECOVERTIME で体力が戻る (Tenant が常駐者を描く)
+			AddCommandWait(USE_TIME_LONG - data.TenantData.INN_RECOVERTIME);
+			AddCommandRecoverEffect(GetHpMax() - GetHp());
+		}
 		if (tdat.role_ != 5) {	// ダンジョンは Tenant.Update が外に出す
-			AddCommandWait(tdat.role_ == 2 || tdat.role_ == 9 ? USE_TIME_LONG : USE_TIME);
+			AddCommandWait(tdat.role_ == 2 ? data.TenantData.INN_RECOVERTIME : USE_TIME);
 			AddCommandFinishTenantUse();
 		}
 		return false;
+	}
+
+	/** 店で替える装備の値段 (Arrive が選んだものが今のと違うとき)。Proc_finishTenantUse が替える */
+	int GetNextEquipPrice(data.TenantData tdat) {
+		data.CharacterData cd = GetCharacterData();
+		if (tdat.distinctionIndex_ == 1 && weaponIdNext_ != weaponId_)
+			return apdat_.weaponData_[weaponIdNext_].price_;
+		if (tdat.distinctionIndex_ == 4 && armourIdNext_ != -1 && armourIdNext_ != cd.equipDataId_[apdat_.armourData_[armourIdNext_].type_ == 2 ? 1 : 2])
+			return apdat_.armourData_[armourIdNext_].price_;
+		if (tdat.distinctionIndex_ == 5 && accessoryIdNext_ != -1 && accessoryIdNext_ != cd.equipDataId_[3])
+			return apdat_.accessoryData_[accessoryIdNext_].price_;
+		return 0;
 	}
 
 	/** モンスターが施設に着いた: 少し居座って町中をうろつき続ける。true で消える */

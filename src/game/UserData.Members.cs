@@ -556,6 +556,15 @@ namespace game
 			}
 			monthCnt_ = 0;
 			int season = apdat_.GetSeason(date[2]);
+			for (int i = 0; i < tenantList_.Size(); i++) {	// 月末: 建っている施設の維持費。年の終わりには施設の売上を消す
+				Tenant t = (Tenant)tenantList_.ElementAt(i);
+				int upkeep = t.state_ == Tenant.STATE_NORMAL ? t.GetTenantData().GetTenantParamAndBonus(3, t) : 0;
+				apdat_.SubMoney(upkeep, 0);
+				t.RecordSubMoney(upkeep);
+				if (date[2] == 11) {
+					t.RecordReset();
+				}
+			}
 			date[3] = 0;
 			date[2] = (date[2] + 1) % 12;
 			if (date[2] == 0) {
@@ -566,7 +575,11 @@ namespace game
 			}
 			if (apdat_.GetSeason(date[2]) != season) {
 				asEventNumSeason_ = 1;	// 街イベントは季節に1回
+				for (int i = 0; i < apdat_.asEventData_.Length; i++) {
+					apdat_.asEventData_[i].flag_ = BitUtil.Off(apdat_.asEventData_[i].flag_, 4);	// 今季は開催済み
+				}
 			}
+			StockShopItem();	// 売り切れた品と街ランクの新しい品を入荷する
 		}
 
 		// ---- 施設の強化 ----
