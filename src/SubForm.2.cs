@@ -66,6 +66,14 @@ namespace form
 						SubForm subfrm = new SubForm(TYPE_AS_RANKUP_TOWN_ANIME);
 						Push(subfrm);
 						//ヒロイン解放
+						for (int i = 0; i < apdat_.characterData_.Length; ++i) {
+							if (apdat_.characterData_[i].rank_ == udat_.nowRank_) {
+								SubForm getfrm = new SubForm(TYPE_GET_OBJ);
+								getfrm.getObjType_ = 2;
+								getfrm.getObjValue_ = i;
+								apdat_.Push(getfrm);
+							}
+						}
 						apdat_.ExecEvent(TYPE_AS_EVENT_ANIME + (udat_.nowRank_ - 1));	
 						if (udat_.nowRank_ == 5) {
 							apdat_.ExecEvent(TYPE_DEVELMP_CREATE);

@@ -39,7 +39,7 @@ namespace ProgramTests {
 			Game.Send("soft 2\nsoft 2\n" + TOWN_MENU + "key OK\nkey OK\n");	// (menus left open are closed first)
 			Assert.Equal(1, udat_.nowRank_);
 			Assert.Equal(1, apdat_.asEventData_[1].state_);	// 武闘大会 opens at rank 1
-			string ceremony = Game.Send("wait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\n"
+			string ceremony = Game.Send("wait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 30\ntap 120 180\nwait 45\ntap 120 180\nwait 30\ntap 120 180\n"
 				+ "wait 215\nshow\ntap 120 180\nsoft 2\nsoft 2\n" + TOWN_MENU + "key OK\nshow\n");
 			Assert.Contains("にランクアップしました！", ceremony);
 			Assert.Contains("武闘大会・防具屋・酒場 が使えます", ceremony);

@@ -3,6 +3,7 @@ using java.util;
 using bririlin.unity.util;
 using game;
 using main;
+using form;
 
 namespace data
 {
@@ -66,6 +67,7 @@ namespace data
 		public int questJoinCost_;
 		public int flag_;				// 2 クエスト参加中, 4 マイホーム希望, 8 最初に来る人
 		public int state_;				// 0 未発見, 1 発見
+		public int rank_;				// 街がこのランクになると見つかる (0 最初から)
 		public bool new_;
 		public int townOutMonth_;
 		public int comeBackMonth_;
@@ -80,9 +82,9 @@ namespace data
 		public string execsScript_;		// マイホーム完成時の台本
 		public string execsScriptHope_;	// マイホーム希望時の台本
 		int[] initEquip_;
-		int initFlag_, initState_;
+		int initFlag_;
 
-		public CharacterData(int id, string name, int gender, int jobId, int[][] initLv, int[] equip, int flag, int state,
+		public CharacterData(int id, string name, int gender, int jobId, int[][] initLv, int[] equip, int flag, int rank,
 			int questJoinCost, int needMyHomeHeart, int needMyHomeCost, string scriptHope, string script)
 		{
 			id_ = id;
@@ -92,7 +94,7 @@ namespace data
 			initLv_ = initLv;
 			initEquip_ = equip;
 			initFlag_ = flag;
-			initState_ = state;
+			rank_ = rank;
 			questJoinCost_ = questJoinCost;
 			needMyHomeHeart_ = needMyHomeHeart;
 			needMyHomeCost_ = needMyHomeCost;
@@ -108,28 +110,31 @@ namespace data
 		public static CharacterData[] CreateAll()
 		{
 			return new CharacterData[] {
-				// 名前 性別 職業 Lv{職業, Lv} 装備{武器, 防具1, 防具2, 装飾品} ﾌﾗｸﾞ 状態 参加費 家を欲しがるﾆｺﾆｺ 家の費用 / 希望時・完成時の台本
-				new CharacterData(0, INIT_NAME[0], 0, 0, new int[][] { new int[] {0, 1} }, new int[] {0, -1, -1, -1}, 8, 1, 50, 30, 2000,
+				// 名前 性別 職業 Lv{職業, Lv} 装備{武器, 防具1, 防具2, 装飾品} ﾌﾗｸﾞ 街ﾗﾝｸ 参加費 家を欲しがるﾆｺﾆｺ 家の費用 / 希望時・完成時の台本
+				new CharacterData(0, INIT_NAME[0], 0, 0, new int[][] { new int[] {0, 1} }, new int[] {0, -1, -1, -1}, 8, 0, 50, 30, 2000,
 					"talk\tこの街が気に入りました!<br>ここに住めたらなあ…\nflag\t4",
 					"talk\tマイホームができた!<br>ありがとうございます!\nmoney\t200\nflag\t-4"),
-				new CharacterData(1, "ボルド", 0, 1, new int[][] { new int[] {1, 3} }, new int[] {1, -1, -1, -1}, 0, 1, 80, 40, 2500,
+				new CharacterData(1, "ボルド", 0, 1, new int[][] { new int[] {1, 3} }, new int[] {1, -1, -1, -1}, 0, 0, 80, 40, 2500,
 					"talk\tこの街に腰を落ち着けたいな。\nflag\t4",
 					"talk\t立派な家だ!<br>お礼に稼ぎを少し置いていくぜ。\nmoney\t300\nflag\t-4"),
-				new CharacterData(2, "マリナ", 1, 2, new int[][] { new int[] {2, 2} }, new int[] {2, -1, -1, -1}, 0, 1, 80, 40, 2500,
+				new CharacterData(2, "マリナ", 1, 2, new int[][] { new int[] {2, 2} }, new int[] {2, -1, -1, -1}, 0, 0, 80, 40, 2500,
 					"talk\tこの街に住んでみたいです。\nflag\t4",
 					"talk\t素敵なお家!<br>大事に住みますね。\nmoney\t250\nflag\t-4"),
-				new CharacterData(3, "セシル", 1, 3, new int[][] { new int[] {3, 2}, new int[] {0, 3} }, new int[] {0, -1, -1, -1}, 0, 0, 100, 50, 3000,
+				new CharacterData(3, "セシル", 1, 3, new int[][] { new int[] {3, 2}, new int[] {0, 3} }, new int[] {0, -1, -1, -1}, 0, 1, 100, 50, 3000,
 					"talk\t街に家があったら<br>もっとがんばれるのに…\nflag\t4",
 					"talk\tわたしの家…!<br>これからもがんばります!\nmoney\t300\nflag\t-4"),
-				new CharacterData(4, "ジーク", 0, 4, new int[][] { new int[] {4, 4} }, new int[] {1, -1, -1, -1}, 0, 0, 120, 50, 3000,
+				new CharacterData(4, "ジーク", 0, 4, new int[][] { new int[] {4, 4} }, new int[] {1, -1, -1, -1}, 0, 2, 120, 50, 3000,
 					"talk\tそろそろ旅も終わりにするか。\nflag\t4",
 					"talk\t悪くない家だ。<br>この街を守ってやろう。\nmoney\t400\nflag\t-4"),
-				new CharacterData(5, "リリィ", 1, 2, new int[][] { new int[] {2, 5} }, new int[] {2, -1, -1, -1}, 0, 0, 150, 60, 3500,
+				new CharacterData(5, "リリィ", 1, 2, new int[][] { new int[] {2, 5} }, new int[] {2, -1, -1, -1}, 0, 3, 150, 60, 3500,
 					"talk\tこの街のお家に住みたいな。\nflag\t4",
 					"talk\tやったー!<br>今日からここがおうち!\nmoney\t350\nflag\t-4"),
-				new CharacterData(6, "ゴードン", 0, 6, new int[][] { new int[] {6, 3}, new int[] {1, 2} }, new int[] {1, -1, -1, -1}, 0, 0, 150, 60, 3500,
+				new CharacterData(6, "ゴードン", 0, 6, new int[][] { new int[] {6, 3}, new int[] {1, 2} }, new int[] {1, -1, -1, -1}, 0, 4, 150, 60, 3500,
 					"talk\tわしもこの街に住みたいのう。\nflag\t4",
 					"talk\tありがたい!<br>この家で腰を落ち着けるぞ。\nmoney\t500\nflag\t-4"),
+				new CharacterData(7, "ソフィア", 1, 3, new int[][] { new int[] {3, 6} }, new int[] {0, -1, -1, -1}, 0, 5, 200, 70, 4000,
+					"talk\tこの街で暮らしてみたいわ。\nflag\t4",
+					"talk\t素晴らしいお家ね!<br>ささやかですがお礼です。\nmoney\t600\nflag\t-4"),
 			};
 		}
 
@@ -154,7 +159,7 @@ namespace data
 			year_record_ = new int[3];
 			niconicoValue_ = putUp_ = medalNum_ = contribute_ = 0;
 			flag_ = initFlag_;
-			state_ = initState_;
+			state_ = rank_ == 0 ? 1 : 0;
 			new_ = false;
 			townOutMonth_ = comeBackMonth_ = monsterMoney_ = taxMoney_ = 0;
 			stockExp_ = stockExpCnt_ = 0;
@@ -386,6 +391,13 @@ namespace data
 			if (stockExpLvUp_)
 			{
 				UpdateBattleParam();
+				if (GetLv() == LV_MAX)
+				{
+					// 職業をきわめた: ジョブ熟練の画面 (熟練ボーナスと転職)
+					SubForm form = new SubForm(SubForm.TYPE_CHARA_LVMAX);
+					form.charaData_ = this;
+					AppData.GetInstance().Push(form);
+				}
 			}
 		}
 

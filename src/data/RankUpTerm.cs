@@ -62,7 +62,7 @@ namespace data
 						charaNum++;
 					}
 				}
-				return new long[] { charaNum, 2 + rank * 2 };
+				return new long[] { charaNum, 3 + rank };
 			}
 			return new long[] { apdat.save_.lngs[0], 1000 * (rank + 1) };
 		}
