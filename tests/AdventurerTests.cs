@@ -53,7 +53,6 @@ namespace ProgramTests {
 		public void ReachingTheTopLevelMastersTheJobOnce() {
 			NewTown();
 			CharacterData hero = apdat_.characterData_[0];
-			CharacterData.SetJob(hero, 0);	// 冒険者: mastery gives 運+5 (a new game keeps the job of an earlier one)
 			hero.lv_[0] = 9;
 			hero.StockExp(0, CharacterData.GetNextLvUpExp(9, hero.GetJob()));
 			Assert.Equal(10, hero.GetLv());

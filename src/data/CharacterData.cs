@@ -141,6 +141,7 @@ namespace data
 		// 遊ぶ間に変わる値を新規ゲームの状態に戻す
 		public void NewGame()
 		{
+			jobId_ = initLv_[0][0];	// 最初の職業
 			lv_ = new int[JobData.NUM];
 			jobChangeNum_ = new int[JobData.NUM];
 			for (int i = 0; i < lv_.Length; i++)
