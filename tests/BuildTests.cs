@@ -131,6 +131,7 @@ namespace ProgramTests {
 			Assert.Contains(cd.GetName(), Game.Send("key OK\nwait 2\nkey OK\nwait 2\nshow\nkey OK\nwait 2\n"));
 			Assert.Equal(money - cd.needMyHomeCost_, apdat.save_.lngs[0]);
 			Assert.Equal(12, TenantAt(13, 7).GetTenantData().type_);
+			Assert.Equal(0, apdat.frmGame_.state_);	// the view of the pulled-down house is left
 			seen = "";
 			for (int i = 0; i < 10 && !seen.Contains("マイホーム完成"); i++) {
 				seen += Game.Send("wait 30\n") + CloseTalks();

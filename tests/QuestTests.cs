@@ -30,6 +30,13 @@ namespace ProgramTests {
 			return show;
 		}
 
+		// reads the talks on top of the town to their end
+		static void ReadTalks() {
+			for (int i = 0; i < 20 && !(form.FormManager.GetInstance().GetTopForm() is form.GameForm); i++) {
+				Game.Send("key OK\nwait 2\n");
+			}
+		}
+
 		static CharacterData Member(int i) {
 			return App.characterData_[((JInteger)Udat.joinQuestList_.ElementAt(i)).IntValue()];
 		}
@@ -96,7 +103,8 @@ namespace ProgramTests {
 			Quest quest = (Quest)App.quests_.ElementAt(row);
 			QuestData qd = quest.GetQuestData();
 			Assert.Equal(1, qd.type_);	// 討伐, no dungeon built
-			Assert.Contains("モンスター討伐 費用", Game.Send("key OK\nwait 2\n" + OPEN_LIST + "tap 100 " + (97 + row * 19) + "\nwait 2\nshow\n"));
+			ReadTalks();	// a talk that came with the notice (an adventurer's arrival) would take the taps
+			Assert.Contains("モンスター討伐 費用", Game.Send(OPEN_LIST + "tap 100 " + (97 + row * 19) + "\nwait 2\nshow\n"));
 			Game.Send(RECRUIT);
 			Assert.Contains("討伐に出発しました", Game.Send("soft 12\nkey OK\nwait 110\nshow\n"));
 			Assert.Equal(MAA.STATE_QUEST, quest.maa_.state_);
@@ -112,6 +120,44 @@ namespace ProgramTests {
 			Assert.Null(Udat.selectQuest_);
 			Assert.False(App.quests_.Contains(quest));
 			Assert.Equal(1, Udat.questRank_);	// the boss's quest raised the quest rank
+		}
+
+		[Fact]
+		public void QuestTroopStaysPastAWanderingMonstersTime() {
+			Game.Start();
+			Game.Send(Game.NEW_TOWN);
+			QuestData qd = App.questData_[2];	// キングスライム討伐: its boss alone
+			Udat.selectQuest_ = Quest.GenerateQuest(qd, new int[] { 11, 24 });
+			MAA troop = MAA.GenerateMonsterAppearBox(MAA.MATYPE_QUEST, Udat.selectQuest_.address_, null);
+			Character2 boss = troop.AppearMonster(new int[] { 11, 25 }, false, qd.monster_bossData_);
+			boss.ChangeState(Character2.IDLE);
+			boss.cntOutWalk_ = 1500;
+			boss.Control();
+			Assert.NotEqual(3, boss.state_);	// stays till it falls: its going would count as the quest cleared
+			boss.SetMAA(null);
+			boss.Control();
+			Assert.Equal(3, boss.state_);	// a monster of no quest walks off
+		}
+
+		[Fact]
+		public void ScreensShowTheirSoftKeysAndATapOnOneIsThatKey() {
+			Game.Start();
+			string menu = Game.Send(Game.NEW_TOWN + "soft 4\nwait 1\nshow\n");
+			Assert.Contains("2,226 サイト", menu);	// the trial's main menu
+			Assert.Contains("214,226 戻る", menu);
+			string list = Game.Send("tap 46 65\ntap 100 70\nwait 2\nshow\n");
+			Assert.Contains("2,226 出発", list);
+			Assert.Contains("62,226 情報", list);
+			Assert.Contains("214,226 戻る", list);
+			string party = Game.Send(RECRUIT);
+			Assert.Contains("[開始]で出発！", party);
+			Assert.Contains("2,226 開始", party);
+			Assert.Contains("62,226 情報", party);
+			Assert.Contains("214,226 戻る", party);
+			Assert.Contains("クエスト一覧", Game.Send("tap 220 230\nwait 2\nshow\n"));	// 戻る: back to the list
+			Assert.Null(Udat.selectQuest_);
+			Assert.Contains("」に出発しました", Game.Send("tap 20 230\nwait 2\nshow\n"));	// its 出発, as soft 6
+			Assert.NotNull(Udat.selectQuest_);
 		}
 
 		[Fact]

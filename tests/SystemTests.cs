@@ -63,6 +63,15 @@ namespace ProgramTests {
 		}
 
 		[Fact]
+		public void ConfigHelpStandsBelowTheRows() {
+			Game.Start();
+			string shown = Game.Send(Game.NEW_TOWN + System(106) + "key DOWN\nkey DOWN\nkey DOWN\nwait 1\nshow\n");	// 画質: its help
+			int last = int.Parse(Regex.Match(shown, @"^\d+,(\d+) 画面回転$", RegexOptions.Multiline).Groups[1].Value);
+			int help = int.Parse(Regex.Match(shown, @"^\d+,(\d+) 速度優先にすると", RegexOptions.Multiline).Groups[1].Value);
+			Assert.True(help > last + 12, "the help text over the rows");
+		}
+
+		[Fact]
 		public void TrialShowsNoHighScoreAndMainMenuLinksTheSite() {
 			Game.Start();
 			string shown = Game.Send(Game.NEW_TOWN + System(162) + "wait 10\nshow\nquit\n");

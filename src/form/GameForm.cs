@@ -31,8 +31,6 @@ namespace form
 			new int[] { 4, 7 }, new int[] { 0, 9 }, new int[] { 4, 7 }, new int[] { 4, 7 },
 			new int[] { 4, 7 }, new int[] { 4, 7 }, new int[] { 4, 2 }, new int[] { 4, 2 },
 		};
-		// ソフトキーの場所をタップしたときのタッチ値 (| softLabels_ の番号)
-		const int TOUCH_SOFT = 0x30000;
 		// ポップアップの文 (番号ごと、<0> は AddPopupMessage の文字; null はその文字だけ)
 		static readonly string[] POPUP_STR = {
 			null, null, "<0>を手に入れました", null, null, null, "街イベント「<0>」が開けます", null,
@@ -68,12 +66,6 @@ namespace form
 			allDraw_ = true;
 		}
 
-		// ソフトキー n が押されたか (キーか、その場所のタップ)
-		bool IsPushSoft(int n)
-		{
-			return apdat_.IsPushSoftLabel(n) || view_.touchValue_ == (TOUCH_SOFT | n);
-		}
-
 		public override bool Update()
 		{
 			UserData udat = apdat_.udat_;
@@ -84,17 +76,18 @@ namespace form
 			apdat_.UpdatePopupMessage();
 			stateCnt_++;
 			Camera camera = apdat_.camera;
-			// 6 キャラを追う (街からいなくなれば終わり), 7 施設を見る
-			if (state_ == 6 && (camera.subPlayer_ == null || !apdat_.humans_.Contains(camera.subPlayer_)))
+			// 6 キャラを追う (街からいなくなれば終わり), 7 施設を見る (なくなれば終わり: 住宅が入居でマイホームに建て替わったときなど)
+			if (state_ == 6 && (camera.subPlayer_ == null || !apdat_.humans_.Contains(camera.subPlayer_)) || state_ == 7 && !udat.tenantList_.Contains(camera.subTenant_))
 			{
 				camera.subPlayer_ = null;
+				camera.subTenant_ = null;
 				ChangeState(0);
 			}
 			else if (state_ == 6)
 			{
 				Camera.pos.Set(camera.subPlayer_.screen_pos_[0], camera.subPlayer_.screen_pos_[1], 0);
 			}
-			else if (state_ == 7 && camera.subTenant_ != null)
+			else if (state_ == 7)
 			{
 				int[] spos = Map.MAPCHIP_SPOS[camera.subTenant_.baseAddress_[1]][camera.subTenant_.baseAddress_[0]];
 				Camera.pos.Set(spos[0] + 30, spos[1] - 15, 0);
@@ -109,11 +102,11 @@ namespace form
 			{
 				OpenTenantInfo(camera.subTenant_);	// 施設情報
 			}
-			else if (IsPushSoft(left))
+			else if (apdat_.IsPushSoftLabel(left))
 			{
 				Push(new SubForm(3));	// メイン・メニュー
 			}
-			else if (IsPushSoft(right))
+			else if (apdat_.IsPushSoftLabel(right))
 			{
 				if (right == 7)
 				{
@@ -149,15 +142,19 @@ namespace form
 			Draw_info(g);
 			Draw_popup(g);
 			Draw_monthWindow(g);
-			if (formMan_.GetTopForm() == this)
+			// 一番上の画面のソフトキー 左, 右, 左2, 右2 (下のバーが出ているときはその上); タップはその番号のソフトキー (MyFormBase.Touch)
+			string[] labels = ((MyFormBase)formMan_.GetTopForm()).softLabel_;
+			int y = udat.isDispBtmBar ? VIEW_Y + VIEW_H - 22 - 14 : VIEW_Y + VIEW_H - 14;
+			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+			for (int i = 0; i < labels.Length; i++)
 			{
-				// ソフトキー (下のバーが出ているときはその上)
-				int y = udat.isDispBtmBar ? VIEW_Y + VIEW_H - 22 - 14 : VIEW_Y + VIEW_H - 14;
-				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-				g.DrawString(softLabel_[0], VIEW_X + 2, y);
-				g.DrawString(softLabel_[1], VIEW_X + VIEW_W - 2, y, Graphics.RIGHT);
-				GameView.AddTouch(g, 2, VIEW_X, y - 4, 80, 18, TOUCH_SOFT | softLabels_[state_][0]);
-				GameView.AddTouch(g, 2, VIEW_X + VIEW_W - 80, y - 4, 80, 18, TOUCH_SOFT | softLabels_[state_][1]);
+				int n = System.Array.IndexOf(AppData.softLabels_, labels[i]);
+				int x = i % 2 == 0 ? VIEW_X + i * 30 : VIEW_X + VIEW_W - 60 - (i - 1) * 30;
+				if (n >= 0)
+				{
+					g.DrawString(labels[i], i % 2 == 0 ? x + 2 : x + 58, y, i % 2 == 0 ? Graphics.LEFT : Graphics.RIGHT);
+					GameView.AddTouch(g, 2, x, y - 4, 60, 18, TOUCH_SOFT | n);
+				}
 			}
 		}
 
@@ -327,12 +324,12 @@ namespace form
 			{
 				SetBuildCursor(x, y);
 			}
-			if (IsPushSoft(right))
+			if (apdat_.IsPushSoftLabel(right))
 			{
 				moveTenant_ = null;
 				ChangeState(0);
 			}
-			else if (IsPushSoft(left) || canvas_.CheckKeyPulse(CM.KEY_OK) || (tap && mode == 1))
+			else if (apdat_.IsPushSoftLabel(left) || canvas_.CheckKeyPulse(CM.KEY_OK) || (tap && mode == 1))
 			{
 				Build_exec(mode);
 			}

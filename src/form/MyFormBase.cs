@@ -17,6 +17,7 @@ namespace form
 		public const int WNDRET_BOX_TOP = 1;
 		public const int WNDRET_BOX_RIGHT = 2;
 		public const int WNDRET_BOX_BOTTOM = 3;
+		public const int TOUCH_SOFT = 0x30000;	// ソフトキーの文字のタッチ値 (| AppData.softLabels_ の番号)
 
 		public AppData apdat_;
 		public Canvas canvas_;
@@ -162,9 +163,14 @@ namespace form
 			return value.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture) + unit;
 		}
 
-		// タップされた場所の値: 一覧の行 (0x20000|行) はその行を選んで決定 (OK); 矢印などのキーは FormBase が押す
+		// タップされた場所の値: 一覧の行 (0x20000|行) はその行を選んで決定 (OK); ソフトキーの文字はそのソフトキー; 矢印などのキーは FormBase が押す
 		public override void Touch(int value)
 		{
+			if ((value & ~0xFFFF) == TOUCH_SOFT)
+			{
+				Canvas.softPushed_ = value & 0xFFFF;
+				return;
+			}
 			if ((value & ~0xFFFF) == 0x20000)
 			{
 				Select(value & 0xFFFF);

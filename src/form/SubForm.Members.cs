@@ -172,6 +172,12 @@ namespace form
 			new int[0], new int[] { 14, 15, 16, 17, 18 }, new int[] { 20, 21, 22, 23, 24, 28 }, new int[] { 25, 26, 27 },
 		};
 		private static readonly int[] MENU_TYPES = { 3, 4, 5, 7, 8, 9, 10, 20 };
+		// 画面 (type_) の Update が答えるソフトキー {左, 右, 左2} (AppData.softLabels_ の番号, -1: なし); メニューと建設の窓は Init、冒険者の情報 (追跡なし) は Init2 が決める
+		private static readonly int[][] SOFT_KEYS = { new int[] { -1, 2, -1 }, new int[] { 7, 2, -1 }, new int[] { 6, 2, 7 }, new int[] { 12, 2, 7 }, new int[] { 7, 10, -1 }, new int[] { 8, 2, 11 } };
+		private static readonly int[][] SOFT_KEY_TYPES = {
+			new int[] { 1, 2, 11, 12, 13, 14, 15, 17, 19, 23, 28, 29, 30, 31, 32, 34, 35, 36, 37, 39, 40, 41, 42, 43, 44, 46, 47, 48, 49, 51, 52, 54, 61, 62, 65, 70, 71, 72, 73, 74, 75, 80, 82, 83, 84, 92 },
+			new int[] { 26, 27, 38, 64, 79, 85 }, new int[] { 22 }, new int[] { 25 }, new int[] { 87 }, new int[] { 60 },
+		};
 		public static readonly string[] MENU_NAMES = {
 			"建設", "クエスト", "街", "魔法のツボ", "ショップ", "情報", "システム",
 			"クエスト一覧", "クエスト中止", "プレゼント", "ランクアップ", "ショップ", "街イベント", "魔法のツボ",
@@ -265,6 +271,7 @@ namespace form
 				return true;
 			}
 			init_ = true;
+			SetSoftKeys();
 			if (type_ >= TYPE_AS_RANKUP_TOWN)
 			{
 				return Init2();
@@ -272,7 +279,7 @@ namespace form
 			Vector before = ary1;
 			if (IsMenu())
 			{
-				SetSoftLabel(AppData.softLabels_[type_ == 3 ? 3 : 0], AppData.softLabels_[2]);
+				SetSoftLabel(AppData.softLabels_[type_ == 3 ? 3 : type_ == 10 ? 5 : 0], AppData.softLabels_[2]);
 			}
 			else if (type_ == 13)
 			{
@@ -389,6 +396,27 @@ namespace form
 				return Pop();
 			}
 			return true;
+		}
+
+		// この画面のソフトキーの文字 (SOFT_KEYS); プレゼントの道具のページ (4) は選択と戻る (Update がページを変えたときと同じ)
+		private void SetSoftKeys()
+		{
+			for (int i = 0; i < SOFT_KEY_TYPES.Length; i++)
+			{
+				for (int j = 0; j < SOFT_KEY_TYPES[i].Length; j++)
+				{
+					if (SOFT_KEY_TYPES[i][j] == type_)
+					{
+						int[] k = type_ == TYPE_CHARA_PRESENT_ITEMSELECT && page_ == 4 ? new int[] { 0, 2, -1 } : SOFT_KEYS[i];
+						SetSoftLabel(SoftKeyText(k[0]), SoftKeyText(k[1]), SoftKeyText(k[2]), null);
+					}
+				}
+			}
+		}
+
+		private static string SoftKeyText(int n)
+		{
+			return n < 0 ? null : AppData.softLabels_[n];
 		}
 
 		public bool IsMenu()

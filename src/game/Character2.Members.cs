@@ -253,7 +253,7 @@ public partial class Character2 {
 				actType_ = 0;
 			} else if (state_ == IDLE) {
 				cntOutWalk_++;
-				if (Proc_monsterAct()) {	// 時間切れで引き上げる
+				if (Proc_monsterAct() && (maa_ == null || maa_.state_ != MAA.STATE_QUEST)) {	// 時間切れで引き上げる (討伐の群れは倒されるまで残る)
 					ChangeState(3);
 				} else if (state_ == IDLE && script_.Size() == 0) {
 					AddCommandOutWalkMonster();

@@ -1213,6 +1213,7 @@ namespace form
 						{
 							page_ = 1;
 							frame_ = 0;
+							SetSoftLabel(string.Empty, string.Empty);	// 出発の演出の間は戻れない
 						}
 						else
 						{
