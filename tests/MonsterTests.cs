@@ -36,7 +36,7 @@ namespace ProgramTests {
 
 		[Fact]
 		public void TroopAppearsFightsAndFalls() {
-			string shows = PlayUntil(() => Kills() > 0, 2000);
+			string shows = PlayUntil(() => Ap.udat_.monthDieDatas.Size() > 0, 2000);	// (a month's end clears the month's kills)
 			Assert.True(Kills() > 0, "no troop fell");
 			Assert.Contains("93,49 新種ﾓﾝｽﾀｰ", shows);	// the new-species window, its camera pan and the monster info
 			Assert.Contains("出現しました!!", shows);
