@@ -57,8 +57,11 @@ namespace ProgramTests {
 			hero.StockExp(0, CharacterData.GetNextLvUpExp(9, hero.GetJob()));
 			Assert.Equal(10, hero.GetLv());
 			int luck = hero.baseParam_[5];
-			// 70: mastered -> the bonus -> its talk, then "転職しますか?" (転職する chosen) -> the job list
-			string s = Game.Send("wait 41\nshow\nkey OK\nwait 41\nshow\nkey OK\n" + READ + "key OK\nkey OK\nwait 2\nshow\n");
+			// 70: mastered -> the bonus -> its talk, then "転職しますか?" (転職する chosen; soft 2 goes on as OK does, so no 戻る) -> 選択: the job list
+			string s = Game.Send("wait 41\nshow\nkey OK\nwait 41\nshow\nkey OK\n" + READ + "key OK\nwait 2\nshow\n");
+			Assert.Contains("転職しますか?", s);
+			Assert.DoesNotContain("戻る", s);
+			s += Game.Send("tap 20 230\nwait 2\nshow\n");
 			Assert.Contains(hero.GetName() + "さんが\n57,174 冒険者をきわめました!", s);
 			Assert.Contains("熟練ボーナス\n108,174 運+5", s);
 			Assert.Contains("職業一覧", s);

@@ -39,6 +39,14 @@ namespace ProgramTests {
 		}
 
 		[Fact]
+		public void SelectOnTheInfoMenuOpensTheChosenRow() {
+			Town();
+			Assert.Contains("2,226 選択", Game.Send("soft 7\nwait 1\nshow\n"));
+			Assert.Contains("30,79 街の名前", Game.Send("tap 20 230\nwait 2\nshow\n"));	// its tap: the first row
+			Assert.Contains("90,50 冒険者 1/", Game.Send("soft 2\nsoft 7\nkey DOWN\nsoft 0\nwait 2\nshow\n"));	// soft 0 on the next row
+		}
+
+		[Fact]
 		public void APresentIsEquippedOrUsedAndTheStockGoesDown() {
 			AppData apdat = Town();
 			CharacterData bold = apdat.characterData_[1];

@@ -156,8 +156,30 @@ namespace ProgramTests {
 			Assert.Contains("214,226 戻る", party);
 			Assert.Contains("クエスト一覧", Game.Send("tap 220 230\nwait 2\nshow\n"));	// 戻る: back to the list
 			Assert.Null(Udat.selectQuest_);
-			Assert.Contains("」に出発しました", Game.Send("tap 20 230\nwait 2\nshow\n"));	// its 出発, as soft 6
+			long money = App.save_.lngs[0];
+			int[] gathered = PartyIds();
+			Assert.Contains("」に出発しました", Game.Send("tap 20 230\nwait 2\nshow\n"));	// its 出発, as soft 6: the party gathered, nothing more to pay
 			Assert.NotNull(Udat.selectQuest_);
+			Assert.Equal(gathered, PartyIds());
+			Assert.Equal(money, App.save_.lngs[0]);
+		}
+
+		[Fact]
+		public void DepartureWithNoPartyGatheredIsRefused() {
+			Game.Start();
+			Game.Send(Game.NEW_TOWN + OPEN_LIST);
+			Assert.Contains("クエストを続けられません", Game.Send("soft 6\nwait 2\nshow\n"));
+			Assert.Null(Udat.selectQuest_);
+			Assert.Equal(0, Udat.joinQuestList_.Size());
+			Assert.Equal(3000, App.save_.lngs[0]);
+		}
+
+		static int[] PartyIds() {
+			int[] ids = new int[Udat.joinQuestList_.Size()];
+			for (int i = 0; i < ids.Length; i++) {
+				ids[i] = ((JInteger)Udat.joinQuestList_.ElementAt(i)).IntValue();
+			}
+			return ids;
 		}
 
 		[Fact]
@@ -166,7 +188,7 @@ namespace ProgramTests {
 			Game.Send(Game.NEW_TOWN + OPEN_LIST);
 			Quest quest = (Quest)App.quests_.ElementAt(0);
 			Tenant dungeon = quest.GetDungeon();
-			Game.Send("soft 6\nwait 2\n");	// the list's 出発: departs with the adventurers in town
+			Game.Send(RECRUIT + "soft 12\nkey OK\nwait 110\n");	// the party gathered, 開始
 			Assert.True(Udat.joinQuestList_.Size() > 0);
 			PlayUntil(s => dungeon.tenantUserList_.Size() > 0, 3000);
 			Assert.True(dungeon.tenantUserList_.Size() > 0);
@@ -204,7 +226,7 @@ namespace ProgramTests {
 		[Fact]
 		public void LongQuestAsksToContinueAndStopsWhenRefused() {
 			Game.Start();
-			Game.Send(Game.NEW_TOWN + OPEN_LIST + "soft 6\nwait 2\n");
+			Game.Send(Game.NEW_TOWN + OPEN_LIST + RECRUIT + "soft 12\nkey OK\nwait 110\n");
 			Quest quest = Udat.selectQuest_;
 			Udat.questActWeekNum_ = 7;
 			string ask = PlayUntil(s => s.Contains("クエスト継続"), 400);

@@ -29,6 +29,7 @@ namespace ProgramTests {
 			string shown = Game.Restart(Continue(118));
 			Assert.Contains("スロット1 はじまりの街 1年目 5月", shown);
 			Assert.Contains("スロット2 データなし", shown);
+			Assert.Contains("214,226 戻る", shown.Substring(0, shown.IndexOf("4,0 ")));	// the slot list's soft 2
 			string town = shown.Substring(shown.IndexOf("4,0 "));
 			Assert.Contains("4,0 はじまりの街", town);
 			Assert.Contains("1年目 5月 3週", town);
@@ -77,9 +78,13 @@ namespace ProgramTests {
 			string shown = Game.Send(Game.NEW_TOWN + System(162) + "wait 10\nshow\nquit\n");
 			Assert.Contains("正式版でご利用頂けます!!", shown);
 			Assert.IsNotType<form.RankForm>(bririlin.unity.form.FormManagerBase.current_.GetTopForm());
+			// the main menu over the facility view (its bar at the bottom): サイト stands below the menu's rows, and both answer
 			Game.Start();
-			Game.Send(Game.NEW_TOWN + "soft 4\nwait 1\nsoft 5\nwait 1\nquit\n");
+			Assert.Contains("2,226 サイト", Game.Send(Game.NEW_TOWN + "soft 7\ntap 40 37\nwait 2\nkey OK\nwait 2\nkey OK\nwait 2\nsoft 4\nwait 1\nshow\n"));
+			UnityEngine.AndroidJavaClass.calls_.Clear();
+			Game.Send("tap 20 232\nwait 1\n");
 			Assert.Contains("Canvas.OpenBrowser(" + GameDefines.URL_SITE + ")", UnityEngine.AndroidJavaClass.calls_);
+			Assert.Contains("セーブ", Game.Send("tap 36 210\nwait 1\nshow\nquit\n"));	// システム
 		}
 
 		[Fact]

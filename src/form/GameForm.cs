@@ -142,20 +142,8 @@ namespace form
 			Draw_info(g);
 			Draw_popup(g);
 			Draw_monthWindow(g);
-			// 一番上の画面のソフトキー 左, 右, 左2, 右2 (下のバーが出ているときはその上); タップはその番号のソフトキー (MyFormBase.Touch)
-			string[] labels = ((MyFormBase)formMan_.GetTopForm()).softLabel_;
-			int y = udat.isDispBtmBar ? VIEW_Y + VIEW_H - 22 - 14 : VIEW_Y + VIEW_H - 14;
-			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-			for (int i = 0; i < labels.Length; i++)
-			{
-				int n = System.Array.IndexOf(AppData.softLabels_, labels[i]);
-				int x = i % 2 == 0 ? VIEW_X + i * 30 : VIEW_X + VIEW_W - 60 - (i - 1) * 30;
-				if (n >= 0)
-				{
-					g.DrawString(labels[i], i % 2 == 0 ? x + 2 : x + 58, y, i % 2 == 0 ? Graphics.LEFT : Graphics.RIGHT);
-					GameView.AddTouch(g, 2, x, y - 4, 60, 18, TOUCH_SOFT | n);
-				}
-			}
+			// ソフトキー: 下のバーが出ていればその上、ただし画面が重なっていれば一番下 (その画面の行にかからない)
+			DrawSoftLabels(g, udat.isDispBtmBar && formMan_.GetTopForm() == this ? VIEW_Y + VIEW_H - 22 - 14 : VIEW_Y + VIEW_H - 14);
 		}
 
 		// 地面のマス (映る範囲だけ)
@@ -548,7 +536,7 @@ namespace form
 		}
 
 		// ---- クエストの出発 ----
-		// 一覧の select 番目のクエストに、前に集めた一行 (いなければ募集に応える冒険者) で出発する
+		// 一覧の select 番目のクエストに、前に集めた (募集費用を払った) 一行で出発する; 一行がいなければ出発しない
 		public void StartDungeonStart(int select)
 		{
 			UserData udat = apdat_.udat_;
@@ -562,14 +550,6 @@ namespace form
 				if (apdat_.characterData_[((JInteger)udat.joinQuestList_.ElementAt(i)).IntValue()].state_ == 0)
 				{
 					udat.joinQuestList_.RemoveElementAt(i);
-				}
-			}
-			if (udat.joinQuestList_.Size() == 0)
-			{
-				Vector list = udat.GetQuestCandidates();
-				for (int i = 0; i < list.Size(); i++)
-				{
-					udat.joinQuestList_.AddElement(new JInteger(((CharacterData)list.ElementAt(i)).id_));	// 街にいなければ呼ぶ (UserData.Update_quest)
 				}
 			}
 			if (udat.joinQuestList_.Size() == 0)

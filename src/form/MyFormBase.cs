@@ -130,6 +130,23 @@ namespace form
 			return softLabel_[0];
 		}
 
+		// 一番上の画面のソフトキー 左, 右, 左2, 右2 を y の行に; タップはその番号のソフトキー (Touch)
+		public void DrawSoftLabels(Graphics g, int y)
+		{
+			string[] labels = ((MyFormBase)formMan_.GetTopForm()).softLabel_;
+			g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+			for (int i = 0; i < labels.Length; i++)
+			{
+				int n = System.Array.IndexOf(AppData.softLabels_, labels[i]);
+				int x = i % 2 == 0 ? GameForm.VIEW_X + i * 30 : GameForm.VIEW_X + GameForm.VIEW_W - 60 - (i - 1) * 30;
+				if (n >= 0)
+				{
+					g.DrawString(labels[i], i % 2 == 0 ? x + 2 : x + 58, y, i % 2 == 0 ? Graphics.LEFT : Graphics.RIGHT);
+					GameView.AddTouch(g, 2, x, y - 4, 60, 18, TOUCH_SOFT | n);
+				}
+			}
+		}
+
 		// 翻訳: "<0>" "<1>".. に arg ("\t" 区切り) を入れる
 		public static string LT(string text)
 		{
@@ -169,7 +186,11 @@ namespace form
 			if ((value & ~0xFFFF) == TOUCH_SOFT)
 			{
 				Canvas.softPushed_ = value & 0xFFFF;
-				return;
+				if (Canvas.softPushed_ != 0)
+				{
+					return;
+				}
+				value = 20;	// 選択 は決定と同じ
 			}
 			if ((value & ~0xFFFF) == 0x20000)
 			{

@@ -172,11 +172,12 @@ namespace form
 			new int[0], new int[] { 14, 15, 16, 17, 18 }, new int[] { 20, 21, 22, 23, 24, 28 }, new int[] { 25, 26, 27 },
 		};
 		private static readonly int[] MENU_TYPES = { 3, 4, 5, 7, 8, 9, 10, 20 };
-		// 画面 (type_) の Update が答えるソフトキー {左, 右, 左2} (AppData.softLabels_ の番号, -1: なし); メニューと建設の窓は Init、冒険者の情報 (追跡なし) は Init2 が決める
-		private static readonly int[][] SOFT_KEYS = { new int[] { -1, 2, -1 }, new int[] { 7, 2, -1 }, new int[] { 6, 2, 7 }, new int[] { 12, 2, 7 }, new int[] { 7, 10, -1 }, new int[] { 8, 2, 11 } };
+		// 画面 (type_) の Update が答えるソフトキー {左, 右, 左2} (AppData.softLabels_ の番号, -1: なし; 選択は決定と同じ); メニューと建設の窓は Init、冒険者の情報 (追跡なし) は Init2 が決める
+		// ジョブ熟練 (70) のソフトキー2 は決定と同じなので戻るとは書かない
+		private static readonly int[][] SOFT_KEYS = { new int[] { -1, 2, -1 }, new int[] { 7, 2, -1 }, new int[] { 6, 2, 7 }, new int[] { 12, 2, 7 }, new int[] { 7, 10, -1 }, new int[] { 8, 2, 11 }, new int[] { 0, 2, -1 }, new int[] { 0, -1, -1 } };
 		private static readonly int[][] SOFT_KEY_TYPES = {
-			new int[] { 1, 2, 11, 12, 13, 14, 15, 17, 19, 23, 28, 29, 30, 31, 32, 34, 35, 36, 37, 39, 40, 41, 42, 43, 44, 46, 47, 48, 49, 51, 52, 54, 61, 62, 65, 70, 71, 72, 73, 74, 75, 80, 82, 83, 84, 92 },
-			new int[] { 26, 27, 38, 64, 79, 85 }, new int[] { 22 }, new int[] { 25 }, new int[] { 87 }, new int[] { 60 },
+			new int[] { 1, 2, 11, 12, 13, 14, 15, 17, 19, 23, 28, 29, 30, 31, 32, 34, 35, 36, 37, 39, 40, 41, 42, 43, 44, 46, 47, 48, 49, 51, 52, 54, 61, 62, 65, 71, 72, 73, 74, 75, 80, 82, 83, 84, 92 },
+			new int[] { 26, 27, 38, 64, 79, 85 }, new int[] { 22 }, new int[] { 25 }, new int[] { 87 }, new int[] { 60 }, new int[] { TYPE_NEWGAME }, new int[] { TYPE_CHARA_LVMAX },
 		};
 		public static readonly string[] MENU_NAMES = {
 			"建設", "クエスト", "街", "魔法のツボ", "ショップ", "情報", "システム",

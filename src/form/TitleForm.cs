@@ -159,11 +159,13 @@ namespace form
 			}
 		}
 
-		// 題名と選択肢 (上に画面が重なっている間は背景だけ)
+		// 題名と選択肢 (上に画面が重なっている間は背景とその画面のソフトキーだけ)
 		public override void Draw(Graphics g)
 		{
 			g.SetColor(Graphics.GetColorOfRGB(120, 180, 110));
 			g.FillRect(0, 0, 240, 240);
+			SetSoftLabel(AppData.softLabels_[0], mode_ == -1 ? null : AppData.softLabels_[2]);	// 選択 (決定); スロットの一覧は戻るも
+			DrawSoftLabels(g, GameForm.VIEW_Y + GameForm.VIEW_H - 14);
 			if (!apdat_.IsTopForm(this))
 			{
 				return;

@@ -41,6 +41,10 @@ namespace form
             base.PreUpdate();
 
             FormBase formT = this.GetTopForm();
+            if (bririlin.unity.ui.Canvas.softPushed_ == 0 && ((MyFormBase)formT).GetLeftSoftLabel() == AppData.softLabels_[0])
+            {
+                formT.Touch(MyFormBase.TOUCH_SOFT);	// ソフトキー0: 選択の文字のタップと同じ (決定)
+            }
 
             if (formT.GetId() == 4)
             {
