@@ -788,6 +788,7 @@ namespace form
 					return Pop();
 				}
 				else if (apdat_.IsPushSoftLabel(7)) {		// 情報
+					if (arys[page_].Size() == 0 || arys[page_].Size() <= select_) return false;
 					if (page_ == 0) {
 						WeaponData wdat = (WeaponData)arys[page_].ElementAt(select_);
 						SubForm subfrm = new SubForm(TYPE_EQUIP_INFO_FROM_PRESENT);

@@ -20,6 +20,21 @@ namespace ProgramTests {
 		}
 
 		[Fact]
+		public void AnAdventurerInHisHousesColumnGoesHome() {
+			NewTown();
+			TenantData.SetMyHomeParam(TenantData.Build(new int[] { 13, 6 }, 13, 0, true, false), apdat_.characterData_[0]);
+			Character2 c = new Character2();
+			c.Init(0, 90, 0);
+			c.address_[0] = 13;	// three cells below the house
+			c.address_[1] = 9;
+			bool home = false;
+			for (int i = 0; i < 20 && !home; i++) {	// (one time in ten he walks elsewhere)
+				home = c.GetMapchip(5, 3, 1, new java.util.Vector()) == apdat_.mapchip_[6][13];
+			}
+			Assert.True(home);
+		}
+
+		[Fact]
 		public void RankUpBringsANewAdventurerToTown() {
 			NewTown();
 			for (int i = 0; i < 3; i++) {

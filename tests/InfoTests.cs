@@ -68,6 +68,17 @@ namespace ProgramTests {
 		}
 
 		[Fact]
+		public void InfoOnAnEmptyPresentPageDoesNothing() {
+			AppData apdat = Town();
+			foreach (AccessoryData a in apdat.accessoryData_) {
+				a.state_ = 0;	// no accessory found yet: its page is empty
+			}
+			string s = Game.Send("soft 4\ntap 30 65\nwait 2\ntap 100 121\nwait 2\ntap 100 116\n" + TALK + "key LEFT\nkey LEFT\nwait 1\nsoft 7\nwait 2\nshow\n");
+			Assert.Contains("ボルドさんへ 4/5", s);
+			Assert.DoesNotContain("装備品情報", s);
+		}
+
+		[Fact]
 		public void AJobChangeCostsTownPointsAndChangesTheJob() {
 			AppData apdat = Town();
 			apdat.udat_.townPoint_ = 100;

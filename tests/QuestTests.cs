@@ -174,6 +174,30 @@ namespace ProgramTests {
 			Assert.Equal(3000, App.save_.lngs[0]);
 		}
 
+		[Fact]
+		public void DecliningTheRecruitingChargesNothing() {
+			Game.Start();
+			string shown = Game.Send(Game.NEW_TOWN + OPEN_LIST + "key OK\nkey RIGHT\nkey OK\nwait 5\nshow\n");	// 23: the second choice
+			Assert.Contains("クエスト一覧", shown.Substring(shown.LastIndexOf("4,0 ")));
+			Assert.Equal(3000, App.save_.lngs[0]);
+			Assert.Equal(0, Udat.joinQuestList_.Size());
+		}
+
+		[Fact]
+		public void BossQuestGoesToTheLeastFelledBossAndKeepsTheCounts() {
+			Game.Start();
+			Game.Send(Game.NEW_TOWN);
+			int[] felled = { 3, 5, 1, 4, 2, 6 };	// the bosses 7..12; the rank's own (7) felled already
+			for (int i = 0; i < felled.Length; i++) {
+				App.monsterData_[7 + i].dieCnt_total_ = felled[i];
+			}
+			Udat.questPoint_ = UserData.QUEST_BOSS;
+			Assert.Same(App.questData_[8], Udat.GetStartQuest(1));	// オークジェネラル (9): felled once
+			for (int i = 0; i < felled.Length; i++) {
+				Assert.Equal(felled[i], App.monsterData_[7 + i].dieCnt_total_);
+			}
+		}
+
 		static int[] PartyIds() {
 			int[] ids = new int[Udat.joinQuestList_.Size()];
 			for (int i = 0; i < ids.Length; i++) {

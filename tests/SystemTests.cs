@@ -53,6 +53,23 @@ namespace ProgramTests {
 		}
 
 		[Fact]
+		public void AFacilityMissingFromTheSavesListIsRebuiltOnLoad() {
+			Game.Start();
+			Game.Send(Game.NEW_TOWN);
+			AppData app = AppData.GetInstance();
+			game.Tenant fountain = data.TenantData.Build(new int[] { 13, 6 }, 11, 0, true, false);
+			int count = app.udat_.tenantList_.Size();
+			Game.Send(SAVE);
+			byte[] map = app.save_.bins[23];	// the map with the fountain
+			app.udat_.tenantList_.RemoveElement(fountain);
+			Game.Send(SAVE);
+			app.save_.bins[23] = map;	// a save whose facility list lacks a facility of its map
+			bririlin.unity.io.RecordStore.WriteRecord(0, 1, app.save_.Save());
+			Game.Send("quit\n");
+			Assert.Matches(new Regex(@"^\d+,139 " + count + "軒$", RegexOptions.Multiline), Game.Restart(Continue(118) + "soft 7\ntap 40 37\nwait 2\nshow\n"));	// town info: 施設
+		}
+
+		[Fact]
 		public void ConfigIsKeptOverARestartButLandscapeStaysLocked() {
 			Game.Start();
 			// SE one step up; the orientation row: 自動 (landscape) is the full version's

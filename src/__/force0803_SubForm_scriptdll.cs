@@ -101,7 +101,7 @@ namespace form
                 {
                     this.apdat_.Draw_money(g, 194, b + 20 + 1, qd.cost_, 19);
                 }
-                this.Draw_btmMsg(g, "冒険者を募集する", b + 40);
+                this.Draw_btmMsg(g, "冒険者を募集する", b + 40, select_ == 0, select_ == 0);
             }
             else if (type_ == 24)
             {

@@ -861,7 +861,7 @@ namespace form
 					}
 				}
 				string[] names = { "街の名前", "街ランク", "人気", "冒険者", "施設", "所持金", "街ポイント" };
-				string[] values = { apdat_.save_.strs[0], LT("ランク<0>", udat_.nowRank_ + 1), string.Empty + udat_.townPopuarPoint_,
+				string[] values = { apdat_.save_.strs[0], LT("ランク<0>", udat_.nowRank_), string.Empty + udat_.townPopuarPoint_,
 					LT("<0>人", people), LT("<0>軒", udat_.tenantList_.Size()), YEN("G", apdat_.save_.lngs[0]), LT("<0>pt", udat_.townPoint_) };
 				for (int i = 0; i < names.Length; i++)
 				{

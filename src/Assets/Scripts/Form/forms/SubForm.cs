@@ -62,7 +62,7 @@ namespace form
                     {
                         fontSize = 8;
                         ty1 = 2;
-                        w1 = font.StringWidth(jobDat.name_);
+                        w1 = new Font(fontSize).StringWidth(jobDat.name_);
                         if (w1 >= WIDTH1)
                         {
                             fontSize = 7;

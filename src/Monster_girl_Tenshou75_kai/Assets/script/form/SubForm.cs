@@ -903,7 +903,11 @@ namespace form
 				{
 					select_ = (select_ + 1) % choiceCount;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(1048576) && select_ == 1)
+				{
+					Pop();
+				}
+				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					Quest quest = quest_;
 					QuestData questData = quest.GetQuestData();
