@@ -783,13 +783,13 @@ namespace form
 		private void _drawBuild(Graphics g)
 		{
 			apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("建設 <0>/3", (long)(page_ + 1)));
-			apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+			apdat_.DrawBox(g, 17, 74, 219, 184);
 			Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
-			int y = TYPE_CHARA_ITEM_EFFECT;
+			int y = 69;
 			g.SetColor(SC_WINDOW_BLACK);
 			g.DrawString(BUILD_PAGE_NAME[page_], 30, y);
 			g.DrawString("費用", 210, y, 4);
-			y = TYPE_TP_LOCKOFF;
+			y = 97;
 			Vector list = buildList_[page_];
 			int cost = 0;
 			for (int i = scrollValue_; i < list.Size() && i < scrollValue_ + 5; i++)
@@ -825,7 +825,7 @@ namespace form
 				g.DrawString(name, 50, cy);
 				g.DrawString(YEN("G", c), 210, cy, 4);
 			}
-			apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, list.Size() - 1, 5);
+			apdat_.DrawVerticalScroll2(g, 221, 85, 4, DEF_WSIZE_W2, scrollValue_, list.Size() - 1, 5);
 			// 所持金と、足りないときの知らせ
 			y = 199;
 			g.SetColor(SC_WINDOW_BLACK);
@@ -851,7 +851,7 @@ namespace form
 			if (type_ == TYPE_INFO_TOWN)
 			{
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "街の情報");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				int people = 0;
 				for (int i = 0; i < apdat_.characterData_.Length; i++)
 				{
@@ -876,37 +876,37 @@ namespace form
 			else if (type_ == TYPE_INFO_TENANT)
 			{
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "施設の一覧");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString("施設", 30, TYPE_CHARA_ITEM_EFFECT);
-				g.DrawString("今年の収支", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				g.DrawString("施設", 30, 69);
+				g.DrawString("今年の収支", 210, 69, Graphics.RIGHT);
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
 				{
 					Tenant t = (Tenant)ary1.ElementAt(i);
 					TenantData td = apdat_.tenantData_[t.tenantDataId_];
-					int cy = Draw_infoRow(g, i, TYPE_TP_LOCKOFF + (i - scrollValue_) * 19, 16);
+					int cy = Draw_infoRow(g, i, 97 + (i - scrollValue_) * 19, 16);
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(td.name_, 30, cy);
 					g.DrawString(LT("Lv<0>", td.lv_), 130, cy);
 					g.DrawString(YEN("G", t.GetRecordIncome()), 210, cy, Graphics.RIGHT);
 				}
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
 				Draw_btmMsg(g, "選んだ施設へ移動します", 197, false, false);
 			}
 			else if (type_ == TYPE_INFO_MEMBERLIST || type_ == 40)
 			{
 				int pages = type_ == 40 ? 3 : 4;
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT(type_ == 40 ? "プレゼント <0>/<1>" : "冒険者 <0>/<1>", (page_ + 1) + "\t" + pages));
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString("名前", 30, TYPE_CHARA_ITEM_EFFECT);
-				g.DrawString(MEMBERLIST_HEAD[page_][0], 160, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
-				g.DrawString(MEMBERLIST_HEAD[page_][1], 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				g.DrawString("名前", 30, 69);
+				g.DrawString(MEMBERLIST_HEAD[page_][0], 160, 69, Graphics.RIGHT);
+				g.DrawString(MEMBERLIST_HEAD[page_][1], 210, 69, Graphics.RIGHT);
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
 				{
 					CharacterData cd = (CharacterData)ary1.ElementAt(i);
-					int cy = Draw_infoRow(g, i, TYPE_TP_LOCKOFF + (i - scrollValue_) * 19, 16);
+					int cy = Draw_infoRow(g, i, 97 + (i - scrollValue_) * 19, 16);
 					if (cd.new_)
 					{
 						g.DrawImage(apdat_.resCom_.img[147], 10, cy + 2);
@@ -922,18 +922,18 @@ namespace form
 					g.DrawString(v[page_ * 2], 160, cy, Graphics.RIGHT);
 					g.DrawString(v[page_ * 2 + 1], 210, cy, Graphics.RIGHT);
 				}
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
 				Draw_btmMsg(g, type_ == 40 ? "プレゼントする冒険者を選んでください" : "冒険者を選ぶと詳しい情報", 197, false, false);
 			}
 			else if (type_ == TYPE_INFO_INCOME)
 			{
 				// 今月 (page 0) / 今年 (page 1) の種類ごとの収入と支出
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT(page_ == 0 ? "今月の収支 <0>/2" : "今年の収支 <0>/2", page_ + 1));
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString("収入", 150, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
-				g.DrawString("支出", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				g.DrawString("収入", 150, 69, Graphics.RIGHT);
+				g.DrawString("支出", 210, 69, Graphics.RIGHT);
 				int month = apdat_.save_.ints[2];
 				int[] total = new int[2];
 				for (int k = 0; k < AppData.MONEY_KIND_NUM; k++)
@@ -965,14 +965,14 @@ namespace form
 			else if (type_ == TYPE_INFO_ITEM)
 			{
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "アイテム");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString("名前", 30, TYPE_CHARA_ITEM_EFFECT);
-				g.DrawString("所持", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				g.DrawString("名前", 30, 69);
+				g.DrawString("所持", 210, 69, Graphics.RIGHT);
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
 				{
 					ItemData item = (ItemData)ary1.ElementAt(i);
-					int cy = Draw_infoRow(g, i, TYPE_TP_LOCKOFF + (i - scrollValue_) * 19, 16);
+					int cy = Draw_infoRow(g, i, 97 + (i - scrollValue_) * 19, 16);
 					if (item.new_)
 					{
 						g.DrawImage(apdat_.resCom_.img[147], 10, cy + 2);
@@ -982,7 +982,7 @@ namespace form
 					g.DrawString(item.name_, 50, cy);
 					g.DrawString(LT("<0>個", item.haveNum_), 210, cy, Graphics.RIGHT);
 				}
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
 				g.SetColor(SC_WINDOW_BLACK);
 				ItemData.Draw_itemExplain(g, (ItemData)ary1.ElementAt(select_), 120, 197);
 			}
@@ -1012,11 +1012,11 @@ namespace form
 		// 装備品・アイテムの一覧 (4行): アイコン、名前、所持数、価格 (持っていれば 在庫)。下に選んでいる品の能力
 		private void Draw_objList(Graphics g, Vector list, string head)
 		{
-			apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+			apdat_.DrawBox(g, 17, 74, 219, 184);
 			Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
 			g.SetColor(SC_WINDOW_BLACK);
-			g.DrawString(head, 30, TYPE_CHARA_ITEM_EFFECT);
-			g.DrawString("所持", 150, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+			g.DrawString(head, 30, 69);
+			g.DrawString("所持", 150, 69, Graphics.RIGHT);
 			if (list.Size() == 0)
 			{
 				g.DrawString("持っていません", 120, 120, Graphics.CENTER);
@@ -1024,13 +1024,13 @@ namespace form
 			}
 			if (!(list.ElementAt(0) is ItemData))
 			{
-				g.DrawString("価格", 210, TYPE_CHARA_ITEM_EFFECT, Graphics.RIGHT);
+				g.DrawString("価格", 210, 69, Graphics.RIGHT);
 			}
 			for (int i = scrollValue_; i < list.Size() && i < scrollValue_ + 4; i++)
 			{
 				object o = list.ElementAt(i);
 				int[] info = ObjInfo(o);
-				int cy = Draw_infoRow(g, i, TYPE_TAX_INCOME + (i - scrollValue_) * 24, 18);
+				int cy = Draw_infoRow(g, i, 98 + (i - scrollValue_) * 24, 18);
 				Draw_icon(g, 30, cy - 3, info[0], info[1]);
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(ObjName(o), 50, cy);
@@ -1040,7 +1040,7 @@ namespace form
 					g.DrawString(info[2] > 0 ? "在庫" : YEN("G", info[3]), 210, cy, Graphics.RIGHT);
 				}
 			}
-			apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, list.Size() - 1, 4);
+			apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, list.Size() - 1, 4);
 			object sel = list.ElementAt(System.Math.Min(select_, list.Size() - 1));
 			g.SetColor(SC_WINDOW_BLACK);
 			if (sel is ItemData)
@@ -1144,7 +1144,7 @@ namespace form
 				UserData.DrawDispPlayer(g, 120, 120);
 				if (frame_ >= JOBCHANGE_ANIME[0])
 				{
-					apdat_.Draw_fukidashi(g, UserData.MPOT_FUKIDASHI, 120, 120 - TYPE_DEVELMP_RecipeSelect);
+					apdat_.Draw_fukidashi(g, UserData.MPOT_FUKIDASHI, 120, 77);
 				}
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(LT("<0>さんが", charaData_.GetName()), 120, 158, Graphics.CENTER);
@@ -1208,7 +1208,7 @@ namespace form
 					}
 					else
 					{
-						apdat_.Draw_fukidashi(g, presentMsg_, 150, 120 - TYPE_DEVELMP_RecipeSelect);
+						apdat_.Draw_fukidashi(g, presentMsg_, 150, 77);
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(LT("<0>さんに", charaData_.GetName()), 120, 154, Graphics.CENTER);
@@ -1321,7 +1321,7 @@ namespace form
 				int[] info = ObjInfo(o);
 				int[] p = ObjParam(o);
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("装備品情報 <0>/<1>", (page_ + 1) + "\t" + ary1.Size()));
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
 				Draw_icon(g, 30, 80, info[0], info[1]);
 				g.SetColor(SC_WINDOW_BLACK);
@@ -1395,7 +1395,7 @@ namespace form
 			{
 				// ツボの中身; 左右で 素材を入れる / 道具を作る
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "魔法のツボ");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				Draw_mpotState(g, 80);
 				y = 158;
 				Draw_btmMsg_touch(g, "素材を入れる", 70, y, select_ == 0, select_ == 0, 0);
@@ -1409,13 +1409,13 @@ namespace form
 				// 入れる道具の一覧 (5行)
 				int cap = UserData.MPOTP_CAPACITY[udat_.mpotParam_[(int)UserData.MGP.capacity]];
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("素材を入れる <0>/<1>", udat_.mpotParam_[(int)UserData.MGP.create] + "\t" + cap));
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
-				y = TYPE_CHARA_ITEM_EFFECT;
+				apdat_.DrawBox(g, 17, 74, 219, 184);
+				y = 69;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("名前", 30, y);
 				g.DrawString("所持", 185, y);
 				x = 30;
-				y = TYPE_TP_LOCKOFF;
+				y = 97;
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
 				{
 					ItemData item = (ItemData)ary1.ElementAt(i);
@@ -1426,7 +1426,7 @@ namespace form
 					g.DrawString(item.name_, x + 20, cy);
 					g.DrawString(item.haveNum_, 210, cy, Graphics.RIGHT);
 				}
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
 				if (ary1.Size() > 0)
 				{
 					// 選んだ道具で上がる力
@@ -1438,9 +1438,9 @@ namespace form
 			{
 				// レシピ一覧: 1頁 名前と要る知識, 2頁 要るツボの力
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("レシピ <0>/2", page_ + 1));
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
-				y = TYPE_CHARA_ITEM_EFFECT;
+				y = 69;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("名前", 30, y);
 				if (page_ == 0)
@@ -1455,7 +1455,7 @@ namespace form
 					}
 				}
 				x = 30;
-				y = TYPE_TP_LOCKOFF;
+				y = 97;
 				for (int i = scrollValue_; i < ary1.Size() && i < scrollValue_ + 5; i++)
 				{
 					MagicPotRecipe recipe = (MagicPotRecipe)ary1.ElementAt(i);
@@ -1484,7 +1484,7 @@ namespace form
 						}
 					}
 				}
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
 				MagicPotRecipe sel = (MagicPotRecipe)ary1.ElementAt(select_);
 				g.SetColor(SC_WINDOW_BLACK);
 				if (sel.state_ == 0)
@@ -1524,7 +1524,7 @@ namespace form
 			{
 				// 時がたって素材がとけ、ツボの力と知識が上がる (行ごとに数える)
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "魔法のツボ");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("ツボの中で素材がとけました！", 120, 80, 2);
 				int f = frame_ - CHARAPUTUP_ANIME_TIME_OPEN[0];
@@ -1652,7 +1652,7 @@ namespace form
 				g.FillRect(cx - 7, cy - 2, 191, 16);
 				apdat_.resCom_.seb[21].Draw(g, cx - 9, cy + 8, apdat_.resCom_.img);
 			}
-			GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, (int)GapTag.Tactile | i, TouchOption.Create(16).Margin(TYPE_QUEST_INFO, TYPE_QUEST_INFO, 0, 0));
+			GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, (int)GapTag.Tactile | i, TouchOption.Create(16).Margin(29, 29, 0, 0));
 		}
 
 		// レシピで作る物のアイコン (施設は無し)
@@ -1955,15 +1955,15 @@ namespace form
 		private void Draw_questList(Graphics g)
 		{
 			apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("クエスト一覧 <0>件", ary1.Size()));
-			apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
-			int b = TYPE_CHARA_ITEM_EFFECT;
+			apdat_.DrawBox(g, 17, 74, 219, 184);
+			int b = 69;
 			g.SetColor(SC_WINDOW_BLACK);
 			g.DrawString("名前", 30, b);
 			g.DrawString("ランク", 160, b, 2);
 			g.DrawString("報酬", 212, b, 4);
 			for (int i = scrollValue_; i < ary1.Size() && i - scrollValue_ < 5; i++)
 			{
-				int d = TYPE_TP_LOCKOFF + (i - scrollValue_) * 19;
+				int d = 97 + (i - scrollValue_) * 19;
 				Quest q = (Quest)ary1.ElementAt(i);
 				QuestData qd = q.GetQuestData();
 				if (i == select_)
@@ -1983,12 +1983,12 @@ namespace form
 					q.new_ = false;
 				}
 			}
-			apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+			apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
 			if (select_ < ary1.Size())
 			{
 				QuestData qd = ((Quest)ary1.ElementAt(select_)).GetQuestData();
 				g.SetColor(SC_WINDOW_BLACK);
-				g.DrawString((qd.type_ == 0 ? "ダンジョン探索" : "モンスター討伐") + " 費用" + YEN("G", qd.cost_), 120, DUNGEONGATHER_ANIME_TIME_MAX, 2);
+				g.DrawString((qd.type_ == 0 ? "ダンジョン探索" : "モンスター討伐") + " 費用" + YEN("G", qd.cost_), 120, 200, 2);
 			}
 		}
 
@@ -1997,9 +1997,9 @@ namespace form
 		{
 			QuestData qd = quest.GetQuestData();
 			apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "クエスト情報");
-			apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+			apdat_.DrawBox(g, 17, 74, 219, 184);
 			g.SetColor(SC_WINDOW_BLACK);
-			g.DrawString(qd.GetName(true), 120, TYPE_CHARA_ITEM_EFFECT, 2);
+			g.DrawString(qd.GetName(true), 120, 69, 2);
 			Vector rows = new Vector();
 			rows.AddElement(new string[] { "種類", qd.type_ == 0 ? "ダンジョン探索" : "モンスター討伐" });
 			rows.AddElement(new string[] { "お宝ランク", "Lv" + quest.treasureLv_ });
