@@ -88,7 +88,7 @@ namespace form
                 apdat_.DrawBox(g, 15, 139, 224, 202);
                 Quest q = quest_;
                 QuestData qd = q.GetQuestData();
-                b = TYPE_CHARA_PUTUP_BONUS;
+                b = 67;
                 g.DrawImage(apdat_.resEvent_.img[0], 30, b);
                 b = 144;
                 g.SetColor(SC_WINDOW_BLUE);
@@ -107,14 +107,14 @@ namespace form
             {
                 this.apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "求む！冒険者");
                 this.apdat_.DrawBox(g, 15, 139, 224, 202);
-                b = TYPE_CHARA_PUTUP_BONUS;
+                b = 67;
                 g.DrawImage(this.apdat_.resEvent_.img[0], 30, b);
                 int x1 = 220;
                 int y1 = 20;
                 int x2 = 142;
                 int y2 = 121;
                 int x3 = 80;
-                int y3 = TYPE_CHARA_JOBCHANGE_LIST;
+                int y3 = 61;
                 b = 142;
                 int x4 = 0;
                 int y4 = 0;
@@ -147,17 +147,17 @@ namespace form
                     int vy = ((this.frame_ % 16) / 4);
                     UserData.SetDispPlayerData(0, jdat.GetImgId(cdat), vy, 2, this.frame_);
                     UserData.DrawDispPlayer(g, x4, y4, wdat.id_, vy);
-                    if (((data5[2] != -1) && (data5[1] >= (DUNGEONGATHER_ANIME[0] - TYPE_CHARA_INFO))) && (data5[1] < (DUNGEONGATHER_ANIME[0] - 25)))
+                    if (((data5[2] != -1) && (data5[1] >= (DUNGEONGATHER_ANIME[0] - 60))) && (data5[1] < (DUNGEONGATHER_ANIME[0] - 25)))
                     {
-                        this.apdat_.Draw_fukidashi(g, UserData.QUESTJOIN_FUKIDASHI[data5[2]], x4, (y4 - TYPE_DEVELMP_OPEN_PARAM));
+                        this.apdat_.Draw_fukidashi(g, UserData.QUESTJOIN_FUKIDASHI[data5[2]], x4, (y4 - 45));
                     }
                 }
-                g.DrawImage(this.apdat_.resEvent_.img[0], 30, 105, 0, TYPE_INFO_EQUIP, 19, 22);
+                g.DrawImage(this.apdat_.resEvent_.img[0], 30, 105, 0, 38, 19, 22);
                 g.PopClip();
                 b = 154;
                 if (this.ary2.Size() > 0)
                 {
-                    a = TYPE_CHARA_ITEM_EFFECT;
+                    a = 69;
                     b = 183;
                     CharacterData cdat = (CharacterData)this.ary2.ElementAt(0);
                     WeaponData wdat = cdat.GetWeapon();
@@ -167,42 +167,42 @@ namespace form
                     UserData.DrawDispPlayer(g, (a - 21), b, wdat.id_, vy);
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(LT(cdat.GetName()), a, (b + 8), 2);
-                    g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_EQUIP], (a + 2), (b - 9));
+                    g.DrawImage(this.apdat_.resCom_.img[38], (a + 2), (b - 9));
                     if (cdat.GetLv() == 10)
                     {
-                        g.DrawImage(this.apdat_.resCom_.img[129], ((a + TYPE_INFO_INCOME) - 15), ((b - 9) + 2));
+                        g.DrawImage(this.apdat_.resCom_.img[129], ((a + 36) - 15), ((b - 9) + 2));
                     }
                     else
                     {
-                        this.apdat_.DrawNumImage(g, 12, cdat.GetLv(), (a + TYPE_INFO_INCOME), (b - 9), 0, 4);
+                        this.apdat_.DrawNumImage(g, 12, cdat.GetLv(), (a + 36), (b - 9), 0, 4);
                     }
-                    a = TYPE_CHARA_ITEM_EFFECT;
+                    a = 69;
                     b = 157;
                     this.apdat_.Draw_medal2(g, a, b, cdat.medalNum_);
                 }
                 a = 188;
-                b = DEF_WSIZE_H4;
+                b = 175;
                 this.apdat_.DrawNumImage(g, 10, dungen_listCnt, a, (b - 1), 0, 4);
                 g.SetColor(SC_WINDOW_BLACK);
-                g.DrawString("合計", (a - TYPE_CAMERAMOVE_MAA), b);
+                g.DrawString("合計", (a - 56), b);
                 g.DrawString("人", (a + 2), b);
                 GameView.AddTouch(5, 20, bririlin.unity.surface.TouchOption.Create(2));
             }
             else if ((type_ == 25) || (type_ == 26))
             {
                 this.apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "参加者リスト");
-                this.apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
-                b = TYPE_CHARA_ITEM_EFFECT;
+                this.apdat_.DrawBox(g, 17, 74, 219, 184);
+                b = 69;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(LT("<0>名が参加", udat_.joinQuestList_.Size()), 74, b, 2);
                 if (page_ == 0)
                 {
                     c = 140;
-                    g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], c, (b + 1));
+                    g.DrawImage(apdat_.resCom_.img[38], c, (b + 1));
                     g.DrawString("がんばり", 191, b, 2);
                 }
                 a = 30;
-                b = TYPE_TP_LOCKOFF;
+                b = 97;
                 for (int i = scrollValue_; i < ary1.Size(); i++)
                 {
                     int j = (i - scrollValue_);
@@ -235,7 +235,7 @@ namespace form
                         }
                         g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(LT(cd.GetName()), (c + 18), d);
-                        int ex = (c + DEF_WSIZE_H5);
+                        int ex = (c + 125);
                         if (cd.GetLv() == 10)
                         {
                             g.DrawImage(this.apdat_.resCom_.img[129], (ex - 15), (d + 2));
@@ -247,8 +247,8 @@ namespace form
                         this.apdat_.DrawNumImage(g, 12, cd.putUp_, (c + 177), d, 0, 4);
                     }
                 }
-                this.apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, this.scrollValue_, (this.ary1.Size() - 1), 5);
-                b = DUNGEONGATHER_ANIME_TIME_MAX;
+                this.apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, this.scrollValue_, (this.ary1.Size() - 1), 5);
+                b = 200;
                 g.SetColor(SC_WINDOW_BLACK);
                 if (type_ == 26)
                 {
@@ -267,33 +267,33 @@ namespace form
             else if (type_ == 27)
             {
                 this.apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("参加依頼 <0>/2", (page_ + 1)));
-                this.apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+                this.apdat_.DrawBox(g, 17, 74, 219, 184);
                 Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
-                b = TYPE_CHARA_ITEM_EFFECT;
+                b = 69;
                 if (page_ == 0)
                 {
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("名前", 30, b);
                     g.DrawString("参加費用", 184, b, 2);
                     c = 129;
-                    g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_EQUIP], c, (b + 1));
+                    g.DrawImage(this.apdat_.resCom_.img[38], c, (b + 1));
                 }
                 else if (page_ == 1)
                 {
-                    a = TYPE_AS_EVENT_ANIME;
-                    b = TYPE_CHARA_PUTUP_BONUS;
+                    a = 53;
+                    b = 67;
                     for (int i = 0; i < CharacterData.EP_NAME.Length; i++)
                     {
-                        c = a + (i * TYPE_INFO_INCOME);
+                        c = a + (i * 36);
                         d = b;
                         Draw_icon(g, c, d, 8, i);
                     }
                     a = 199;
-                    b = TYPE_CHARA_PUTUP_BONUS;
+                    b = 67;
                     Draw_icon(g, a, b, 6, 1);
                 }
                 a = 30;
-                b = TYPE_TP_LOCKOFF;
+                b = 97;
                 for (int i = scrollValue_; i < ary1.Size(); i++)
                 {
                     int j = (i - scrollValue_);
@@ -309,7 +309,7 @@ namespace form
                         g.SetColor(SC_WINDOW_SELECT);
                         g.FillRect((c - 7), (d - 2), 191, 16);
                     }
-                    GameView.AddTouch(g, 11, (c - 7), (d - 2), 191, (16), 131072 | (i), bririlin.unity.surface.TouchOption.Create(16).Margin(TYPE_QUEST_INFO,TYPE_QUEST_INFO,0,0));
+                    GameView.AddTouch(g, 11, (c - 7), (d - 2), 191, 16, 131072 | (i), bririlin.unity.surface.TouchOption.Create(16).Margin(29,29,0,0));
                     CharacterData cd = this.apdat_.characterData_[charaIdx];
                     JobData jd = this.apdat_.jobData_[cd.jobId_];
                     Draw_charaBackRect(g, (c - 1), (d - 2), 16, 16);
@@ -344,7 +344,7 @@ namespace form
                     {
                         for (int k = 0; k < CharacterData.EP_NAME.Length; k++)
                         {
-                            int x1 = (80 + (k * TYPE_INFO_INCOME));
+                            int x1 = (80 + (k * 36));
                             int y1 = (d + 1);
                             this.apdat_.DrawNumImage(g, 15, cd.equipParam_[k], x1, (y1 + 1), 0, 4);
                         }
@@ -352,8 +352,8 @@ namespace form
                         this.apdat_.DrawNumImage(g, 12, cd.medalNum_, c, (d + 1), 0, 4);
                     }
                 }
-                this.apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, this.scrollValue_, (this.ary1.Size() - 1), 5);
-                b = DUNGEONGATHER_ANIME_TIME_MAX;
+                this.apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, this.scrollValue_, (this.ary1.Size() - 1), 5);
+                b = 200;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("冒険者を選択してください", 120, b, 2);
             }
@@ -362,15 +362,15 @@ namespace form
                 this.apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "クエスト開始");
                 this.apdat_.DrawBox(g, 15, 139, 224, 202);
                 QuestData qd = questData_;
-                b = TYPE_CHARA_PRESENT_ANIME;
-                g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_TENANT], 30, b, 0, 0, TYPE_GET_OBJ, TYPE_TENANT_STREN_BONUS);
-                g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_TENANT], 109, b, 1, 0, TYPE_NEWGAME, TYPE_TENANT_STREN_BONUS);
-                g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_TENANT], 189, b, 1, 0, 20, TYPE_TENANT_STREN_BONUS);
+                b = 66;
+                g.DrawImage(this.apdat_.resCom_.img[39], 30, b, 0, 0, 93, 82);
+                g.DrawImage(this.apdat_.resCom_.img[39], 109, b, 1, 0, 91, 82);
+                g.DrawImage(this.apdat_.resCom_.img[39], 189, b, 1, 0, 20, 82);
                 g.SetColor(Graphics.GetColorOfRGB(148, 148, 148));
                 g.DrawRect(30, b, 179, 81);
                 g.ClipRect(30, 66, 180, 82, true);
                 d = 134;
-                int x0 = GameUtil.RateConvert(udat_.joinQuestList_.Size(), 3, 10, 80, TYPE_AS_RANKUP_TOWN_ANIME, true);
+                int x0 = GameUtil.RateConvert(udat_.joinQuestList_.Size(), 3, 10, 80, 50, true);
                 int tx0 = GameUtil.RateConvert(udat_.joinQuestList_.Size(), 3, 10, 160, 190, true);
                 for (int i = 0; i < udat_.joinQuestList_.Size(); i++)
                 {
@@ -455,10 +455,10 @@ namespace form
                         this.Draw_btmMsg(g, "開始する", (120 - hoseiX), d, false, false);
                         this.Draw_btmMsg(g, "考え直す", (120 + hoseiX), d, true, true);
                     }
-                    hoseiX = TYPE_CAMERAMOVE_SELECTQUEST;
+                    hoseiX = 58;
                     for (int i = 0; i < 2; i++)
                     {
-                        c = (80 - (hoseiX / 2)) + (i * TYPE_MYHOME_TAX);
+                        c = (80 - (hoseiX / 2)) + (i * 90);
                         GameView.AddTouch(g, 3, c + DLGSEL_TRECT[i][0], d + DLGSEL_TRECT[i][1], hoseiX + DLGSEL_TRECT[i][2], 16 + DLGSEL_TRECT[i][3], 131072 | (i));
                     }
                 }
@@ -480,10 +480,10 @@ namespace form
                 this.apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "勝利！");
                 this.apdat_.DrawBox(g, 15, 139, 224, 202);
                 QuestData qd = questData_;
-                b = TYPE_CHARA_PRESENT_ANIME;
-                g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_TENANT], 30, b, 0, 0, TYPE_GET_OBJ, TYPE_TENANT_STREN_BONUS);
-                g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_TENANT], 109, b, 1, 0, TYPE_NEWGAME, TYPE_TENANT_STREN_BONUS);
-                g.DrawImage(this.apdat_.resCom_.img[TYPE_INFO_TENANT], 189, b, 1, 0, 20, TYPE_TENANT_STREN_BONUS);
+                b = 66;
+                g.DrawImage(this.apdat_.resCom_.img[39], 30, b, 0, 0, 93, 82);
+                g.DrawImage(this.apdat_.resCom_.img[39], 109, b, 1, 0, 91, 82);
+                g.DrawImage(this.apdat_.resCom_.img[39], 189, b, 1, 0, 20, 82);
                 g.SetColor(Graphics.GetColorOfRGB(148, 148, 148));
                 g.DrawRect(30, b, 179, 81);
                 c = 120;
@@ -491,10 +491,10 @@ namespace form
                 int rank = value1_;
                 int fig = AppData.GetFig(rank);
                 int w = 22 + fig * 8;
-                this.apdat_.DrawSeb(g, (c - (w / 2)), (d - 6), this.apdat_.resCom_.seb[TYPE_CHARA_INFO], apdat_.resCom_.img[TYPE_AS_RANKUP_TOWN_ANIME], 0);
+                this.apdat_.DrawSeb(g, (c - (w / 2)), (d - 6), this.apdat_.resCom_.seb[60], apdat_.resCom_.img[50], 0);
                 this.apdat_.DrawNumImage(g, 12, rank, ((c - (w / 2)) + 17 + 5), d - 7, 0, 1);
                 d = 134;
-                int x0 = GameUtil.RateConvert(udat_.joinQuestList_.Size(), 3, 10, 80, TYPE_AS_RANKUP_TOWN_ANIME, true);
+                int x0 = GameUtil.RateConvert(udat_.joinQuestList_.Size(), 3, 10, 80, 50, true);
                 int tx0 = GameUtil.RateConvert(udat_.joinQuestList_.Size(), 3, 10, 160, 190, true);
                 for (int i = 0; i < udat_.joinQuestList_.Size(); i++)
                 {
@@ -522,8 +522,8 @@ namespace form
                     UserData.SetDispPlayerData(py1, cd.GetJob().GetImgId(cd), py2, 2, this.frame2_);
                     UserData.DrawDispPlayer(g, px, d + fy, cd.GetWeapon().id_, py2);
                 }
-                b = DEF_WSIZE_H6;
-                int fx0 = GameUtil.RateConvert(frame_, 5, 40, 0, TYPE_AS_RANKUP_TOWN, true);
+                b = 176;
+                int fx0 = GameUtil.RateConvert(frame_, 5, 40, 0, 48, true);
                 g.ClipRect(0, (b - 18), 240, fx0, true);
                 if (page_ == 0)
                 {
@@ -555,15 +555,15 @@ namespace form
             else if (type_ == TYPE_QUEST_FINISH_MONSTER)
             {
                 this.apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "成果");
-                this.apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+                this.apdat_.DrawBox(g, 17, 74, 219, 184);
                 QuestData qd = questData_;
-                b = TYPE_CHARA_ITEM_EFFECT;
+                b = 69;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("名前", 30, b);
                 g.DrawString("倒した数", 127, b);
                 g.DrawString("ﾀﾞｳﾝ", 185, b);
                 a = 30;
-                b = TYPE_TP_LOCKOFF;
+                b = 97;
                 for (int i = scrollValue_; i < ary1.Size(); i++)
                 {
                     int j = (i - scrollValue_);
@@ -592,7 +592,7 @@ namespace form
                     this.apdat_.Draw_count3(g, (c + 132), d + 1, cd.quest_nockOutNum_, 12);
                     this.apdat_.Draw_count2(g, c + 180, d + 1, cd.quest_downNum_, 12);
                 }
-                this.apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, this.scrollValue_, (this.ary1.Size() - 1), 5);
+                this.apdat_.DrawVerticalScroll2(g, 221, 85, 4, 110, this.scrollValue_, (this.ary1.Size() - 1), 5);
                 b = 197;
                 if (Jp())
                 {
@@ -624,17 +624,17 @@ namespace form
             else if (type_ == TYPE_QUEST_FINISH_DUNGEON)
             {
                 this.apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "成果");
-                this.apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+                this.apdat_.DrawBox(g, 17, 74, 219, 184);
                 Quest quest5 = quest_;
                 QuestData qd = questData_;
-                b = TYPE_CHARA_ITEM_EFFECT;
+                b = 69;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(qd.GetName(true), 34, b);
                 a = 171;
                 apdat_.DrawSeb(g, (a + 15), b + 12, apdat_.resCom_.seb[27], apdat_.resCom_.img[6], 2);
-                apdat_.DrawNumImage(g, 11, quest5.treasureLv_, (a + TYPE_INFO_ITEM), b, 0, 4);
+                apdat_.DrawNumImage(g, 11, quest5.treasureLv_, (a + 37), b, 0, 4);
                 a = 30;
-                b = TYPE_TP_LOCKOFF;
+                b = 97;
                 for (int i = scrollValue_; i < ary1.Size(); i++)
                 {
                     int j = (i - scrollValue_);
@@ -688,13 +688,13 @@ namespace form
                             }
                     }
                 }
-                this.apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, this.scrollValue_, (this.ary1.Size() - 1), 5);
+                this.apdat_.DrawVerticalScroll2(g, 221, 85, 4, 110, this.scrollValue_, (this.ary1.Size() - 1), 5);
                 b = 197;
                 this.Draw_btmMsg(g, "お宝をｹﾞｯﾄしました!", b, false, false);
                 CharacterData cdo = this.apdat_.characterData_[value1_];
                 CharacterData cdt = this.apdat_.characterData_[value2_];
                 d = 199;
-                c = TYPE_INFO_MEMBERLIST;
+                c = 35;
                 g.ClipRect((c - 1), (d - 2), 15, 15, true);
                 UserData.SetDispPlayerData(0, cdo.GetJob().GetImgId(cdo), 0, 1, 0);
                 UserData.DrawDispPlayer(g, (c + 7), (d + 20) + 1);
