@@ -46,7 +46,7 @@ namespace form
                 formT.Touch(MyFormBase.TOUCH_SOFT);	// ソフトキー0: 選択の文字のタップと同じ (決定)
             }
 
-            if (formT.GetId() == 4)
+            if (formT.GetId() == SubForm.FORM_ID)
             {
                 SubForm subForm = (SubForm)formT;
                 if (formT.GetId() == this.lastTopFormId_
@@ -56,7 +56,7 @@ namespace form
                 {
                     subForm.wait_ = 5;
                 }
-                if (this.lastTopFormId_ == 9
+                if (this.lastTopFormId_ == GameForm.FORM_ID
                     && subForm.type_ == 0)
                 {
                     subForm.touchInvalidTime_ = JSystem.CurrentTimeMillis();
