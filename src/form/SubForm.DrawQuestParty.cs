@@ -121,35 +121,35 @@ namespace form
                 g.ClipRect(30, 67, 180, 80, true);
                 for (int i = 0; i < this.ary1.Size(); i++)
                 {
-                    int[] data5 = ((int[])this.ary1.ElementAt(i));
-                    if ((data5[1] < 0) || (data5[1] >= DUNGEONGATHER_ANIME[(DUNGEONGATHER_ANIME.Length - 1)]))
+                    int[] gatherer = ((int[])this.ary1.ElementAt(i));
+                    if ((gatherer[1] < 0) || (gatherer[1] >= DUNGEONGATHER_ANIME[(DUNGEONGATHER_ANIME.Length - 1)]))
                     {
                         continue;
                     }
-                    if (data5[1] < DUNGEONGATHER_ANIME[0])
+                    if (gatherer[1] < DUNGEONGATHER_ANIME[0])
                     {
-                        x4 = GameUtil.RateConvert(data5[1], 0, DUNGEONGATHER_ANIME[0], x1, x3, true);
+                        x4 = GameUtil.RateConvert(gatherer[1], 0, DUNGEONGATHER_ANIME[0], x1, x3, true);
                         y4 = x2;
                     }
-                    else if (data5[1] < DUNGEONGATHER_ANIME[1])
+                    else if (gatherer[1] < DUNGEONGATHER_ANIME[1])
                     {
-                        x4 = GameUtil.RateConvert(data5[1], DUNGEONGATHER_ANIME[0], DUNGEONGATHER_ANIME[1], x3, y3, true);
-                        y4 = GameUtil.RateConvert(data5[1], DUNGEONGATHER_ANIME[0], DUNGEONGATHER_ANIME[1], x2, y2, true);
+                        x4 = GameUtil.RateConvert(gatherer[1], DUNGEONGATHER_ANIME[0], DUNGEONGATHER_ANIME[1], x3, y3, true);
+                        y4 = GameUtil.RateConvert(gatherer[1], DUNGEONGATHER_ANIME[0], DUNGEONGATHER_ANIME[1], x2, y2, true);
                     }
-                    else if (data5[1] < DUNGEONGATHER_ANIME[2])
+                    else if (gatherer[1] < DUNGEONGATHER_ANIME[2])
                     {
-                        x4 = GameUtil.RateConvert(data5[1], DUNGEONGATHER_ANIME[1], DUNGEONGATHER_ANIME[2], y3, y1, true);
+                        x4 = GameUtil.RateConvert(gatherer[1], DUNGEONGATHER_ANIME[1], DUNGEONGATHER_ANIME[2], y3, y1, true);
                         y4 = y2;
                     }
-                    CharacterData cdat = this.apdat_.characterData_[data5[0]];
+                    CharacterData cdat = this.apdat_.characterData_[gatherer[0]];
                     WeaponData wdat = cdat.GetWeapon();
                     JobData jdat = cdat.GetJob();
                     int vy = ((this.frame_ % 16) / 4);
                     UserData.SetDispPlayerData(0, jdat.GetImgId(cdat), vy, 2, this.frame_);
                     UserData.DrawDispPlayer(g, x4, y4, wdat.id_, vy);
-                    if (((data5[2] != -1) && (data5[1] >= (DUNGEONGATHER_ANIME[0] - 60))) && (data5[1] < (DUNGEONGATHER_ANIME[0] - 25)))
+                    if (((gatherer[2] != -1) && (gatherer[1] >= (DUNGEONGATHER_ANIME[0] - 60))) && (gatherer[1] < (DUNGEONGATHER_ANIME[0] - 25)))
                     {
-                        this.apdat_.Draw_fukidashi(g, UserData.QUESTJOIN_FUKIDASHI[data5[2]], x4, (y4 - 45));
+                        this.apdat_.Draw_fukidashi(g, UserData.QUESTJOIN_FUKIDASHI[gatherer[2]], x4, (y4 - 45));
                     }
                 }
                 g.DrawImage(this.apdat_.resEvent_.img[0], 30, 105, 0, 38, 19, 22);
@@ -625,14 +625,14 @@ namespace form
             {
                 this.apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "成果");
                 this.apdat_.DrawBox(g, 17, 74, 219, 184);
-                Quest quest5 = quest_;
+                Quest quest = quest_;
                 QuestData qd = questData_;
                 b = 69;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(qd.GetName(true), 34, b);
                 a = 171;
                 apdat_.DrawSeb(g, (a + 15), b + 12, apdat_.resCom_.seb[27], apdat_.resCom_.img[6], 2);
-                apdat_.DrawNumImage(g, 11, quest5.treasureLv_, (a + 37), b, 0, 4);
+                apdat_.DrawNumImage(g, 11, quest.treasureLv_, (a + 37), b, 0, 4);
                 a = 30;
                 b = 97;
                 for (int i = scrollValue_; i < ary1.Size(); i++)
