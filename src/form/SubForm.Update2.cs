@@ -24,7 +24,7 @@ namespace form
 					if (canvas_.CheckKeyRepeat(CM.KEY_UP)) { if (select_ == 0) { select_ = 4; } else { --select_; } }
 					if (canvas_.CheckKeyRepeat(CM.KEY_DOWN)) { if (select_ == 4) { select_ = 0; } else { ++select_; } }
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (select_ != 0) {
 						RankUpTerm rankup = apdat_.rankUpTerm_[udat_.nowRank_];
 						int terms = rankup.terms_[select_ - 1];
@@ -44,7 +44,7 @@ namespace form
 					}
 					if (upok && type_ == TYPE_AS_RANKUP_TOWN) {
 						if (value1_ == 1) {
-							apdat_.ExecEvent(TYPE_INFO_ITEM);
+							apdat_.ExecEvent(37);
 						}
 
 						RankUpTerm.UpRank(false);
@@ -74,16 +74,16 @@ namespace form
 								apdat_.Push(getfrm);
 							}
 						}
-						apdat_.ExecEvent(TYPE_AS_EVENT_ANIME + (udat_.nowRank_ - 1));	
+						apdat_.ExecEvent(53 + (udat_.nowRank_ - 1));	
 						if (udat_.nowRank_ == 5) {
-							apdat_.ExecEvent(TYPE_DEVELMP_CREATE);
+							apdat_.ExecEvent(47);
 						}
 						if (udat_.nowRank_ < 5) {
-							apdat_.ExecEvent(TYPE_DEVELMP_ITEMSELECT + (udat_.nowRank_ - 1), apdat_.save_.strs[0] + "\t" + udat_.nowRank_);
-							apdat_.ExecEvent(TYPE_DEVELMP_TOP);
+							apdat_.ExecEvent(42 + (udat_.nowRank_ - 1), apdat_.save_.strs[0] + "\t" + udat_.nowRank_);
+							apdat_.ExecEvent(41);
 						}
 						else if(udat_.nowRank_ == 5){
-							apdat_.ExecEvent(TYPE_DEVELMP_GETRECIPE);
+							apdat_.ExecEvent(46);
 						} 
 						if (udat_.nowRank_ == 1 || udat_.nowRank_ == 3 || udat_.nowRank_ == 5) {
 							//ランクアップ時の街イベントを再生
@@ -93,10 +93,10 @@ namespace form
 					}
 					else if (type_ == TYPE_AS_RANKUP_TOWN) {
 						if (rdcnt == 3) {
-							apdat_.ExecEvent(TYPE_INFO_TENANT);
+							apdat_.ExecEvent(39);
 						}
 						else {
-							apdat_.ExecEvent(TYPE_INFO_EQUIP);
+							apdat_.ExecEvent(38);
 						}
 					}
 					else if (type_ == TYPE_AS_RANKUP_TOWN_AUTO) {
@@ -128,7 +128,7 @@ namespace form
 						frame_ = 0;
 					}
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (page_ == 2) {
 						if (frame_ >= TOWNRANKUP_ANIME_ALL[2][TOWNRANKUP_ANIME_ALL[2].Length - 1]) {
 							apdat_.PlayBgmMain();
@@ -158,9 +158,9 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (udat_.asEventNumSeason_ <= 0) {
-						apdat_.ExecEvent(TYPE_AS_RANKUP_TOWN_ANIME);
+						apdat_.ExecEvent(50);
 						return false;
 					}
 					AsEventData astdat = (AsEventData)ary1.ElementAt(select_);
@@ -189,7 +189,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (select_ == 0) {
 						AsEventData astdat = asEventData_;
 						udat_.SubTownPoint(astdat.price_);
@@ -217,7 +217,7 @@ namespace form
 			else if (type_ == TYPE_AS_EVENT_ANIME) {
 				if (frame_ == ASEVENT_ANIME_TIME[1]) { apdat_.PlayJingle(5); }	// 報酬取得音
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ >= ASEVENT_ANIME_TIME[ASEVENT_ANIME_TIME.Length - 1]) {
 						--udat_.asEventNumSeason_;
 						AsEventData astdat = asEventData_;
@@ -288,7 +288,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					return Pop();
 				}
 				else if (apdat_.IsPushSoftLabel(2)) {		// キャンセル
@@ -403,7 +403,7 @@ namespace form
 			else if (type_ == TYPE_MANYAPPEAHUMAN) {
 				if (frame_ == 1) apdat_.PlayJingle(5);
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ >= MANYHUMAN_ANIME[MANYHUMAN_ANIME.Length - 1]) {
 						CharacterData cdat = (CharacterData)ary1.ElementAt(0);
 						cdat.townOutMonth_ = 10;
@@ -445,7 +445,7 @@ namespace form
 
 				scrollValue_ = page_;
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (page_ == 0) {
 						Character2 ch = udat_.GetCharaInTownFromCharaInfoWindow(charaData_);
 						if (ch != null && udat_.IsHaveRecoverItem()) {
@@ -522,7 +522,7 @@ namespace form
 				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT)) { page_ = (page_ - 1 + 2) % 2; }
 				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT)) { page_ = (page_ + 1) % 2; }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					JobData jdat = (JobData)ary1.ElementAt(select_);
 
 					// 現在の職業を選んだ
@@ -566,7 +566,7 @@ namespace form
 					CharacterData.SetCharaJobParam(charaData_, jdat);
 				}
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					JobData jdat = (JobData)ary1.ElementAt(page_);
 
 					// 勲章が足りない
@@ -631,7 +631,7 @@ namespace form
 				if (frame_ == (JOBCHANGE_ANIME[0] / 2)) {
 					CharacterData.SetJob(charaData_, jobData_.id_);
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ >= JOBCHANGE_ANIME[JOBCHANGE_ANIME.Length - 1]) {
 						charaData_.UpdateBattleParam();
 						TenantData.UpdateAllTenantParam();
@@ -715,7 +715,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (arys[page_].Size() == 0 || arys[page_].Size() <= select_) return false;
 
 					if (page_ == 4) {
@@ -821,7 +821,7 @@ namespace form
 			 * プレゼント 確認
 			 * */
 			else if (type_ == TYPE_CHARA_PRESENT_ITEMSELECT_INFO) {
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					result_ = 0;
 					return Pop();
 				}
@@ -863,7 +863,7 @@ namespace form
 						}
 					}
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < PRESENT_ANIME_P1[2] && frame_ < PRESENT_ANIME_P1[1]) {
 						frame_ = PRESENT_ANIME_P1[1];
 					}
@@ -891,7 +891,7 @@ namespace form
 
 					if(!isHaveEquip) frame_ += 6;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < CHARAPUTUP_ANIME_TIME[CHARAPUTUP_ANIME_TIME.Length - 2]) {
 						frame_ = CHARAPUTUP_ANIME_TIME[CHARAPUTUP_ANIME_TIME.Length - 2];
 					}
@@ -915,7 +915,7 @@ namespace form
 
 					if(!isHaveEquip) frame_ += 6;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < CHARAPUTUP_ANIME_TIME[CHARAPUTUP_ANIME_TIME.Length - 2]) {
 						frame_ = CHARAPUTUP_ANIME_TIME[CHARAPUTUP_ANIME_TIME.Length - 2];
 					}
@@ -925,7 +925,7 @@ namespace form
 				}
 			}
 			else if (type_ == TYPE_CHARA_ITEM_EFFECT) {
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < CHARAITEM_ANIME_TIME[CHARAITEM_ANIME_TIME.Length - 2]) {
 						frame_ = CHARAITEM_ANIME_TIME[CHARAITEM_ANIME_TIME.Length - 2];
 					}
@@ -943,7 +943,7 @@ namespace form
 					if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT)) { select_ = (select_ + 1 + 2) % 2; }
 				}
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)) || apdat_.IsPushSoftLabel(2)) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)) || apdat_.IsPushSoftLabel(2)) {
 					if (frame_ < 40) {
 						frame_ = 40;
 					}
@@ -986,7 +986,7 @@ namespace form
 				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT)) { page_ = (page_ - 1 + ary1.Size()) % ary1.Size(); }
 				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT)) { page_ = (page_ + 1) % ary1.Size(); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					Pop();
 				}
 				else if (apdat_.IsPushSoftLabel(2)) {		// キャンセル
@@ -1023,7 +1023,7 @@ namespace form
 					}
 				}
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (value1_ == 1) return Pop();
 					if (page_ == 1) return false;
 					if (tdat.type_ == 12) {
@@ -1076,7 +1076,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					ItemData idat = (ItemData)ary1.ElementAt(select_);
 
 					udat_.PresentItem(idat, ary1);
@@ -1120,7 +1120,7 @@ namespace form
 			 * テナントアイテム選択後アニメ2
 			 * */
 			else if (type_ == TYPE_TENANT_ANIME2) {
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < TENANTITEM_ANIME_TIME2[TENANTITEM_ANIME_TIME2.Length - 2]) {
 						frame_ = TENANTITEM_ANIME_TIME2[TENANTITEM_ANIME_TIME2.Length - 2];
 					}
@@ -1144,7 +1144,7 @@ namespace form
 				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT)) { page_ = (page_ + 1) % 2; }
 
 				// 決定
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					udat_.RefreshNewEquipParts(value1_);
 					Pop();
 				}
@@ -1182,7 +1182,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					CharacterData cdat = (CharacterData)ary1.ElementAt(select_);
 
 					// お金支払い
@@ -1218,7 +1218,7 @@ namespace form
 			else if (type_ == TYPE_TENANT_LVUP_ANIME) {
 				if (page_ == 0 && frame_ == 1) apdat_.PlayJingle(20);
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (page_ == 0) {
 						if (frame_ < TENANTLVUP_ANIME_TIME1[0]) {
 							frame_ = TENANTLVUP_ANIME_TIME1[0];
@@ -1245,7 +1245,7 @@ namespace form
 			else if (type_ == TYPE_TENANT_STREN_BONUS) {
 				if (frame_ == 1 && page_ == 0) apdat_.PlayJingle(4);	// エンディングジングル
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
 						|| apdat_.IsPushSoftLabel(2))
 				{
 					if (frame_ < 40) {
@@ -1269,7 +1269,7 @@ namespace form
 				if (canvas_.CheckKeyRepeat(CM.KEY_UP)) { select_ = (select_ - 1 + MAX) % MAX; }
 				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN)) { select_ = (select_ + 1) % MAX; }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (select_ == 0) {
 						SubForm subfrm = new SubForm(TYPE_SHOPPING_ITEMSELECT);
 						subfrm.value1_ = 0;
@@ -1308,7 +1308,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (shopMode_helpMsgCnt > 0) {
 						shopMode_helpMsgCnt = 0;
 						SetHelpMsgInit(value1_);
@@ -1379,7 +1379,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					TenantData tdat = (TenantData)ary1.ElementAt(select_);
 
 					// 街ポイント支払い
@@ -1480,7 +1480,7 @@ namespace form
 				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT)) { page_ = (page_ - 1 + 3) % 3; }
 				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT)) { page_ = (page_ + 1) % 3; }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					CharacterData cdat = (CharacterData)ary1.ElementAt(select_);
 					dialog2_ = MakeDialog(LT("<0>さんに<br>勲章を授与します。", cdat.GetName()), BUTTONSTR_HAI_IIE);
 					Push(dialog2_);
@@ -1508,7 +1508,7 @@ namespace form
 					page_ = 1;
 				}
 				if (page_ == 1) {
-					if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+					if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 						if (frm < MC_ANIME_TIME3[MC_ANIME_TIME3.Length - 2]) {
 							frame_ = ((page_ * MC_ANIME_TIME[MC_ANIME_TIME.Length - 1]) + MC_ANIME_TIME3[MC_ANIME_TIME3.Length - 2]);
 						}
@@ -1530,7 +1530,7 @@ namespace form
 			 * モンスター出現情報
 			 * */
 			else if (type_ == TYPE_MONSTER_NEWAPPEAR) {
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ >= 40) {
 						Pop();
 					}
@@ -1550,7 +1550,7 @@ namespace form
 				if (scrollValue_ > select_) { scrollValue_ = select_; }
 				if ((scrollValue_ + maxItems) <= select_) { scrollValue_ = (select_ - maxItems + 1); }
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					Pop();
 				}
 			}
@@ -1561,7 +1561,7 @@ namespace form
 				StreamingData stData = StreamingData.GetInstance();
 				const int MAX = 4;
 
-				if (canvas_.CheckKeyPulse(2) || canvas_.CheckKeyPulse(8) || canvas_.CheckKeyPulse(DEF_WSIZE_H8) || canvas_.CheckKeyPulse(512)) {
+				if (canvas_.CheckKeyPulse(2) || canvas_.CheckKeyPulse(8) || canvas_.CheckKeyPulse(128) || canvas_.CheckKeyPulse(512)) {
 					return false;
 				}
 
@@ -1673,7 +1673,7 @@ namespace form
 			else if (type_ == TYPE_GET_OBJ) {
 				if (frame_ == 1) apdat_.PlayJingle(5);	// 報酬取得音
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < 40) {
 						frame_ = 40;
 					}
@@ -1707,7 +1707,7 @@ namespace form
 			else if (type_ == TYPE_GET_OBJ_FROM_CHARA || type_ == TYPE_GET_OBJ_FROM_AWARD) {
 				if (frame_ == 1) apdat_.PlayJingle(5);	// 報酬取得音
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < 40) {
 						frame_ = 40;
 					}
@@ -1741,7 +1741,7 @@ namespace form
 						}
 						else if (getObjType_ == 9) {
 							//攻略達成
-							udat_.OnEventFlg(TYPE_QUEST_FINISH_DUNGEON);
+							udat_.OnEventFlg(32);
 						}else if(getObjType_ == 10) {
 							//アビススフィア
 							udat_.medalNum_++;
@@ -1759,7 +1759,7 @@ namespace form
 			else if (type_ == TYPE_GET_MYHOME) {
 				if (frame_ == 1 && page_ == 0) apdat_.PlayJingle(5);	// マイホーム獲得時音再生
 
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))) {
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (page_ == 0) {
 						if (frame_ < GETMYHOME_ANIME1[0]) {
 							frame_ = GETMYHOME_ANIME1[0];
