@@ -46,21 +46,21 @@ namespace form
                 if (kind == 3 && value1_ == 0)
                 {
                     apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, MyFormBase.LT("施設情報 <0>/2", (long)(page_ + 1)));
-                    apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+                    apdat_.DrawBox(g, 17, 74, 219, 184);
                     Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
                 }
                 else
                 {
                     apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "施設情報");
-                    apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+                    apdat_.DrawBox(g, 17, 74, 219, 184);
                 }
                 if (page_ == 0)
                 {
                     x = 21;
-                    y = TYPE_CHARA_PRESENT_ANIME;
+                    y = 66;
                     Draw_icon(g, x, y, 9, tenantData.icon_);
-                    x = TYPE_DEVELMP_TOP;
-                    y = TYPE_CHARA_ITEM_EFFECT;
+                    x = 41;
+                    y = 69;
                     g.SetColor(SC_WINDOW_BLACK);
                     if (MyFormBase.Jp())
                     {
@@ -100,39 +100,39 @@ namespace form
                         {
                             price = tenantData.GetTenantParam(0);
                         }
-                        apdat_.Draw_money(g, x + TYPE_SHOPPING_TOP, y + 1, price, 15);
+                        apdat_.Draw_money(g, x + 83, y + 1, price, 15);
                     }
                     else if (kind == 1)
                     {
                         x = 140;
                         g.SetColor(SC_WINDOW_BLUE);
                         g.DrawString("種類", (float)x, (float)y);
-                        apdat_.DrawNumImage(g, 15, (long)ary1.Size(), x + TYPE_TENANT_INFO, y + 1, 0, 4);
+                        apdat_.DrawNumImage(g, 15, (long)ary1.Size(), x + 74, y + 1, 0, 4);
                     }
                 }
                 else if (page_ == 1)
                 {
-                    x = TYPE_QUEST_CONTINUE;
-                    y = TYPE_CHARA_ITEM_EFFECT;
+                    x = 33;
+                    y = 69;
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("施設ボーナス", (float)(x - 6), (float)y, 1);
                     x = 140;
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString("維持費", (float)(x - 8), (float)y);
                     int upkeep = tenantData.GetTenantParamAndBonus(3, tenant);
-                    apdat_.Draw_money(g, x + TYPE_TENANT_INFO, y + 1, upkeep, 15);
+                    apdat_.Draw_money(g, x + 74, y + 1, upkeep, 15);
                 }
                 if (page_ == 0)
                 {
                     x = 23;
-                    y = TYPE_MEDAL_CELEMONY;
-                    int rectW = TYPE_TAX_INCOME;
-                    int rectH = TYPE_TENANT_ITEMSELECT;
+                    y = 88;
+                    int rectW = 98;
+                    int rectH = 75;
                     if (kind == 0 || kind == 1 || kind == 2 || kind == 4 || kind == 5)
                     {
                         x = 120 - rectW / 2;
                     }
-                    g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H3, 219, 166));
+                    g.SetColor(Graphics.GetColorOfRGB(186, 219, 166));
                     g.DrawRect(x, y, rectW - 1, rectH - 1);
                     g.SetColor(Graphics.GetColorOfRGB(219, 249, 207));
                     g.FillRect(x + 1, y + 1, rectW - 2, rectH - 2);
@@ -143,7 +143,7 @@ namespace form
                     {
                         x = 25;
                         y = 151;
-                        g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], (float)x, (float)y);
+                        g.DrawImage(apdat_.resCom_.img[38], (float)x, (float)y);
                         if (MyFormBase.Jp())
                         {
                             if (tenantData.lv_ == 5)
@@ -176,23 +176,23 @@ namespace form
                     if (kind == 3)
                     {
                         x = 123;
-                        y = TYPE_MEDAL_CELEMONY;
-                        rectW = TYPE_NEWGAME;
-                        rectH = TYPE_INFO_MEMBERLIST;
-                        g.SetColor(Graphics.GetColorOfRGB(255, 207, TYPE_BOSS_APPEAR));
+                        y = 88;
+                        rectW = 91;
+                        rectH = 35;
+                        g.SetColor(Graphics.GetColorOfRGB(255, 207, 99));
                         g.DrawRect(x, y, rectW - 1, rectH - 1);
                         g.SetColor(Graphics.GetColorOfRGB(255, 250, 213));
                         g.FillRect(x + 1, y + 1, rectW - 2, rectH - 2);
                         x = 123;
                         y = 124;
-                        rectW = TYPE_NEWGAME;
-                        rectH = TYPE_INFO_TENANT;
-                        g.SetColor(Graphics.GetColorOfRGB(255, 207, TYPE_BOSS_APPEAR));
+                        rectW = 91;
+                        rectH = 39;
+                        g.SetColor(Graphics.GetColorOfRGB(255, 207, 99));
                         g.DrawRect(x, y, rectW - 1, rectH - 1);
                         g.SetColor(Graphics.GetColorOfRGB(255, 250, 213));
                         g.FillRect(x + 1, y + 1, rectW - 2, rectH - 2);
                         x = 136;
-                        y = TYPE_GET_OBJ;
+                        y = 93;
                         string[] paramNames = new string[]
                         {
                             "品質",
@@ -255,11 +255,11 @@ namespace form
                             }
                             if (MyFormBase.Jp())
                             {
-                                apdat_.DrawNumImage(g, 15, (long)value, x + TYPE_CHARA_ITEM_EFFECT, cy, 0, 4);
+                                apdat_.DrawNumImage(g, 15, (long)value, x + 69, cy, 0, 4);
                             }
                             else
                             {
-                                apdat_.DrawNumImage(g, 15, (long)value, x + TYPE_CHARA_ITEM_EFFECT + 2, cy, 0, 4);
+                                apdat_.DrawNumImage(g, 15, (long)value, x + 69 + 2, cy, 0, 4);
                             }
                         }
                         x = 136;
@@ -272,7 +272,7 @@ namespace form
                             Draw_icon(g, cx, cy, 7, effectType);
                             for (int star = 0; star < tenantData.effectTUseValue_[effect]; star++)
                             {
-                                apdat_.resCom_.seb[15].DrawFrame(g, cx + TYPE_CHARA_PRESENT_ITEMSELECT - star * 8 - 8, cy + 3, apdat_.resCom_.img, 14, -1);
+                                apdat_.resCom_.seb[15].DrawFrame(g, cx + 64 - star * 8 - 8, cy + 3, apdat_.resCom_.img, 14, -1);
                             }
                         }
                     }
@@ -323,32 +323,32 @@ namespace form
                         if (MyFormBase.Jp())
                         {
                             SetFontSize(g, 11);
-                            cx = TYPE_AS_EVENT_AFTER;
+                            cx = 54;
                             g.SetColor(SC_WINDOW_BLUE);
                             g.DrawString("価格", (float)cx, (float)y);
                             g.SetColor(SC_WINDOW_BLACK);
-                            g.DrawString("+" + MyFormBase.YEN("G", (long)tenantData.effectAroundTenantValue_[0]), (float)(cx + TYPE_CHARA_PRESENT_ITEMSELECT), (float)y, 4);
+                            g.DrawString("+" + MyFormBase.YEN("G", (long)tenantData.effectAroundTenantValue_[0]), (float)(cx + 64), (float)y, 4);
                             cx = 134;
                             g.SetColor(SC_WINDOW_BLUE);
                             g.DrawString("品質", (float)cx, (float)y);
                             g.SetColor(SC_WINDOW_BLACK);
-                            g.DrawString("+" + tenantData.effectAroundTenantValue_[1], (float)(cx + TYPE_AS_EVENT_ANIME), (float)y, 4);
+                            g.DrawString("+" + tenantData.effectAroundTenantValue_[1], (float)(cx + 53), (float)y, 4);
                             ResetFontSize(g);
                         }
                         else
                         {
                             int lineOffset = 1;
                             SetFontSize(g, 10);
-                            cx = TYPE_CAMERAMOVE_SELECTQUEST;
+                            cx = 58;
                             g.SetColor(SC_WINDOW_BLUE);
                             g.DrawString("価格", (float)cx, (float)(y + lineOffset));
                             g.SetColor(SC_WINDOW_BLACK);
-                            g.DrawString("+" + MyFormBase.YEN("G", (long)tenantData.effectAroundTenantValue_[0]), (float)(cx + TYPE_CHARA_PRESENT_ITEMSELECT - 14), (float)(y + lineOffset), 4);
-                            cx = DEF_WSIZE_H8;
+                            g.DrawString("+" + MyFormBase.YEN("G", (long)tenantData.effectAroundTenantValue_[0]), (float)(cx + 64 - 14), (float)(y + lineOffset), 4);
+                            cx = 128;
                             g.SetColor(SC_WINDOW_BLUE);
                             g.DrawString("品質", (float)cx, (float)(y + lineOffset));
                             g.SetColor(SC_WINDOW_BLACK);
-                            g.DrawString("+" + tenantData.effectAroundTenantValue_[1], (float)(cx + TYPE_AS_EVENT_ANIME), (float)(y + lineOffset), 4);
+                            g.DrawString("+" + tenantData.effectAroundTenantValue_[1], (float)(cx + 53), (float)(y + lineOffset), 4);
                             ResetFontSize(g);
                         }
                     }
@@ -375,7 +375,7 @@ namespace form
                 else if (page_ == 1)
                 {
                     x = 26;
-                    y = TYPE_TP_LOCKOFF;
+                    y = 97;
                     if (ary2.Size() == 0)
                     {
                         g.SetColor(SC_WINDOW_BLACK);
@@ -415,7 +415,7 @@ namespace form
                         {
                             if (bonusTenant.type_ == 2)
                             {
-                                g.DrawString2("<co=0065FF>" + MyFormBase.LT("価格") + "</co>+" + bonusTenant.effectAroundTenantValue_[0], (float)(cx + TYPE_GET_OBJ_FROM_AWARD), (float)cy);
+                                g.DrawString2("<co=0065FF>" + MyFormBase.LT("価格") + "</co>+" + bonusTenant.effectAroundTenantValue_[0], (float)(cx + 95), (float)cy);
                                 g.DrawString2("<co=0065FF>" + MyFormBase.LT("品質") + "</co>+" + bonusTenant.effectAroundTenantValue_[1], (float)(cx + 145), (float)cy);
                             }
                             else
@@ -429,7 +429,7 @@ namespace form
                             SetFontSize(g, 9);
                             if (bonusTenant.type_ == 2)
                             {
-                                g.DrawString2("<co=0065FF>" + MyFormBase.LT("価格") + "</co>+" + bonusTenant.effectAroundTenantValue_[0], (float)(cx + TYPE_GET_OBJ_FROM_AWARD + 5 + 4), (float)(cy + valueOffset));
+                                g.DrawString2("<co=0065FF>" + MyFormBase.LT("価格") + "</co>+" + bonusTenant.effectAroundTenantValue_[0], (float)(cx + 95 + 5 + 4), (float)(cy + valueOffset));
                                 g.DrawString2("<co=0065FF>" + MyFormBase.LT("品質") + "</co>+" + bonusTenant.effectAroundTenantValue_[1], (float)(cx + 145 - 7 + 4), (float)(cy + valueOffset));
                             }
                             else
@@ -439,7 +439,7 @@ namespace form
                             ResetFontSize(g);
                         }
                     }
-                    apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary2.Size() - 1, 5);
+                    apdat_.DrawVerticalScroll2(g, 221, 85, 4, 110, scrollValue_, ary2.Size() - 1, 5);
                 }
                 if (page_ == 0 || page_ == 1)
                 {
@@ -485,13 +485,13 @@ namespace form
             else if (type_ == TYPE_TENANT_ITEMSELECT)
             {
                 apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "施設強化");
-                apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
-                y = TYPE_CHARA_ITEM_EFFECT;
+                apdat_.DrawBox(g, 17, 74, 219, 184);
+                y = 69;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("名前", 30f, (float)y);
                 g.DrawString("残り", 185f, (float)y);
                 x = 30;
-                y = TYPE_TP_LOCKOFF;
+                y = 97;
                 for (int index = scrollValue_; index < ary1.Size(); index++)
                 {
                     int row = index - scrollValue_;
@@ -507,7 +507,7 @@ namespace form
                         g.SetColor(SC_WINDOW_SELECT);
                         g.FillRect((float)(cx - 7), (float)(cy - 2), 191f, 16f);
                     }
-                    surface.GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, 131072 | index, TouchOption.Create(16).Margin(TYPE_QUEST_INFO, TYPE_QUEST_INFO, 0, 0));
+                    surface.GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, 131072 | index, TouchOption.Create(16).Margin(29, 29, 0, 0));
                     if (index == select_)
                     {
                         apdat_.resCom_.seb[21].Draw(g, (float)(cx - 9), (float)(cy + 8), apdat_.resCom_.img, -1);
@@ -518,7 +518,7 @@ namespace form
                     int haveNum = itemData.haveNum_;
                     apdat_.DrawNumImage(g, 12, (long)haveNum, 210, cy + 1, 0, 4);
                 }
-                apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+                apdat_.DrawVerticalScroll2(g, 221, 85, 4, 110, scrollValue_, ary1.Size() - 1, 5);
                 y = 199;
                 ItemData selectedItem = (ItemData)ary1.ElementAt(select_);
                 int upLevel = 1;
@@ -531,7 +531,7 @@ namespace form
                     {
                         upLevel = 0;
                     }
-                    else if (selectedItem.tenantItemUp_[0] < TYPE_AS_RANKUP_TOWN_ANIME)
+                    else if (selectedItem.tenantItemUp_[0] < 50)
                     {
                         upLevel = 1;
                     }
@@ -544,7 +544,7 @@ namespace form
                         upLevel = 3;
                     }
                     apdat_.Draw_plus_left(g, x + 24 + 2, y + 1, upLevel, 15);
-                    x = TYPE_GET_OBJ_FROM_CHARA;
+                    x = 94;
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("品質", (float)x, (float)y);
                     if (selectedItem.tenantItemUp_[1] == 0)
@@ -596,7 +596,7 @@ namespace form
                     {
                         upLevel = 0;
                     }
-                    else if (selectedItem.tenantItemUp_[0] < TYPE_AS_RANKUP_TOWN_ANIME)
+                    else if (selectedItem.tenantItemUp_[0] < 50)
                     {
                         upLevel = 1;
                     }
@@ -609,7 +609,7 @@ namespace form
                         upLevel = 3;
                     }
                     apdat_.Draw_plus_left(g, x + 24 + 2 + 4, y + 1, upLevel, 15);
-                    x = TYPE_GET_OBJ_FROM_CHARA;
+                    x = 94;
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("品質", (float)x, (float)(y + textOffset));
                     if (selectedItem.tenantItemUp_[1] == 0)
@@ -652,21 +652,21 @@ namespace form
                     ResetFontSize(g);
                 }
                 x = 120;
-                y = TYPE_AS_RANKUP_TOWN;
-                int arrowSpan = DEF_WSIZE_H4;
+                y = 48;
+                int arrowSpan = 175;
                 if (udArrowCnt == 0)
                 {
                     TouchOption upTouch = TouchOption.Create(2);
                     TouchOption downTouch = TouchOption.Create(2);
-                    surface.GameView.AddTouch(g, 2, x - 25 - 5, y, TYPE_CHARA_LVMAX, 30, 786632, upTouch);
-                    surface.GameView.AddTouch(g, 2, x - 25 - 5, y + arrowSpan, TYPE_CHARA_LVMAX, 30, 786632, downTouch);
+                    surface.GameView.AddTouch(g, 2, x - 25 - 5, y, 70, 30, 786632, upTouch);
+                    surface.GameView.AddTouch(g, 2, x - 25 - 5, y + arrowSpan, 70, 30, 786632, downTouch);
                 }
                 else
                 {
                     TouchOption upTouch = TouchOption.Create(2);
                     TouchOption downTouch = TouchOption.Create(2);
-                    surface.GameView.AddTouch(g, 23, x, y + TYPE_INFO_ITEM, apdat_.resCom_.seb[3], 0, 17, upTouch.Margin(40, 40, TYPE_DEVELMP_OPEN_PARAM, 0));
-                    surface.GameView.AddTouch(g, 23, x, y + arrowSpan - 23, apdat_.resCom_.seb[3], 1, 19, downTouch.Margin(40, 40, -15, TYPE_CHARA_INFO));
+                    surface.GameView.AddTouch(g, 23, x, y + 37, apdat_.resCom_.seb[3], 0, 17, upTouch.Margin(40, 40, 45, 0));
+                    surface.GameView.AddTouch(g, 23, x, y + arrowSpan - 23, apdat_.resCom_.seb[3], 1, 19, downTouch.Margin(40, 40, -15, 60));
                 }
             }
             else if (type_ == TYPE_TENANT_ANIME1)
@@ -675,15 +675,15 @@ namespace form
                 apdat_.DrawBox(g, 15, 139, 224, 202);
                 TenantData targetTenant = tenantData_;
                 ItemData usedItem = itemData_;
-                y = TYPE_CHARA_EQUIP_EFFECT;
+                y = 68;
                 g.DrawImage(apdat_.resEvent_.img[14], 30f, (float)y);
-                x = TYPE_TENANT_ANIME2;
-                y = TYPE_EQUIP_INFO;
+                x = 77;
+                y = 71;
                 g.DrawImage(apdat_.resEvent_.img[16], (float)x, (float)y);
                 x = 24;
-                y = TYPE_CHARA_LVMAX;
-                int mapW = TYPE_TAX_INCOME;
-                int mapH = TYPE_CHARA_LVMAX;
+                y = 70;
+                int mapW = 98;
+                int mapH = 70;
                 x = 120 - mapW / 2;
                 g.ClipRect(80f, 74f, 80f, 64f, true);
                 MapchipData.DrawMapchip2(g, x + mapW / 2, y + mapH / 2, targetTenant.mapchipDataId_, 0);
@@ -758,7 +758,7 @@ namespace form
                 UserData.DrawDispPlayer(g, cx, cy, -1, imgCnt);
                 Draw_icon(g, drawItemX - 8, drawItemY - 16, 1, usedItem.icon_);
                 g.PopClip();
-                x = TYPE_AS_RANKUP_TOWN;
+                x = 48;
                 y = 158;
                 for (int param = 0; param < TenantData.TENANTITEM_NAME.Length; param++)
                 {
@@ -784,11 +784,11 @@ namespace form
                     }
                     if (param == 0)
                     {
-                        apdat_.Draw_money(g, x + TYPE_SHOPPING_ACT_AFTER, cy, value, 15);
+                        apdat_.Draw_money(g, x + 86, cy, value, 15);
                     }
                     else
                     {
-                        apdat_.DrawNumImage(g, 15, (long)value, x + TYPE_SHOPPING_ACT_AFTER, cy, 0, 4);
+                        apdat_.DrawNumImage(g, 15, (long)value, x + 86, cy, 0, 4);
                     }
                 }
                 surface.GameView.AddTouch(2, TouchOption.Create(2));
@@ -820,9 +820,9 @@ namespace form
                 {
                     apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, MyFormBase.LT("売り物 <0>/2", (long)(page_ + 1)));
                 }
-                apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+                apdat_.DrawBox(g, 17, 74, 219, 184);
                 Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
-                y = TYPE_CHARA_ITEM_EFFECT;
+                y = 69;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("名前", 30f, (float)y);
                 if (page_ == 0)
@@ -834,24 +834,24 @@ namespace form
                     if (value1_ == 1)
                     {
                         Draw_icon(g, 134, y - 2, 8, 1);
-                        Draw_icon(g, DEF_WSIZE_H3, y - 2, 8, 3);
+                        Draw_icon(g, 186, y - 2, 8, 3);
                     }
                     else if (value1_ == 4)
                     {
                         Draw_icon(g, 134, y - 2, 8, 0);
-                        Draw_icon(g, DEF_WSIZE_H3, y - 2, 8, 2);
+                        Draw_icon(g, 186, y - 2, 8, 2);
                     }
                     else if (value1_ == 5)
                     {
                         Draw_icon(g, 134, y - 2, 8, 0);
-                        Draw_icon(g, DEF_WSIZE_H3, y - 2, 8, 2);
+                        Draw_icon(g, 186, y - 2, 8, 2);
                     }
                 }
                 WeaponData weaponData = null;
                 ArmourData armourData = null;
                 AccessoryData accessoryData = null;
                 x = 30;
-                y = TYPE_TAX_INCOME;
+                y = 98;
                 for (int index = scrollValue_; index < ary1.Size(); index++)
                 {
                     int row = index - scrollValue_;
@@ -954,7 +954,7 @@ namespace form
                         {
                             price = accessoryData.price_;
                         }
-                        apdat_.Draw_money(g, cx + DEF_WSIZE_H3, cy + 1, price, 15);
+                        apdat_.Draw_money(g, cx + 186, cy + 1, price, 15);
                     }
                     else if (page_ == 1)
                     {
@@ -977,15 +977,15 @@ namespace form
                         }
                         if (firstParam > 0)
                         {
-                            apdat_.Draw_plusValue(g, cx + TRCY, cy + 1, firstParam, 12);
+                            apdat_.Draw_plusValue(g, cx + 130, cy + 1, firstParam, 12);
                         }
                         if (secondParam > 0)
                         {
-                            apdat_.Draw_plusValue(g, cx + DEF_WSIZE_H6, cy + 1, secondParam, 12);
+                            apdat_.Draw_plusValue(g, cx + 176, cy + 1, secondParam, 12);
                         }
                     }
                 }
-                apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 4);
+                apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 4);
                 string text2 = string.Empty;
                 if (value1_ == 1)
                 {
@@ -1004,13 +1004,13 @@ namespace form
             else if (type_ == 80)
             {
                 apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "入居者選択");
-                apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
-                y = TYPE_CHARA_ITEM_EFFECT;
+                apdat_.DrawBox(g, 17, 74, 219, 184);
+                y = 69;
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString("名前", 30f, (float)y);
                 g.DrawString("費用", 192f, (float)y, 2);
                 x = 30;
-                y = TYPE_TP_LOCKOFF;
+                y = 97;
                 for (int index = scrollValue_; index < ary1.Size(); index++)
                 {
                     int row = index - scrollValue_;
@@ -1027,7 +1027,7 @@ namespace form
                         g.SetColor(SC_WINDOW_SELECT);
                         g.FillRect((float)(cx - 7), (float)(cy - 2), 191f, 16f);
                     }
-                    surface.GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, 131072 | index, TouchOption.Create(16).Margin(TYPE_QUEST_INFO, TYPE_QUEST_INFO, 0, 0));
+                    surface.GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, 131072 | index, TouchOption.Create(16).Margin(29, 29, 0, 0));
                     Draw_charaBackRect(g, cx - 1, cy - 2, 16, 16);
                     Draw_charaClip(g, cx - 1, cy - 1, jobData.GetImgId(characterData3), 1, 15, 14);
                     if (index == select_)
@@ -1045,8 +1045,8 @@ namespace form
                         apdat_.Draw_money(g, cx + 182, cy + 1, characterData3.needMyHomeCost_, 19);
                     }
                 }
-                apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
-                y = DUNGEONGATHER_ANIME_TIME_MAX;
+                apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+                y = 200;
                 g.SetColor(SC_WINDOW_BLACK);
                 Draw_btmMsg(g, "入居希望者を選択してください", 197, false, false);
             }
