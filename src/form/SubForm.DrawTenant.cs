@@ -445,19 +445,19 @@ namespace form
                 {
                     if (value1_ == 0)
                     {
-                        bool flag = true;
+                        bool showCursor = true;
                         if (page_ == 1)
                         {
-                            flag = false;
+                            showCursor = false;
                         }
                         y = 197;
                         if (kind == 1)
                         {
-                            Draw_btmMsg(g, "売り物を見る", y, true, flag);
+                            Draw_btmMsg(g, "売り物を見る", y, true, showCursor);
                         }
                         else if (kind == 2)
                         {
-                            Draw_btmMsg(g, "入居希望者", y, true, flag);
+                            Draw_btmMsg(g, "入居希望者", y, true, showCursor);
                         }
                         else if (kind == 4)
                         {
@@ -468,7 +468,7 @@ namespace form
                         {
                             if (page_ == 0)
                             {
-                                Draw_btmMsg(g, "ｱｲﾃﾑを使用する", y, true, flag);
+                                Draw_btmMsg(g, "ｱｲﾃﾑを使用する", y, true, showCursor);
                             }
                             else if (page_ == 1)
                             {
@@ -797,12 +797,12 @@ namespace form
             {
                 apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "施設強化");
                 apdat_.DrawBox(g, 15, 139, 224, 202);
-                TenantData tenantData3 = tenantData_;
-                udat_.Draw_tenantStrength(g, tenantData3, frame_, true);
+                TenantData targetTenant = tenantData_;
+                udat_.Draw_tenantStrength(g, targetTenant, frame_, true);
                 cx = 198;
                 cy = 144;
-                CharacterData characterData2 = apdat_.characterData_[0];
-                UserData.SetDispPlayerData(0, characterData2.GetJob().GetImgId(characterData2), 0, 2, frame_);
+                CharacterData player = apdat_.characterData_[0];
+                UserData.SetDispPlayerData(0, player.GetJob().GetImgId(player), 0, 2, frame_);
                 UserData.DrawDispPlayer(g, cx, cy, -1, 0);
                 surface.GameView.AddTouch(2, TouchOption.Create(2));
             }
@@ -986,20 +986,20 @@ namespace form
                     }
                 }
                 apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 4);
-                string text2 = string.Empty;
+                string goodsName = string.Empty;
                 if (value1_ == 1)
                 {
-                    text2 = MyFormBase.LT("武器");
+                    goodsName = MyFormBase.LT("武器");
                 }
                 else if (value1_ == 4)
                 {
-                    text2 = MyFormBase.LT("防具");
+                    goodsName = MyFormBase.LT("防具");
                 }
                 else if (value1_ == 5)
                 {
-                    text2 = MyFormBase.LT("ｱｸｾｻﾘｰ");
+                    goodsName = MyFormBase.LT("ｱｸｾｻﾘｰ");
                 }
-                Draw_btmMsg(g, MyFormBase.LT("<0>種類の<1>を販売中", ary1.Size() + "\t" + text2), 197, false, false);
+                Draw_btmMsg(g, MyFormBase.LT("<0>種類の<1>を販売中", ary1.Size() + "\t" + goodsName), 197, false, false);
             }
             else if (type_ == 80)
             {
@@ -1018,8 +1018,8 @@ namespace form
                     {
                         break;
                     }
-                    CharacterData characterData3 = (CharacterData)ary1.ElementAt(index);
-                    JobData jobData = apdat_.jobData_[characterData3.jobId_];
+                    CharacterData applicant = (CharacterData)ary1.ElementAt(index);
+                    JobData jobData = apdat_.jobData_[applicant.jobId_];
                     cx = x;
                     cy = y + row * 19;
                     if (index == select_)
@@ -1029,20 +1029,20 @@ namespace form
                     }
                     surface.GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, 131072 | index, TouchOption.Create(16).Margin(29, 29, 0, 0));
                     Draw_charaBackRect(g, cx - 1, cy - 2, 16, 16);
-                    Draw_charaClip(g, cx - 1, cy - 1, jobData.GetImgId(characterData3), 1, 15, 14);
+                    Draw_charaClip(g, cx - 1, cy - 1, jobData.GetImgId(applicant), 1, 15, 14);
                     if (index == select_)
                     {
                         apdat_.resCom_.seb[21].Draw(g, (float)(cx - 9), (float)(cy + 8), apdat_.resCom_.img, -1);
                     }
                     g.SetColor(SC_WINDOW_BLACK);
-                    g.DrawString(characterData3.GetName(), (float)(cx + 18), (float)cy);
-                    if (apdat_.ChPayMoney(characterData3.needMyHomeCost_))
+                    g.DrawString(applicant.GetName(), (float)(cx + 18), (float)cy);
+                    if (apdat_.ChPayMoney(applicant.needMyHomeCost_))
                     {
-                        apdat_.Draw_money(g, cx + 182, cy + 1, characterData3.needMyHomeCost_, 15);
+                        apdat_.Draw_money(g, cx + 182, cy + 1, applicant.needMyHomeCost_, 15);
                     }
                     else
                     {
-                        apdat_.Draw_money(g, cx + 182, cy + 1, characterData3.needMyHomeCost_, 19);
+                        apdat_.Draw_money(g, cx + 182, cy + 1, applicant.needMyHomeCost_, 19);
                     }
                 }
                 apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
