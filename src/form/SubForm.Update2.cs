@@ -647,21 +647,21 @@ namespace form
 			else if (type_ == TYPE_CHARA_PRESENT_ITEMSELECT) {
 				if (subForm_ != null) {
 					if (subForm_.result_ == 0) {
-						int pbreath = 0;
+						int presentPrice = 0;
 						if (page_ == 0) {
 							WeaponData wdat = (WeaponData)arys[page_].ElementAt(select_);
-							pbreath = wdat.GetPresentPrice();
+							presentPrice = wdat.GetPresentPrice();
 						}
 						else if (page_ == 1 || page_ == 2) {
 							ArmourData adat = (ArmourData)arys[page_].ElementAt(select_);
-							pbreath = adat.GetPresentPrice();
+							presentPrice = adat.GetPresentPrice();
 						}
 						else if (page_ == 3) {
 							AccessoryData adat = (AccessoryData)arys[page_].ElementAt(select_);
-							pbreath = adat.GetPresentPrice();
+							presentPrice = adat.GetPresentPrice();
 						}
 
-						if (pbreath == -1) {
+						if (presentPrice == -1) {
 							if(page_ == 0) {
 								WeaponData wdat = (WeaponData)arys[page_].ElementAt(select_);
 								if(wdat.haveNum_ > 0) wdat.haveNum_--;
@@ -676,7 +676,7 @@ namespace form
 							}
 						}
 						else {
-							apdat_.SubMoney(pbreath, 2);
+							apdat_.SubMoney(presentPrice, 2);
 						}
 
 
@@ -740,31 +740,31 @@ namespace form
 					}
 					else {
 						int id = 0;
-						int brth = 0;
+						int presentPrice = 0;
 						WeaponData wdat = null;
 						ArmourData adat = null;
 						AccessoryData acdat = null;
 						if (page_ == 0) {
 							wdat = (WeaponData)arys[page_].ElementAt(select_);
-							brth = wdat.GetPresentPrice();
+							presentPrice = wdat.GetPresentPrice();
 							id = wdat.id_;
 						}
 						else if (page_ == 1 || page_ == 2) {
 							adat = (ArmourData)arys[page_].ElementAt(select_);
-							brth = adat.GetPresentPrice();
+							presentPrice = adat.GetPresentPrice();
 							id = adat.id_;
 						}
 						else if (page_ == 3) {
 							acdat = (AccessoryData)arys[page_].ElementAt(select_);
-							brth = acdat.GetPresentPrice();
+							presentPrice = acdat.GetPresentPrice();
 							id = acdat.id_;
 						}
 
-						if (brth == -1) {
+						if (presentPrice == -1) {
 						}
 						else {
 							// お金支払い
-							if (!apdat_.ChPayMoney(brth)) {
+							if (!apdat_.ChPayMoney(presentPrice)) {
 								apdat_.ExecEvent(11);
 								return false;
 							}
@@ -1355,9 +1355,9 @@ namespace form
 						return Pop();
 					}
 
-					int bgmsg_value = idat.price_;
-					if (value1_ == 1) bgmsg_value /= 2;
-					SetHelpMsg(TBMODE_HELPMSG_ALLWAYS, bgmsg_value);
+					int shownPrice = idat.price_;
+					if (value1_ == 1) shownPrice /= 2;
+					SetHelpMsg(TBMODE_HELPMSG_ALLWAYS, shownPrice);
 				}
 				else if (apdat_.IsPushSoftLabel(2)) {		// キャンセル
 					for (int i = 0; i < ary1.Size(); ++i) {
