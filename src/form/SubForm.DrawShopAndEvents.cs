@@ -1,5 +1,5 @@
 using System;
-using Sv = surface.GameView;
+using surface;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
 using bririlin.unity.util;
@@ -39,15 +39,15 @@ namespace form
 
 				TenantData tenantData_ = this.tenantData_;
 				if (page_ == 0) {
-					y = DEF_WSIZE_H6;
-					i = GameUtil.RateConvert(frame_, 5, 40, 0, TYPE_AS_RANKUP_TOWN, true);
+					y = 176;
+					i = GameUtil.RateConvert(frame_, 5, 40, 0, 48, true);
 					g.ClipRect(0, y - 18, 240, i);
 
 					if (MyFormBase.Jp()) {
 						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString(LT("<0>が", tenantData_.name_), 120, y - 18, 2);
 						g.DrawString("レベル", 85, y, 1);
-						apdat_.DrawNumImage(g, 16, tenantData_.lv_, TRCY, y - 1, 0, 2);
+						apdat_.DrawNumImage(g, 16, tenantData_.lv_, 130, y - 1, 0, 2);
 						g.DrawString("に", 141, y, 1);
 						g.DrawString("ﾚﾍﾞﾙｱｯﾌﾟしました!", 120, y + 18, 2);
 					} else {
@@ -94,40 +94,40 @@ namespace form
 				}
 
 				// 店1
-				k = TYPE_AS_EVENT_INFO;
-				apdat_.DrawSeb(g, k, y, apdat_.resCom_.seb[80], apdat_.resCom_.img[TYPE_GET_OBJ], d);
+				k = 52;
+				apdat_.DrawSeb(g, k, y, apdat_.resCom_.seb[80], apdat_.resCom_.img[93], d);
 				Draw_spChara(g, k, y - cy, 5, cx);
 
 				// 店2
 				k = 188;
-				apdat_.DrawSeb(g, k, y, apdat_.resCom_.seb[80], apdat_.resCom_.img[TYPE_GET_OBJ], d);
+				apdat_.DrawSeb(g, k, y, apdat_.resCom_.seb[80], apdat_.resCom_.img[93], d);
 				Draw_spChara(g, k, y - cy, 6, cx);
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			} else if (type_ == TYPE_TENANT_STREN_BONUS) {
 				udat_.Draw_tenantStrenBonus(g, tenantData_, ary1, frame_, frame2_, page_);
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			} else if (type_ == TYPE_SHOPPING_TOP) {
 				//
 				// 中古市
 				//
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, PUMPKIN_NAME);
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 
 				x = 187;
-				y = TYPE_CHARA_ITEM_EFFECT;
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], x - 6, y + 2);
+				y = 69;
+				g.DrawImage(apdat_.resCom_.img[38], x - 6, y + 2);
 				apdat_.DrawNumImage(g, 10, udat_.nowRank_ + 1, x + 15, y);
 
-				y = TYPE_CHARA_ITEM_EFFECT;
+				y = 69;
 				x = 21;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(TBMODE_HELPMSG_WELCOME, x + 24, y + 1, 1);
 				Draw_spCharaClip(g, x, y - 3, 2, 0, 18, 18);
 
 				string[] str1_ = new string[] { "ｱｲﾃﾑの購入", "ｱｲﾃﾑの売却", "施設の購入" };
-				x = TYPE_AS_EVENT_ANIME;
+				x = 53;
 				y = 101;
 				for (i = 0; i < str1_.Length; i ++) {
 					d = y + 26 * i;
@@ -136,7 +136,7 @@ namespace form
 					} else {
 						g.DrawImage(apdat_.resCom_.img[19], x, d, 0, 26, 134, 26);
 					}
-					Sv.AddTouch(g, 11, x - 20, d, 174, 26, (int) GapTag.Tactile | i);
+					GameView.AddTouch(g, 11, x - 20, d, 174, 26, (int) GapTag.Tactile | i);
 
 					if (MyFormBase.Jp()) {
 						g.SetColor(SC_WINDOW_BLACK);
@@ -146,7 +146,7 @@ namespace form
 						} else if (i == 2 && udat_.IsExistShopSeeTenant()) { // 施設購入
 							g.DrawImage(apdat_.resCom_.img[147], 164, d + 14);
 						}
-						apdat_.DrawSeb(g, TYPE_TENANT_ANIME2, d + 4, apdat_.resCom2_.seb[1], apdat_.resCom2_.img[2], i);
+						apdat_.DrawSeb(g, 77, d + 4, apdat_.resCom2_.seb[1], apdat_.resCom2_.img[2], i);
 						if (i == select_) {
 							apdat_.resCom_.seb[21].Draw(g, 68, d + 13, apdat_.resCom_.img);
 						}
@@ -160,7 +160,7 @@ namespace form
 						} else if (i == 2 && udat_.IsExistShopSeeTenant()) {
 							g.DrawImage(apdat_.resCom_.img[147], 164, d + 14);
 						}
-						apdat_.DrawSeb(g, TYPE_TENANT_ITEMSELECT, d + 4, apdat_.resCom2_.seb[1], apdat_.resCom2_.img[2], i);
+						apdat_.DrawSeb(g, 75, d + 4, apdat_.resCom2_.seb[1], apdat_.resCom2_.img[2], i);
 						if (i == select_) {
 							apdat_.resCom_.seb[21].Draw(g, 66, d + 13, apdat_.resCom_.img);
 						}
@@ -189,13 +189,13 @@ namespace form
 					apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, PUMPKIN_NAME);
 				}
 
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 
 				if (value1_ == 0) {
 					Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
 				}
 
-				y = TYPE_CHARA_ITEM_EFFECT;
+				y = 69;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("名前", 30, y);
 				if (value1_ == 0) {
@@ -224,7 +224,7 @@ namespace form
 				}
 
 				x = 30;
-				y = TYPE_TP_LOCKOFF;
+				y = 97;
 				for (i = scrollValue_; i < ary1.Size(); i ++) {
 					j = i - scrollValue_;
 					if (j >= 5)
@@ -240,8 +240,8 @@ namespace form
 						g.FillRect(cx - 7, cy - 2, 191, 16);
 					}
 
-					Sv.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, (int) GapTag.Tactile | i,
-						TouchOption.Create(16).Margin(TYPE_QUEST_INFO, TYPE_QUEST_INFO, 0, 0)
+					GameView.AddTouch(g, 11, cx - 7, cy - 2, 191, 16, (int) GapTag.Tactile | i,
+						TouchOption.Create(16).Margin(29, 29, 0, 0)
 						);
 
 					if (!itemData_.isShopSee) {
@@ -289,7 +289,7 @@ namespace form
 					}
 				}
 
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, 110, scrollValue_, ary1.Size() - 1, 5);
 
 				// ヘルプ
 				if (shopMode_helpMsgCnt > 0) {
@@ -319,9 +319,9 @@ namespace form
 			//
 			else if (type_ == TYPE_SHOPPING_TENANT) {
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "施設の購入");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 
-				y = TYPE_CHARA_ITEM_EFFECT;
+				y = 69;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("施設", 51, y);
 				x = 162;
@@ -331,11 +331,11 @@ namespace form
 				} else {
 					g.DrawString(s1, x - 4, y);
 				}
-				apdat_.DrawSeb(g, x + fontSav.StringWidth(s1) + 4, y - 2, apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1], apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER], 4);
+				apdat_.DrawSeb(g, x + fontSav.StringWidth(s1) + 4, y - 2, apdat_.resCom_.seb[44], apdat_.resCom_.img[31], 4);
 
 				x = 21;
-				y = TYPE_MONSTER_NEWAPPEAR;
-				int w = TYPE_MEDAL_CELEMONY, h = TYPE_QUEST_CONTINUE;
+				y = 89;
+				int w = 88, h = 33;
 				for (i = scrollValue_; i < ary1.Size(); i ++) {
 					j = i - scrollValue_;
 					if (j >= 3)
@@ -344,8 +344,8 @@ namespace form
 					TenantData tenantData_ = (TenantData) ary1.ElementAt(i);
 
 					cx = x;
-					cy = y + j * TYPE_INFO_TOWN;
-					g.SetColor(Graphics.GetColorOfRGB(0x00, 0xff, DEF_WSIZE_H8));
+					cy = y + j * 34;
+					g.SetColor(Graphics.GetColorOfRGB(0x00, 0xff, 0x80));
 					g.DrawRect(cx, cy, 89, 34);
 
 					g.ClipRect(cx + 1, cy + 1, w, h);
@@ -358,29 +358,29 @@ namespace form
 						g.DrawImage(apdat_.resCom_.img[147], cx + 1, cy + 25);
 					}
 
-					cx = x + TYPE_MONSTER_NEWAPPEAR;
-					g.SetColor(Graphics.GetColorOfRGB(0x00, 0xff, DEF_WSIZE_H8));
+					cx = x + 89;
+					g.SetColor(Graphics.GetColorOfRGB(0x00, 0xff, 0x80));
 					g.DrawRect(cx, cy, 105, 34);
 					if (i == select_) {
 						g.SetColor(SC_WINDOW_SELECT);
 						g.FillRect(cx + 1, cy + 1, 104, 33);
 					}
 
-					Sv.AddTouch(g, 11, cx, cy, 106, TYPE_INFO_MEMBERLIST, (int) GapTag.Tactile | i,
-						TouchOption.Create(16).Margin(TYPE_QUEST_INFO, TYPE_QUEST_INFO, 0, 0)
+					GameView.AddTouch(g, 11, cx, cy, 106, 35, (int) GapTag.Tactile | i,
+						TouchOption.Create(16).Margin(29, 29, 0, 0)
 						);
 
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(tenantData_.name_, cx + 6, cy + 5);
 
 					if (udat_.ChPayTownPoint(tenantData_.buyCost_) == true) {
-						apdat_.DrawNumImage(g, 20, tenantData_.buyCost_, cx + TYPE_GET_MYHOME, cy + 20, 0, 4);
+						apdat_.DrawNumImage(g, 20, tenantData_.buyCost_, cx + 96, cy + 20, 0, 4);
 					} else {
-						apdat_.DrawNumImage(g, 19, tenantData_.buyCost_, cx + TYPE_GET_MYHOME, cy + 20, 0, 4);
+						apdat_.DrawNumImage(g, 19, tenantData_.buyCost_, cx + 96, cy + 20, 0, 4);
 					}
 				}
 
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, DEF_WSIZE_W2, scrollValue_, ary1.Size() - 1, 3);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, 110, scrollValue_, ary1.Size() - 1, 3);
 
 				y = 198;
 				x = 21;
@@ -391,7 +391,7 @@ namespace form
 
 			else if (type_==TYPE_SHOPPING_ACT_AFTER) {
 				apdat_.DrawWindow(g, DEF_WSIZE_W5, DEF_WSIZE_H5, 0, "ショップ");
-				apdat_.DrawBox(g, TYPE_DEVELMP_ITEMSELECT, TYPE_GET_OBJ_FROM_AWARD, 197, 162);
+				apdat_.DrawBox(g, 42, 95, 197, 162);
 
 				ItemData itemData_ = this.itemData_;
 
@@ -406,7 +406,7 @@ namespace form
 				g.DrawString("所持金", 47, 91);
 				int price_ = 0;
 				x = 184;
-				y = TYPE_MONSTER_INFO;
+				y = 92;
 				if (value1_ == 0) {
 					price_ = itemData_.price_;
 					apdat_.Draw_minusValue(g, x, y, price_, 19);
@@ -429,7 +429,7 @@ namespace form
 					g.DrawString("を売却しました", 120, y + 3 + 24, 2);
 				}
 
-				y = DEF_WSIZE_H4;
+				y = 175;
 				Draw_btmMsg(g, "了解", y, true, true);
 			}
 
@@ -439,11 +439,11 @@ namespace form
 			else if (type_ == TYPE_MEDAL_LIST) {
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("勲章授与式 <0>/3", page_ + 1));
 
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 
 				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
 
-				y = TYPE_CHARA_ITEM_EFFECT;
+				y = 69;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("名前", 30, y);
 				if (page_ == 0) {
@@ -460,12 +460,12 @@ namespace form
 					}
 				} else if (page_ == 1) {
 					if (MyFormBase.Jp()) {
-						apdat_.DrawSeb(g, 148, y - 2, apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1], apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER], 4);
+						apdat_.DrawSeb(g, 148, y - 2, apdat_.resCom_.seb[44], apdat_.resCom_.img[31], 4);
 						g.DrawString("獲得", 146, y, 1);
 						g.DrawString("消費", 128, y, 2);
 					} else {
 						SetFontSize(g, 10);
-						apdat_.DrawSeb(g, 140, y - 2, apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1], apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER], 4);
+						apdat_.DrawSeb(g, 140, y - 2, apdat_.resCom_.seb[44], apdat_.resCom_.img[31], 4);
 						g.DrawString("年获得", 167, y + 1, 1);
 						g.DrawString("年消耗", 120, y + 1, 2);
 						ResetFontSize(g);
@@ -485,7 +485,7 @@ namespace form
 				}
 
 				x = 30;
-				y = TYPE_TP_LOCKOFF;
+				y = 97;
 				for (i = scrollValue_; i < ary1.Size(); i ++) {
 					j = i - scrollValue_;
 					if (j >= 5)
@@ -502,7 +502,7 @@ namespace form
 						g.FillRect(cx - 7, cy - 2, 191, 16);
 					}
 
-					Sv.AddTouch(g, 11, cx - 7 - 20, cy - 2, 231, 16, (int) GapTag.Tactile | i);
+					GameView.AddTouch(g, 11, cx - 7 - 20, cy - 2, 231, 16, (int) GapTag.Tactile | i);
 
 					Draw_charaBackRect(g, cx - 1, cy - 2, 16, 16);
 					Draw_charaClip(g, cx - 1, cy - 1, job.GetImgId(character), 1, 15, 14);
@@ -539,12 +539,12 @@ namespace form
 					}
 				}
 
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
 
-				y = DUNGEONGATHER_ANIME_TIME_MAX;
+				y = 200;
 				if (MyFormBase.Jp()) {
 					g.SetColor(SC_WINDOW_BLACK);
-					Draw_icon(g, TYPE_TENANT_LVUP_ANIME, y - 2, 6, 1);
+					Draw_icon(g, 81, y - 2, 6, 1);
 					g.DrawString("あと", 107, y);
 					g.DrawString(LT("<0>個", udat_.medalNum_), 107 + fontSav.StringWidth("あと") + 1, y, 4);
 				} else {
@@ -554,7 +554,7 @@ namespace form
 					i = 28 + fontSav.StringWidth(sa) + fontSav.StringWidth(sb);
 					g.SetColor(SC_WINDOW_BLACK);
 					Draw_icon(g, 120-i/2, y - 2, 6, 1);
-					g.DrawString(sa, 120 - i / 2 + TYPE_DEVELMP_RecipeSelect, y);
+					g.DrawString(sa, 120 - i / 2 + 43, y);
 					g.DrawString(sb, 120 + i / 2 - 27, y, 4);
 				}
 			}
@@ -572,7 +572,7 @@ namespace form
 				// 女の子
 				//
 				x = 30;
-				y = TYPE_CHARA_PUTUP_BONUS;
+				y = 67;
 
 				g.DrawImage(apdat_.resEvent_.img[13], x, y);
 
@@ -600,7 +600,7 @@ namespace form
 
 				if (itimer2 >= MC_ANIME_TIME[0] && itimer2 < MC_ANIME_TIME[1] &&
 						page_ == 0) {
-					apdat_.Draw_fukidashi(g, "おめでとう!", cx + 4, cy - TYPE_DEVELMP_RecipeSelect);
+					apdat_.Draw_fukidashi(g, "おめでとう!", cx + 4, cy - 43);
 				}
 
 				// プレイヤー
@@ -633,13 +633,13 @@ namespace form
 
 				if (itimer2 >= MC_ANIME_TIME[3] && itimer2 < MC_ANIME_TIME[4] &&
 						page_ == 0) {
-					apdat_.Draw_fukidashi(g, "やったー!", cx + 2, cy - TYPE_DEVELMP_RecipeSelect - 11);
+					apdat_.Draw_fukidashi(g, "やったー!", cx + 2, cy - 43 - 11);
 				}
 
 				//
 				// 勲章
 				//
-				cx = DEF_WSIZE_H8;
+				cx = 128;
 				cy = 108;
 				if (page_ == 0) {
 					if (itimer2 < MC_ANIME_TIME[0]) {
@@ -659,7 +659,7 @@ namespace form
 				//
 				int[][] xx = new int[][] {
 					new int[] {158, 134},
-					new int[] {DEF_WSIZE_H6, DEF_WSIZE_H9},
+					new int[] {176, 136},
 					new int[] {192, 140},
 				};
 				int moveF = 0;
@@ -674,7 +674,7 @@ namespace form
 				// メンタルアップ
 				udat_.Draw_mentalUp(g, page_, itimer2, charaData_);
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 
@@ -685,10 +685,10 @@ namespace form
 
 				MonsterData monsterData_ = this.monsterData_;
 
-				y = TYPE_CHARA_PUTUP_BONUS;
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 30, y, 0, 0, TYPE_GET_OBJ, TYPE_TENANT_STREN_BONUS);
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 109, y, 1, 0, TYPE_NEWGAME, TYPE_TENANT_STREN_BONUS);
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 189, y, 1, 0, 20, TYPE_TENANT_STREN_BONUS);
+				y = 67;
+				g.DrawImage(apdat_.resCom_.img[39], 30, y, 0, 0, 93, 82);
+				g.DrawImage(apdat_.resCom_.img[39], 109, y, 1, 0, 91, 82);
+				g.DrawImage(apdat_.resCom_.img[39], 189, y, 1, 0, 20, 82);
 
 				g.SetColor(Graphics.GetColorOfRGB(0x94, 0x94, 0x94));
 				g.DrawRect(30, y, 179, 81);
@@ -708,8 +708,8 @@ namespace form
 				UserData.SetDispMonsterData(0, UserData.dispMonster_.bodyImg_, imgY, 2, itimer2);
 				UserData.DrawDispMonster(g, cx, cy, imgY);
 
-				y = DEF_WSIZE_H6;
-				int aaea = GameUtil.RateConvert(frame_, 5, 40, 0, TYPE_AS_RANKUP_TOWN, true);
+				y = 176;
+				int aaea = GameUtil.RateConvert(frame_, 5, 40, 0, 48, true);
 
 				g.ClipRect(0, y - 18, 240, aaea);
 
@@ -724,14 +724,14 @@ namespace form
 					this.Draw_btmCursor(g, tra2);
 				}
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 			else if (type_ == TYPE_MYHOME_TAX) {
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "税金収入");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 
-				y = TYPE_CHARA_ITEM_EFFECT;
+				y = 69;
 				if (page_ == 0) {
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString("住居所有者", 30, y);
@@ -743,11 +743,11 @@ namespace form
 					} else {
 						g.DrawString("収入", x + 30 - 25, y);
 					}
-					apdat_.resCom_.seb[12].DrawFrame(g, x + TYPE_CAMERAMOVE_MA, y + 1, apdat_.resCom_.img, 20);
+					apdat_.resCom_.seb[12].DrawFrame(g, x + 55, y + 1, apdat_.resCom_.img, 20);
 				}
 
 				x = 30;
-				y = TYPE_TP_LOCKOFF;
+				y = 97;
 				for (i = scrollValue_; i < ary1.Size(); i ++) {
 					j = i - scrollValue_;
 					if (j >= 5)
@@ -764,7 +764,7 @@ namespace form
 						g.FillRect(cx - 7, cy - 3, 191, 18);
 					}
 
-					Sv.AddTouch(g, 11, cx - 7 - 20, cy - 3, 231, 18, (int) GapTag.Tactile | i);
+					GameView.AddTouch(g, 11, cx - 7 - 20, cy - 3, 231, 18, (int) GapTag.Tactile | i);
 
 					g.SetColor(Graphics.GetColorOfRGB(0xc4, 0xec, 0xa9));
 					g.FillRect(cx - 1, cy - 2, 16, 16);
@@ -791,7 +791,7 @@ namespace form
 					}
 				}
 
-				apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT, 4, 111, scrollValue_, ary1.Size() - 1, 5);
+				apdat_.DrawVerticalScroll2(g, 221, 85, 4, 111, scrollValue_, ary1.Size() - 1, 5);
 
 				int total_ = 0;
 				for (i = 0; i < ary1.Size(); i ++) {
@@ -800,7 +800,7 @@ namespace form
 				}
 
 				x = 30;
-				y = DUNGEONGATHER_ANIME_TIME_MAX;
+				y = 200;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("合計", x, y);
 
@@ -808,12 +808,12 @@ namespace form
 				apdat_.Draw_money(g, x + 182, y + 1, money_, 12);
 
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 			else if (type_ == TYPE_NEWGAME) {
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H7, 0, "はじめから");
-				apdat_.DrawBox(g, 17, TYPE_AS_RANKUP_TOWN, 219, 193);
+				apdat_.DrawBox(g, 17, 48, 219, 193);
 
 				CharacterData character = apdat_.characterData_[0];
 				JobData job = JobData.adventureJobData;
@@ -822,14 +822,14 @@ namespace form
 				}
 
 				const int gapY = 16;
-				g.DrawImage(apdat_.resEvent_.img[9], 30, 65, 0, 9, 180, TYPE_CHARA_JOBCHANGE_ANIME);
-				g.SetColor(Graphics.GetColorOfRGB(TYPE_AS_EVENT_INFO, 133, 255));
+				g.DrawImage(apdat_.resEvent_.img[9], 30, 65, 0, 9, 180, 63);
+				g.SetColor(Graphics.GetColorOfRGB(52, 133, 255));
 				g.DrawRect(30, 65, 179, 62);
 
 				int[][] pos = new int[][]{
-					new int[] {27, DEF_WSIZE_H9, TYPE_GET_OBJ_FROM_CHARA},
-					new int[] {27, 157, TYPE_TENANT_STREN_BONUS},
-					new int[] {27, 178, TYPE_TENANT_STREN_BONUS},
+					new int[] {27, 136, 94},
+					new int[] {27, 157, 82},
+					new int[] {27, 178, 82},
 				};
 				int it = 0;
 				if (En()) {
@@ -896,14 +896,14 @@ namespace form
 				// 操作
 
 				for (int i2 = 0; i2 < 3; i2 ++) {
-					Sv.AddTouch(g, 11, pos[i2][0] + 136 - pos[i2][2]/2 - 10, pos[i2][1] - 2 - 5, pos[i2][2] + 20, gapY + 10, (int) GapTag.Tactile | i2);
+					GameView.AddTouch(g, 11, pos[i2][0] + 136 - pos[i2][2]/2 - 10, pos[i2][1] - 2 - 5, pos[i2][2] + 20, gapY + 10, (int) GapTag.Tactile | i2);
 				}
 
 				x = pos[0][0] + 136;
-				Sv.AddTouch(g, 18, x - 40 - 5, pos[2][1] + 7, apdat_.resCom_.seb[3], 3, 16,
+				GameView.AddTouch(g, 18, x - 40 - 5, pos[2][1] + 7, apdat_.resCom_.seb[3], 3, 16,
 					TouchOption.Create().Margin(30, 5, 20, 4)
 				);
-				Sv.AddTouch(g, 18, x + 40 + 7, pos[2][1] + 7, apdat_.resCom_.seb[3], 0, 18,
+				GameView.AddTouch(g, 18, x + 40 + 7, pos[2][1] + 7, apdat_.resCom_.seb[3], 0, 18,
 					TouchOption.Create().Margin(5, 20, 20, 4)
 				);
 			}
@@ -914,11 +914,11 @@ namespace form
 			 */
 			else if (type_ == TYPE_MONSTER_INFO) {
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, "モンスター情報");
-				apdat_.DrawBox(g, 17, TYPE_TENANT_INFO, 219, 184);
+				apdat_.DrawBox(g, 17, 74, 219, 184);
 
 				MonsterData monsterData_ = this.monsterData_;
 				x = 26;
-				y = TYPE_CHARA_ITEM_EFFECT;
+				y = 69;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(monsterData_.name_, x, y, 1);
 
@@ -931,30 +931,30 @@ namespace form
 				}
 				if (2 <= star_) {
 					cx = 26 + fontSav.StringWidth(monsterData_.name_)+3;
-					cy = TYPE_CHARA_LVMAX;
-					g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], cx + 2, cy);
+					cy = 70;
+					g.DrawImage(apdat_.resCom_.img[38], cx + 2, cy);
 					apdat_.DrawNumImage(g, 12, star_, cx + 20, cy);
 				}
 
 				// 支給済み
 				if (MyFormBase.Jp()) {
 					x = 120 + 22;
-					apdat_.DrawSeb(g, x, y - 2, apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1], apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER], 4);
+					apdat_.DrawSeb(g, x, y - 2, apdat_.resCom_.seb[44], apdat_.resCom_.img[31], 4);
 					g.DrawString("支給", x + 18, y, 1);
 					x = 210;
 					apdat_.DrawNumImage(g, 12, monsterData_.townPoint_, x, y + 1, 0, 4);
 				} else {
 					x = 120 + 18 + 28;
-					apdat_.DrawSeb(g, x, y - 2, apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1], apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER], 4);
+					apdat_.DrawSeb(g, x, y - 2, apdat_.resCom_.seb[44], apdat_.resCom_.img[31], 4);
 					x = 210;
 					apdat_.Draw_plusValue(g, x, y + 1, monsterData_.townPoint_, 12);
 				}
 
 				x = 23;
-				y = TYPE_MONSTER_NEWAPPEAR;
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], x, y);
+				y = 89;
+				g.DrawImage(apdat_.resCom_.img[39], x, y);
 
-				x = TYPE_CHARA_LVMAX;
+				x = 70;
 				y = 157;
 				apdat_.DrawSeb(g, x, y + 1, apdat_.resCom_.seb[25], apdat_.resCom_.img[3], monsterData_.shadowFrame_);
 
@@ -969,17 +969,17 @@ namespace form
 
 				if (MyFormBase.Jp()) {
 					// タオシタスウ
-					x = DEF_WSIZE_H5;
-					y = TYPE_GET_OBJ_FROM_AWARD;
+					x = 125;
+					y = 95;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString("倒した数…", x, y);
 
 					x = 210;
-					y = DEF_WSIZE_W2;
+					y = 110;
 					apdat_.Draw_count3(g, x, y, monsterData_.dieCnt_total_, 12);
 
 					// タオサレタニンズウ
-					x = DEF_WSIZE_H5;
+					x = 125;
 					y = 129;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString("倒された人数…", x, y);
@@ -996,18 +996,18 @@ namespace form
 					String sb = LT("倒された人数…");
 					String[] ab = StringUtil.Split(sb, " ");
 
-					x = DEF_WSIZE_H5;
-					y = TYPE_GET_OBJ_FROM_AWARD+mox;
+					x = 125;
+					y = 95+mox;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(aa[0], x, y+moy);
 					g.DrawString(aa[1], x, y+moy+14);
 
 					x = 210;
-					y = DEF_WSIZE_W2+mox;
+					y = 110+mox;
 					apdat_.Draw_count3(g, x, y-8, monsterData_.dieCnt_total_, 12);
 
 					// タオサレタニンズウ
-					x = DEF_WSIZE_H5;
+					x = 125;
 					y = 129+mox;
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(ab[0], x, y+moy);
@@ -1020,46 +1020,46 @@ namespace form
 					ResetFontSize(g);
 				}
 
-				x = TYPE_INFO_TOWN;
+				x = 34;
 				y = 177;
-				apdat_.DrawSeb(g, x+8, y+1, apdat_.resCom_.seb[TYPE_CHARA_INFO], apdat_.resCom_.img[TYPE_AS_RANKUP_TOWN_ANIME], 0);
-				apdat_.DrawNumImage(g, 12, monsterData_.GetExp(), x + TYPE_CHARA_JOBCHANGE_LIST, y, 0, 4);
+				apdat_.DrawSeb(g, x+8, y+1, apdat_.resCom_.seb[60], apdat_.resCom_.img[50], 0);
+				apdat_.DrawNumImage(g, 12, monsterData_.GetExp(), x + 61, y, 0, 4);
 
 				x = 138;
 				y = 177;
 				apdat_.DrawSeb(g, x+9, y+12, apdat_.resCom2_.seb[0], apdat_.resCom2_.img[1], 1);
-				apdat_.Draw_money(g, x + TYPE_CHARA_JOBCHANGE_INFO, y, monsterData_.GetDropMoney(), 12);
+				apdat_.Draw_money(g, x + 62, y, monsterData_.GetDropMoney(), 12);
 
 				y = 198;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(monsterData_.explain_, 120, y, 2);
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 			else if (type_ == TYPE_GET_OBJ || type_ == TYPE_GET_OBJ_FROM_CHARA || type_ == TYPE_GET_OBJ_FROM_AWARD) {
 				apdat_.DrawWindow(g, 222, DEF_WSIZE_W5, 0, "イベント");
 				apdat_.DrawBox(g, 15, 139, 224, 202);
 
-				y = TYPE_CHARA_EQUIP_EFFECT;
+				y = 68;
 				g.DrawImage(apdat_.resEvent_.img[14], 30, y);
 
 				if (getObjType_ == 5 || getObjType_ == 6 || getObjType_ == 7 || getObjType_ == 8 || getObjType_ == 4 || getObjType_ == 10) {
-					x = TYPE_GET_MYHOME; y = TYPE_SHOPPING_TOP;
+					x = 96; y = 83;
 					g.DrawImage(apdat_.resEvent_.img[15], x, y);
 				} else if (getObjType_ == 3 || getObjType_ == 9 || getObjType_ == 11 || getObjType_ == 0 || getObjType_ == 1) {
-					x = TYPE_TENANT_ANIME2; y = TYPE_EQUIP_INFO_FROM_PRESENT;
+					x = 77; y = 73;
 					g.DrawImage(apdat_.resEvent_.img[16], x, y);
 				}
 
-				d = TYPE_BOSS_APPEAR;
+				d = 99;
 				if (getObjType_ == 0) {
 					int t = fontSav.StringWidth(getObjValue_+ string.Empty) * 8 / 6 + 10;
 					apdat_.Draw_money(g, 120 + t/2, y + 23, getObjValue_, 12);
-					Draw_icon(g, 112, y + TYPE_QUEST_CONTINUE, 0, 40);
+					Draw_icon(g, 112, y + 33, 0, 40);
 				} else if (getObjType_ == 1) {
 					int t = 20 + fontSav.StringWidth(getObjValue_+ string.Empty) * 7 / 6;
-					apdat_.DrawSeb(g, 120 - t/2, y + 28 - 2, apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1], apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER], 4);
+					apdat_.DrawSeb(g, 120 - t/2, y + 28 - 2, apdat_.resCom_.seb[44], apdat_.resCom_.img[31], 4);
 					apdat_.DrawNumImage(g, 20, getObjValue_, 120 + t/2, y + 30, 0, 4);
 				} else if (getObjType_ == 2) {
 					CharacterData charaData_ = apdat_.characterData_[getObjValue_];
@@ -1068,8 +1068,8 @@ namespace form
 					UserData.SetDispPlayerData(0, charaData_.GetJob().GetImgId(charaData_), imgY, 2, frame_);
 					UserData.DrawDispPlayer(g, 120, y + 40 + 17);
 				} else if (getObjType_ == 3) {
-					x = TYPE_TENANT_ANIME2;
-					y = TYPE_EQUIP_INFO_FROM_PRESENT;
+					x = 77;
+					y = 73;
 					g.ClipRect(x + 3, y + 3, 80, 64);  // 固定
 					TenantData tenantData_ = apdat_.tenantData_[getObjValue_];
 					MapchipData.DrawMapchip2(g, 120, 113, tenantData_.mapchipDataId_, 0);
@@ -1096,8 +1096,8 @@ namespace form
 					ItemData itemData_ = apdat_.itemData_[getObjValue_];
 					Draw_icon(g, 120 - 8, d, 1, itemData_.icon_);
 				} else if (getObjType_ == 9) { // 配置替え
-					x = TYPE_MONSTER_NEWAPPEAR;
-					y = TYPE_GET_OBJ;
+					x = 89;
+					y = 93;
 					g.DrawImage(apdat_.resCom_.img[119], x, y);
 				} else if (getObjType_ == 10) { // MEDAL
 					Draw_icon(g, 113, d+1, 6, 1);
@@ -1110,7 +1110,7 @@ namespace form
 
 
 				if (type_ == TYPE_GET_OBJ_FROM_CHARA) {
-					cx = DEF_WSIZE_H4;
+					cx = 175;
 					cy = 145;
 					CharacterData charaData_ = this.charaData_;
 					apdat_.DrawSeb(g, cx, cy, apdat_.resCom_.seb[25], apdat_.resCom_.img[3], 0);
@@ -1121,24 +1121,24 @@ namespace form
 
 					if (frame_ >= 40) {
 						if (getObjType_ == 4) { // 職業
-							apdat_.Draw_fukidashi(g, "注目!", cx, cy - TYPE_DEVELMP_RecipeSelect);
+							apdat_.Draw_fukidashi(g, "注目!", cx, cy - 43);
 						} else {
-							apdat_.Draw_fukidashi(g, "どうぞ", cx, cy - TYPE_DEVELMP_RecipeSelect);
+							apdat_.Draw_fukidashi(g, "どうぞ", cx, cy - 43);
 						}
 					}
 				}  else if (type_ == TYPE_GET_OBJ_FROM_AWARD) {
-					cx = DEF_WSIZE_H4;
+					cx = 175;
 					cy = 145;
 					apdat_.DrawSeb(g, cx, cy, apdat_.resCom_.seb[25], apdat_.resCom_.img[3], 0);
 					Draw_spChara(g, cx, cy, 4, 0, 1, frame_);
 
 					if (frame_ >= 40) {
-						apdat_.Draw_fukidashi(g, "どうぞ", cx, cy - TYPE_DEVELMP_RecipeSelect);
+						apdat_.Draw_fukidashi(g, "どうぞ", cx, cy - 43);
 					}
 				}
 
 				y = 152;
-				int itimer2 = GameUtil.RateConvert(frame_, 5, 40, 0, TYPE_CAMERAMOVE_SELECTQUEST, true);
+				int itimer2 = GameUtil.RateConvert(frame_, 5, 40, 0, 58, true);
 				g.SetClip(0, y, 240, itimer2);
 
 				if (getObjType_ == 0) {
@@ -1201,12 +1201,12 @@ namespace form
 					WeaponData itemData_ = apdat_.weaponData_[getObjValue_];
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString2(LT("「<co=0065FF><0></co>」を", itemData_.name_), 120, y + 14, 2);
-					g.DrawString("入手しました。", 120, y + TYPE_QUEST_FINISH_DUNGEON, 2);
+					g.DrawString("入手しました。", 120, y + 32, 2);
 				} else if (getObjType_ == 6) { // 防具創出
 					ArmourData itemData_ = apdat_.armourData_[getObjValue_];
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString2(LT("「<co=0065FF><0></co>」を", itemData_.name_), 120, y + 14, 2);
-					g.DrawString("入手しました。", 120, y + TYPE_QUEST_FINISH_DUNGEON, 2);
+					g.DrawString("入手しました。", 120, y + 32, 2);
 				} else if (getObjType_ == 7) { // アクセサリ創出
 					AccessoryData itemData_ = apdat_.accessoryData_[getObjValue_];
 					g.SetColor(SC_WINDOW_BLACK);
@@ -1242,7 +1242,7 @@ namespace form
 					this.Draw_btmCursor(g);
 				}
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 
@@ -1254,8 +1254,8 @@ namespace form
 				apdat_.DrawBox(g, 15, 139, 224, 202);
 
 				if (page_ == 0) {
-					y = DEF_WSIZE_H6;
-					int itimer2 = GameUtil.RateConvert(frame_, 5, 40, 0, TYPE_AS_RANKUP_TOWN, true);
+					y = 176;
+					int itimer2 = GameUtil.RateConvert(frame_, 5, 40, 0, 48, true);
 					g.ClipRect(0, y - 18, 240, itimer2);
 
 					CharacterData charaData_ = this.charaData_;
@@ -1273,10 +1273,10 @@ namespace form
 					udat_.Draw_mentalUp(g, page_, frame_, charaData_);
 				}
 
-				y = TYPE_CHARA_PRESENT_ANIME;
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 30, y, 0, 0, TYPE_GET_OBJ, TYPE_TENANT_STREN_BONUS);
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 109, y, 1, 0, TYPE_NEWGAME, TYPE_TENANT_STREN_BONUS);
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 189, y, 1, 0, 20, TYPE_TENANT_STREN_BONUS);
+				y = 66;
+				g.DrawImage(apdat_.resCom_.img[39], 30, y, 0, 0, 93, 82);
+				g.DrawImage(apdat_.resCom_.img[39], 109, y, 1, 0, 91, 82);
+				g.DrawImage(apdat_.resCom_.img[39], 189, y, 1, 0, 20, 82);
 
 				g.SetColor(Graphics.GetColorOfRGB(0x94, 0x94, 0x94));
 				g.DrawRect(30, y, 179, 81);
@@ -1286,8 +1286,8 @@ namespace form
 				MapchipData.DrawMapchip2(g, 120, 113, tenantData_.mapchipDataId_, 0);
 
 
-				x = DEF_WSIZE_H4;
-				y = TYPE_EQUIP_INFO_FROM_PRESENT + 40 + 17 + 12;
+				x = 175;
+				y = 73 + 40 + 17 + 12;
 
 				// 影
 				apdat_.DrawSeb(g, x, y, apdat_.resCom_.seb[25], apdat_.resCom_.img[3], 0);
@@ -1309,7 +1309,7 @@ namespace form
 				UserData.SetDispPlayerData(k_, character_.GetJob().GetImgId(character_), i2, 2, frame2_);
 				UserData.DrawDispPlayer(g, x, y + mover);
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 
@@ -1321,18 +1321,18 @@ namespace form
 
 
 				MonsterData monsterData_ = this.monsterData_;
-				y = TYPE_CHARA_PRESENT_ANIME;
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 30, y, 0, 0, TYPE_GET_OBJ, TYPE_TENANT_STREN_BONUS);
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 109, y, 1, 0, TYPE_NEWGAME, TYPE_TENANT_STREN_BONUS);
-				g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], 189, y, 1, 0, 20, TYPE_TENANT_STREN_BONUS);
+				y = 66;
+				g.DrawImage(apdat_.resCom_.img[39], 30, y, 0, 0, 93, 82);
+				g.DrawImage(apdat_.resCom_.img[39], 109, y, 1, 0, 91, 82);
+				g.DrawImage(apdat_.resCom_.img[39], 189, y, 1, 0, 20, 82);
 
 				g.SetColor(Graphics.GetColorOfRGB(0x94, 0x94, 0x94));
 				g.DrawRect(30, y, 179, 81);
 
 				udat_.Draw_bossAppear(g, monsterData_, frame_);
 
-				y = DEF_WSIZE_H6;
-				int itimer = GameUtil.RateConvert(frame_, 5, 40, 0, TYPE_AS_RANKUP_TOWN, true);
+				y = 176;
+				int itimer = GameUtil.RateConvert(frame_, 5, 40, 0, 48, true);
 				g.ClipRect(0, y - 18, 240, itimer);
 
 				g.SetColor(SC_WINDOW_BLACK);
@@ -1346,7 +1346,7 @@ namespace form
 					this.Draw_btmCursor(g, itimer2);
 				}
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 
@@ -1356,7 +1356,7 @@ namespace form
 			else if (type_==100) {
 				udat_.Draw_ma(g, monsterData_, frame_);
 
-				Sv.AddTouch(2, TouchOption.Create(2));
+				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 
 
