@@ -709,9 +709,9 @@ namespace form
 				UserData.DrawDispMonster(g, cx, cy, imgY);
 
 				y = 176;
-				int aaea = GameUtil.RateConvert(frame_, 5, 40, 0, 48, true);
+				int clipH = GameUtil.RateConvert(frame_, 5, 40, 0, 48, true);
 
-				g.ClipRect(0, y - 18, 240, aaea);
+				g.ClipRect(0, y - 18, 240, clipH);
 
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(LT("<0>が", monsterData_.name_), 120, y - 11, 2);
@@ -720,8 +720,8 @@ namespace form
 				g.PopClip();
 
 				if (frame_ >= 40) {
-					int tra2 = frame_ - 40;
-					this.Draw_btmCursor(g, tra2);
+					int cursorFrame = frame_ - 40;
+					this.Draw_btmCursor(g, cursorFrame);
 				}
 
 				GameView.AddTouch(2, TouchOption.Create(2));
@@ -881,9 +881,9 @@ namespace form
 
 				x = pos[2][0] + 136; y = pos[2][1];
 				ResetFontSize(g);
-				int BODY_IMG_NUM = frame_ % 16 / 4;
-				UserData.SetDispPlayerData(0, job.GetImgId(character), BODY_IMG_NUM, 2, frame_);
-				UserData.DrawDispPlayer(g, x, y + 17, 0, BODY_IMG_NUM);
+				int bodyImgNum = frame_ % 16 / 4;
+				UserData.SetDispPlayerData(0, job.GetImgId(character), bodyImgNum, 2, frame_);
+				UserData.DrawDispPlayer(g, x, y + 17, 0, bodyImgNum);
 
 				y = 206;
 				if (select_ == 3) {
