@@ -47,15 +47,15 @@ namespace form
 			apdat_.resCom_.seb[23].Frame();
 			if (type_ == 1 || type_ == 19 || type_ == 2)
 			{
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyRepeat(65536))
+				else if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				else if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					result_ = select_;
 					formManager.Pop();
@@ -380,7 +380,7 @@ namespace form
 			else if (type_ == 0)
 			{
 				textLay_.Frame();
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					if (textLay_.IsEnd())
 					{
@@ -428,7 +428,7 @@ namespace form
 						apdat_.PlayJingle(6);
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					if (frame_ < 40)
 					{
@@ -449,11 +449,11 @@ namespace form
 				frame_ = (frame_ + 1) % 20;
 				if (Jp())
 				{
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 					{
 						select_ = (select_ - 1 + CONFIG_NAMES.Length) % CONFIG_NAMES.Length;
 					}
-					if (canvas_.CheckKeyRepeat(524288))
+					if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 					{
 						select_ = (select_ + 1) % CONFIG_NAMES.Length;
 					}
@@ -476,11 +476,11 @@ namespace form
 					int oldValue = touchValue;
 					if (select_ != CONFIG_SPEED || apdat_.sysSave_.ints[9] != 0)
 					{
-						if (canvas_.CheckKeyRepeat(65536))
+						if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 						{
 							touchValue = (touchValue - 1 + CONFIG_VALUE_MAX[select_]) % CONFIG_VALUE_MAX[select_];
 						}
-						if (canvas_.CheckKeyRepeat(262144))
+						if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 						{
 							touchValue = (touchValue + 1) % CONFIG_VALUE_MAX[select_];
 						}
@@ -522,11 +522,11 @@ namespace form
 				}
 				else if (En())
 				{
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 					{
 						select_ = (select_ - 1 + CONFIG_EN_NAMES.Length) % CONFIG_EN_NAMES.Length;
 					}
-					if (canvas_.CheckKeyRepeat(524288))
+					if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 					{
 						select_ = (select_ + 1) % CONFIG_EN_NAMES.Length;
 					}
@@ -549,11 +549,11 @@ namespace form
 					int oldValue2 = touchValue2;
 					if (select_ != CONFIG_EN_SPEED || apdat_.sysSave_.ints[9] != 0)
 					{
-						if (canvas_.CheckKeyRepeat(65536))
+						if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 						{
 							touchValue2 = (touchValue2 - 1 + CONFIG_EN_VALUE_MAX[select_]) % CONFIG_EN_VALUE_MAX[select_];
 						}
-						if (canvas_.CheckKeyRepeat(262144))
+						if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 						{
 							touchValue2 = (touchValue2 + 1) % CONFIG_EN_VALUE_MAX[select_];
 						}
@@ -599,11 +599,11 @@ namespace form
 			{
 				int oldPage = page_;
 				int pageCount = apdat_.manualTexts_.Length + 1;
-				if (canvas_.CheckKeyPulse(1048576) || canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					page_ = (page_ + 1) % pageCount;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					page_ = (page_ - 1 + pageCount) % pageCount;
 				}
@@ -612,7 +612,7 @@ namespace form
 					textLay_.SetText(apdat_.manualTexts_[page_]);
 					textLay_.Flush();
 				}
-				if (apdat_.IsPushSoftLabel(2, 1048576))
+				if (apdat_.IsPushSoftLabel(2, CM.KEY_OK))
 				{
 					return formManager.Pop();
 				}
@@ -653,7 +653,7 @@ namespace form
 					saveState_ = 2;
 					break;
 				case 2:
-					if (apdat_.IsPushSoftLabel(2, 1048576))
+					if (apdat_.IsPushSoftLabel(2, CM.KEY_OK))
 					{
 						return formManager.Pop();
 					}
@@ -663,15 +663,15 @@ namespace form
 			else if (type_ == 15)
 			{
 				frame_ = (frame_ + 1) % 20;
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					page_ = (page_ - 1 + pagesNum_) % pagesNum_;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					page_ = (page_ + 1 + pagesNum_) % pagesNum_;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					page_++;
 					if (page_ >= pagesNum_)
@@ -713,11 +713,11 @@ namespace form
 						lastIndex = buildList_[page_].Size() - 1;
 					}
 					int pageMove = 0;
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 					{
 						select_--;
 					}
-					if (canvas_.CheckKeyRepeat(524288))
+					if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 					{
 						select_++;
 					}
@@ -731,11 +731,11 @@ namespace form
 						select_ = 0;
 						scrollValue_ = 0;
 					}
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 					{
 						pageMove = -1;
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 					{
 						pageMove = 1;
 					}
@@ -764,7 +764,7 @@ namespace form
 					{
 						UpdateSoftKeyBuildWIndow(buildId);
 					}
-					if (canvas_.CheckKeyPulse(1048576))
+					if (canvas_.CheckKeyPulse(CM.KEY_OK))
 					{
 						if (select_ < buildList_[page_].Size())
 						{
@@ -850,11 +850,11 @@ namespace form
 			else if (type_ == 22)
 			{
 				int count = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count) % count;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count;
 				}
@@ -867,7 +867,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					udat_.RefreshNewQuest();
 					SubForm questForm = new SubForm(23);
@@ -895,19 +895,19 @@ namespace form
 			else if (type_ == 23)
 			{
 				int choiceCount = 2;
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					select_ = (select_ - 1 + choiceCount) % choiceCount;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % choiceCount;
 				}
-				if (canvas_.CheckKeyPulse(1048576) && select_ == 1)
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) && select_ == 1)
 				{
 					Pop();
 				}
-				else if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				else if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					Quest quest = quest_;
 					QuestData questData = quest.GetQuestData();
@@ -930,7 +930,7 @@ namespace form
 			}
 			else if (type_ == 24)
 			{
-				bool fast = canvas_.CheckKeyState(1048576);
+				bool fast = canvas_.CheckKeyState(CM.KEY_OK);
 				if (fast)
 				{
 					frame_++;
@@ -1025,11 +1025,11 @@ namespace form
 					subForm_ = null;
 				}
 				int count2 = udat_.joinQuestList_.Size() + 1;
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count2) % count2;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count2;
 				}
@@ -1042,7 +1042,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				bool decide = canvas_.CheckKeyPulse(1048576);
+				bool decide = canvas_.CheckKeyPulse(CM.KEY_OK);
 				bool cancel = apdat_.IsPushSoftLabel(2);
 				bool start = apdat_.IsPushSoftLabel(12);
 				bool debugKey = false;
@@ -1107,19 +1107,19 @@ namespace form
 			else if (type_ == 27)
 			{
 				int count = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count) % count;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					page_ = (page_ - 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					page_ = (page_ + 1) % 2;
 				}
@@ -1132,7 +1132,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					int charaId = ((JInteger)ary1.ElementAt(select_)).IntValue();
 					CharacterData characterData2 = apdat_.characterData_[charaId];
@@ -1170,11 +1170,11 @@ namespace form
 			else if (type_ == 28)
 			{
 				int count3 = 2;
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					select_ = (select_ - 1 + count3) % count3;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % count3;
 				}
@@ -1209,7 +1209,7 @@ namespace form
 					udat_.questActWeekNum_ = 0;
 					return Pop();
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					if (page_ == 0)
 					{
@@ -1236,7 +1236,7 @@ namespace form
 			}
 			else if (type_ == TYPE_QUEST_INFO)
 			{
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)) || apdat_.IsPushSoftLabel(2))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)) || apdat_.IsPushSoftLabel(2))
 				{
 					Pop();
 				}
@@ -1247,7 +1247,7 @@ namespace form
 				{
 					apdat_.PlayJingle(4);
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)) || apdat_.IsPushSoftLabel(2))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)) || apdat_.IsPushSoftLabel(2))
 				{
 					if (frame_ < 40)
 					{
@@ -1267,11 +1267,11 @@ namespace form
 			else if (type_ == TYPE_QUEST_FINISH_MONSTER)
 			{
 				int count4 = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count4) % count4;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count4;
 				}
@@ -1284,7 +1284,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					Pop();
 				}
@@ -1299,16 +1299,16 @@ namespace form
 				int scrollMax = AppData.ClampMin(ary1.Size() - visibleRows + 1, 0);
 				if (scrollMax > 0)
 				{
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 					{
 						scrollValue_ = (scrollValue_ - 1 + scrollMax) % scrollMax;
 					}
-					if (canvas_.CheckKeyRepeat(524288))
+					if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 					{
 						scrollValue_ = (scrollValue_ + 1) % scrollMax;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					Pop();
 				}
@@ -1321,11 +1321,11 @@ namespace form
 			{
 				if (page_ == 0)
 				{
-					if (canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 					{
 						select_ = (select_ - 1 + 2) % 2;
 					}
-					if (canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 					{
 						select_ = (select_ + 1) % 2;
 					}
@@ -1334,7 +1334,7 @@ namespace form
 				{
 					return Pop();
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					int continueCost = value1_;
 					if (page_ == 0)
@@ -1356,7 +1356,7 @@ namespace form
 			}
 			else if (type_ == TYPE_INFO_TOWN)
 			{
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					SubForm tenantListForm = new SubForm(TYPE_INFO_TENANT);
 					return Push(tenantListForm);
@@ -1369,11 +1369,11 @@ namespace form
 			else if (type_ == 40 || type_ == TYPE_INFO_MEMBERLIST)
 			{
 				int count = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count) % count;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count;
 				}
@@ -1391,15 +1391,15 @@ namespace form
 				{
 					pageCount = 4;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					page_ = (page_ - 1 + pageCount) % pageCount;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					page_ = (page_ + 1) % pageCount;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					CharacterData selected = (CharacterData)ary1.ElementAt(select_);
 					for (int i = 0; i < ary1.Size(); i++)
@@ -1433,15 +1433,15 @@ namespace form
 			}
 			else if (type_ == TYPE_INFO_INCOME)
 			{
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					page_ = (page_ - 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					page_ = (page_ + 1) % 2;
 				}
-				if (canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK))
 				{
 					return Pop();
 				}
@@ -1453,11 +1453,11 @@ namespace form
 			else if (type_ == TYPE_INFO_ITEM)
 			{
 				int count = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count) % count;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count;
 				}
@@ -1470,7 +1470,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					udat_.RefreshNewItem();
 					Pop();
@@ -1484,11 +1484,11 @@ namespace form
 			else if (type_ == TYPE_INFO_EQUIP)
 			{
 				int oldPage = page_;
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					page_ = (page_ - 1 + arys.Length) % arys.Length;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					page_ = (page_ + 1) % arys.Length;
 				}
@@ -1500,11 +1500,11 @@ namespace form
 				int count = arys[page_].Size();
 				if (count > 0)
 				{
-					if (canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 					{
 						select_ = (select_ - 1 + count) % count;
 					}
-					if (canvas_.CheckKeyRepeat(524288))
+					if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 					{
 						select_ = (select_ + 1) % count;
 					}
@@ -1518,7 +1518,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					Pop();
 				}
@@ -1567,11 +1567,11 @@ namespace form
 			else if (type_ == TYPE_INFO_TENANT)
 			{
 				int count = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count) % count;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count;
 				}
@@ -1584,7 +1584,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
 					Tenant tenant = (Tenant)ary1.ElementAt(select_);
@@ -1599,15 +1599,15 @@ namespace form
 			}
 			else if (type_ == TYPE_DEVELMP_TOP)
 			{
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					select_ = (select_ - 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					select_ = (select_ + 1) % 2;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					if (select_ == 0)
 					{
@@ -1638,11 +1638,11 @@ namespace form
 					return Pop();
 				}
 				int count = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count) % count;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count;
 				}
@@ -1655,7 +1655,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					SubForm animeForm = new SubForm(TYPE_DEVELMP_ANIME1);
 					ItemData item = (ItemData)ary1.ElementAt(select_);
@@ -1693,11 +1693,11 @@ namespace form
 			else if (type_ == TYPE_DEVELMP_RecipeSelect)
 			{
 				int count = ary1.Size();
-				if (canvas_.CheckKeyRepeat(131072))
+				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
 					select_ = (select_ - 1 + count) % count;
 				}
-				if (canvas_.CheckKeyRepeat(524288))
+				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
 					select_ = (select_ + 1) % count;
 				}
@@ -1710,15 +1710,15 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyRepeat(65536))
+				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
 					page_ = (page_ - 1 + 2) % 2;
 				}
-				if (canvas_.CheckKeyRepeat(262144))
+				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
 					page_ = (page_ + 1) % 2;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					MagicPotRecipe recipe = (MagicPotRecipe)ary1.ElementAt(select_);
 					if (recipe.state_ == 0)
@@ -1800,7 +1800,7 @@ namespace form
 						frame_ += 6;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					if (frame_ >= MPOT_ANIME_TIME1[MPOT_ANIME_TIME1.Length - 1])
 					{
@@ -1848,7 +1848,7 @@ namespace form
 						frame_ += 6;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					if (frame_ < CHARAPUTUP_ANIME_TIME_OPEN[CHARAPUTUP_ANIME_TIME_OPEN.Length - 2])
 					{
@@ -1862,7 +1862,7 @@ namespace form
 			}
 			else if (type_ == TYPE_DEVELMP_GETRECIPE || type_ == TYPE_DEVELMP_CREATE)
 			{
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					if (type_ == TYPE_DEVELMP_GETRECIPE)
 					{
