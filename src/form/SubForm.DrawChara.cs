@@ -18,7 +18,7 @@ namespace form
             {
                 apdat_.DrawWindow(g, 220, DEF_WSIZE_H4,
                     0, "冒険者情報");
-                apdat_.DrawBox(g, 17, TYPE_AS_EVENT_INFO,
+                apdat_.DrawBox(g, 17, 52,
                     219, 190);
 
                 CharacterData tdat = charaData_;
@@ -33,7 +33,7 @@ namespace form
                     // 個人情報表示
                         // 名前、職業を表示する
                 x = 124;
-                y = TYPE_EQUIP_INFO;
+                y = 71;
 
                 g.SetColor(SC_WINDOW_BLACK);
                 g.DrawString(tdat.GetName(), x, y, Graphics.LEFT);
@@ -43,7 +43,7 @@ namespace form
                 g.FillRect(119, 109, 91, 13);
 
                 x = 123;
-                y = TYPE_MEDAL_LIST;
+                y = 87;
 
                 g.SetColor(SC_WINDOW_BLACK);
                 if (Jp())
@@ -56,7 +56,7 @@ namespace form
 
                     int fontSize = 9;
                     int w1 = font.StringWidth(jobDat.name_);
-                    int WIDTH1 = TYPE_AS_EVENT_ANIME;
+                    int WIDTH1 = 53;
 
                     if (w1 >= WIDTH1)
                     {
@@ -77,90 +77,90 @@ namespace form
                 int lv = tdat.GetLv();
                 if (Jp())
                 {
-                    g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], x + TYPE_AS_RANKUP_TOWN_AUTO, y + 1);
+                    g.DrawImage(apdat_.resCom_.img[38], x + 49, y + 1);
                     if (lv == 10)
                     {
-                        g.DrawImage(apdat_.resCom_.img[129], x + TYPE_CHARA_EQUIP_EFFECT, y + 3);
+                        g.DrawImage(apdat_.resCom_.img[129], x + 68, y + 3);
                     }
                     else
                     {
-                        apdat_.DrawNumImage(g, 12, tdat.GetLv(), x + TYPE_SHOPPING_TOP, y + 1, 0, 4);
+                        apdat_.DrawNumImage(g, 12, tdat.GetLv(), x + 83, y + 1, 0, 4);
                     }
                 }
                 else
                 {
-                    g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], x + TYPE_AS_RANKUP_TOWN_AUTO + 5, y + 1);
+                    g.DrawImage(apdat_.resCom_.img[38], x + 49 + 5, y + 1);
                     if (lv == 10)
                     {
-                        g.DrawImage(apdat_.resCom_.img[129], x + TYPE_CHARA_EQUIP_EFFECT + 4, y + 3);
+                        g.DrawImage(apdat_.resCom_.img[129], x + 68 + 4, y + 3);
                     }
                     else
                     {
-                        apdat_.DrawNumImage(g, 12, tdat.GetLv(), x + TYPE_SHOPPING_TOP + 2, y + 1, 0, 4);
+                        apdat_.DrawNumImage(g, 12, tdat.GetLv(), x + 83 + 2, y + 1, 0, 4);
                     }
                 }
 
                 x = 122;
-                y = TYPE_MEDAL_CELEMONY;
+                y = 88;
                     // Exp バー表示
-                g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_LIST], x + 1, y + 14, 1, 0, TYPE_TENANT_LVUP_ANIME, 5);
+                g.DrawImage(apdat_.resCom_.img[87], x + 1, y + 14, 1, 0, 81, 5);
 
                 int min = 0;
                 int max = data.CharacterData.GetNextLvUpExp(tdat.GetLv(), tdat.GetJob());
 
-                int expIndex = GameUtil.RateConvert(tdat.exp_, min, max, 0, TYPE_TENANT_EQUIPLIST, true);
+                int expIndex = GameUtil.RateConvert(tdat.exp_, min, max, 0, 79, true);
 
                 if (lv == 10)
                 {
-                    expIndex = TYPE_TENANT_EQUIPLIST;
+                    expIndex = 79;
                 }
 
-                g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_LIST], x + 1 + 1, y + 14 + 1, 2, 5, expIndex, 3);
+                g.DrawImage(apdat_.resCom_.img[87], x + 1 + 1, y + 14 + 1, 2, 5, expIndex, 3);
 
-                x = TRCY;
+                x = 130;
                 y = 112;
-                apdat_.DrawSeb(g, x, y, apdat_.resCom_.seb[TYPE_CHARA_INFO], apdat_.resCom_.img[TYPE_AS_RANKUP_TOWN_ANIME], 0);
+                apdat_.DrawSeb(g, x, y, apdat_.resCom_.seb[60], apdat_.resCom_.img[50], 0);
                 x = 148;
                 y = 112;
 
                 if (Jp())
                 {
-                    g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_CELEMONY], x, y);
+                    g.DrawImage(apdat_.resCom_.img[88], x, y);
                 }
                 else
                 {
-                    g.DrawImage(apdat_.resCom_.img[TYPE_MEDAL_CELEMONY], x + 1, y + 1);
+                    g.DrawImage(apdat_.resCom_.img[88], x + 1, y + 1);
                 }
 
                 if (lv != 10)
                 {
                     x = 201;
-                    y = DEF_WSIZE_W2;
+                    y = 110;
 
                     apdat_.DrawNumImage(g, 15, (max - tdat.exp_), x, y, 0, 4);
                 }
 
                     // Tenant表示
                 x = 25;
-                y = TYPE_CHARA_ITEM_EFFECT;
-                g.DrawImage(apdat_.resCom_.img[TYPE_INFO_TENANT], x, y, 0, 5, TYPE_MYHOME_TAX, TYPE_CAMERAMOVE_DUNGEON);
+                y = 69;
+                g.DrawImage(apdat_.resCom_.img[39], x, y, 0, 5, 90, 57);
                 g.SetColor(Graphics.GetColorOfRGB(148, 148, 148));
                 g.DrawRect(x, y, 89, 56);
 
                 if (tdat.myHouse_[2] == 1)
                 {
                     x = 27;
-                    y = TYPE_TENANT_STREN_BONUS;
-                    g.DrawImage(apdat_.resCom_.img[TYPE_GET_OBJ_FROM_CHARA], x, y);
+                    y = 82;
+                    g.DrawImage(apdat_.resCom_.img[94], x, y);
                 }
 
                 // メダル表示
-                x = TYPE_SHOPPING_TOP;
-                y = TYPE_CHARA_LVMAX;
+                x = 83;
+                y = 70;
                 apdat_.Draw_medal(g, x, y, tdat.medalNum_);
 
                   // キャラクター表示
-                x = TYPE_TENANT_ITEMSELECT;
+                x = 75;
                 y = 121;
 
                 if ((chara_chara!=null)&&(chara_chara.seb_ == 7))
@@ -169,7 +169,7 @@ namespace form
                     game.UserData.DrawDispPlayer(g, x, y);
 
                     apdat_.Draw_fukidashi(g, "ﾀﾞｳﾝ中", x, y
-                        - TYPE_DEVELMP_ITEMSELECT);
+                        - 42);
                 }
                 else
                 {
@@ -191,27 +191,27 @@ namespace form
                     if (Jp())
                     {
                     apdat_.DrawSeb(g, x + 24 + 14, y + 12,
-                            apdat_.resCom_.seb[TYPE_SHOPPING_ITEMSELECT],
+                            apdat_.resCom_.seb[84],
                             apdat_.resCom_.img[115],
                         0);
                     }
                     else
                     {
                         apdat_.DrawSeb(g, x + 24 + 6, y + 12,
-       apdat_.resCom_.seb[TYPE_SHOPPING_ITEMSELECT],
+       apdat_.resCom_.seb[84],
        apdat_.resCom_.img[115],
    0);
                     }
-                    apdat_.DrawNumImage(g, 12, tdat.niconicoValue_, x + TYPE_TENANT_SERVICE, y + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 12, tdat.niconicoValue_, x + 78, y + 1, 0, 4);
                     x = 30;
-                    y = DEF_WSIZE_H4;
+                    y = 175;
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("がんばり", x, y);
-                    apdat_.DrawNumImage(g, 12, tdat.putUp_, x + TYPE_TENANT_SERVICE, y + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 12, tdat.putUp_, x + 78, y + 1, 0, 4);
 
 
                     // 装備
-                    x = TYPE_QUEST_FINISH_DUNGEON;
+                    x = 32;
                     y = 129;
                     for (int i2 = 0; i2 < 4; i2++)
                     {
@@ -249,13 +249,13 @@ namespace form
 
                     // 能力値
                     x = 123;
-                    y = DEF_WSIZE_H5;
+                    y = 125;
                     for (int i2 = 0; i2 < data.CharacterData.EP_NAME.Length; i2++)
                     {
                         ty = y + i2 * 18;
                         g.SetColor(Graphics.GetColorOfRGB(173, 209, 221));
                         g.DrawRect(x - 4, ty - 2, 47, 18);
-                        g.DrawRect(x + TYPE_DEVELMP_RecipeSelect, ty - 2, 40, 18);
+                        g.DrawRect(x + 43, ty - 2, 40, 18);
 
                         Draw_icon(g, x + 5, ty, 8, i2);
 
@@ -265,11 +265,11 @@ namespace form
                 else if (page_ == 1)
                 {
 
-                    x = TYPE_QUEST_INFO;
+                    x = 29;
                     y = 134;
                     for (int i2 = 0; i2 < data.CharacterData.BP_NAME.Length; i2++)
                     {
-                        rx = x + i2 / 3 * TYPE_MONSTER_INFO;
+                        rx = x + i2 / 3 * 92;
                         ty = y + i2 % 3 * 19;
 
                         g.SetColor(Graphics.GetColorOfRGB(208, 242, 249));
@@ -283,17 +283,17 @@ namespace form
                         g.DrawString(data.CharacterData.BP_NAME[i2], (rx + 18), ty + 2);
 
                         apdat_.DrawNumImage(g, 15, tdat.baseParam_[i2],
-                          rx + TYPE_SHOPPING_TOP, ty + 3, 0, 4);
+                          rx + 83, ty + 3, 0, 4);
                     }
                 }
                 else if (page_ == 2)
                 {
                     x = 25;
-                    y = DEF_WSIZE_H8;
-                    int range = TYPE_AS_EVENT_AFTER;
+                    y = 128;
+                    int range = 54;
                     int interval = 17;
                     int textX = 12;
-                    int nameX = TYPE_MEDAL_LIST;
+                    int nameX = 87;
                     for (int i2 = 0; i2 < 4; i2++)
                     {
                         rx = x;
@@ -363,11 +363,11 @@ this.ResetFontSize(g);
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("習得魔法", 120, y, Graphics.CENTER);
 
-                    x = TYPE_QUEST_INFO;
+                    x = 29;
                     y = 153;
                     for (int i2 = 0; i2 < data.CharacterData.MAGIC_NAME.Length; i2++)
                     {
-                        rx = x + i2 / 2 * TYPE_MONSTER_INFO;
+                        rx = x + i2 / 2 * 92;
                         ty = y + i2 % 2 * 19;
 
                         g.SetColor(Graphics.GetColorOfRGB(208, 242, 249));
@@ -466,7 +466,7 @@ this.ResetFontSize(g);
                         apdat_.resCom_.img);
 
                     ty = 202;
-                    int x1 = TYPE_QUEST_FINISH_MONSTER;
+                    int x1 = 31;
                     int x2 = 132;
                     mvp1 = 0;
                     mvp2 = 0;
@@ -524,29 +524,29 @@ this.ResetFontSize(g);
                     {
                         if (mvp1 > 0)
                         {
-                            apdat_.Draw_plusValue(g, x1 + TYPE_TENANT_ANIME2, ty + 3, mvp1, 12);
+                            apdat_.Draw_plusValue(g, x1 + 77, ty + 3, mvp1, 12);
                         }
                         if (mvp2 > 0)
                         {
-                            apdat_.Draw_plusValue(g, x2 + TYPE_TENANT_ANIME2, ty + 3, mvp2, 12);
+                            apdat_.Draw_plusValue(g, x2 + 77, ty + 3, mvp2, 12);
                         }
                     }
                 }
                 
                 
-                apdat_.DrawVerticalScroll2(g, 221, TYPE_CHARA_ITEM_EFFECT, 4, 127,
+                apdat_.DrawVerticalScroll2(g, 221, 69, 4, 127,
                         page_, 3, 1);
             }
             else if (type_ == TYPE_CHARA_JOBCHANGE_LIST)
             {
                 apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0,
                     LT("職業一覧 <0>/2", (page_ + 1)));
-                apdat_.DrawBox(g, 17, TYPE_TENANT_INFO,
+                apdat_.DrawBox(g, 17, 74,
                     219, 184);
 
                     CharacterData chara = charaData_;
 
-                    int y1 = TYPE_CHARA_ITEM_EFFECT;
+                    int y1 = 69;
 
                     // 現在の職業
                     g.SetColor(SC_WINDOW_BLACK);
@@ -561,7 +561,7 @@ this.ResetFontSize(g);
 
                     if (page_ == 0)
                     {
-                        g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP],
+                        g.DrawImage(apdat_.resCom_.img[38],
                             137, y1 + 1);
 
                         g.SetColor(SC_WINDOW_BLACK);
@@ -576,8 +576,8 @@ this.ResetFontSize(g);
 
                         x = 195;
                         apdat_.DrawSeb(g, x, y1 - 2,
-                            apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1],
-                            apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER], 4);
+                            apdat_.resCom_.seb[44],
+                            apdat_.resCom_.img[31], 4);
                     }
 
                     else if (page_ == 1)
@@ -605,7 +605,7 @@ this.ResetFontSize(g);
 
                 // 職業たち
                     int x2 = 30;
-                    int y2 = TYPE_TP_LOCKOFF;
+                    int y2 = 97;
                 for (int i = scrollValue_; i < ary1.Size(); i++)
                 {
                     int index = i - scrollValue_;
@@ -699,7 +699,7 @@ this.ResetFontSize(g);
                     }
 
                 }
-                apdat_.DrawVerticalScroll2(g, 221, TYPE_SHOPPING_TENANT,
+                apdat_.DrawVerticalScroll2(g, 221, 85,
                     4, DEF_WSIZE_W2,
                     scrollValue_, ary1.Size() - 1, 5);
 
@@ -716,14 +716,14 @@ this.ResetFontSize(g);
                     {
                         if (torijob.jobBonusType_ == 0)
                         {
-                            Draw_icon(g, TYPE_MEDAL_LIST, y - 2, 9, 3);
+                            Draw_icon(g, 87, y - 2, 9, 3);
 
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString("販売店の価格UP", 105, y, Graphics.LEFT);
                         }
                         else if (torijob.jobBonusType_ == 1)
                         {
-                            Draw_icon(g, TYPE_MEDAL_LIST, y - 2, 9, 2);
+                            Draw_icon(g, 87, y - 2, 9, 2);
 
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString("飲食店の価格UP", 105, y, Graphics.LEFT);
@@ -750,14 +750,14 @@ this.ResetFontSize(g);
                     {
                         if (torijob.jobBonusType_ == 0)
                         {
-                            Draw_icon(g, TYPE_MEDAL_LIST + spx, y - 2, 9, 3);
+                            Draw_icon(g, 87 + spx, y - 2, 9, 3);
 
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString("販売店の価格UP", 105 + spx, y + spy, Graphics.LEFT);
                         }
                         else if (torijob.jobBonusType_ == 1)
                         {
-                            Draw_icon(g, TYPE_MEDAL_LIST + spx, y - 2, 9, 2);
+                            Draw_icon(g, 87 + spx, y - 2, 9, 2);
 
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString("飲食店の価格UP", 105 + spx, y + spy, Graphics.LEFT);
@@ -767,7 +767,7 @@ this.ResetFontSize(g);
                     {
                         g.SetColor(SC_WINDOW_BLACK);
                         g.DrawString(torijob.jobBonusExplain_,
-                            TYPE_MEDAL_LIST + spx, y + spy, Graphics.LEFT);
+                            87 + spx, y + spy, Graphics.LEFT);
                     }
 
                     this.ResetFontSize(g);
@@ -778,7 +778,7 @@ this.ResetFontSize(g);
             {
                 apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0,
                     LT("職業一覧 <0>/<1>", (page_ + 1) + "\t" + ary1.Size()));
-                apdat_.DrawBox(g, 17, TYPE_TENANT_INFO,
+                apdat_.DrawBox(g, 17, 74,
                     219, 184);
 
                 Draw_titleBarArrow(g, 220, DEF_WSIZE_H1);
@@ -788,8 +788,8 @@ this.ResetFontSize(g);
                 data.JobData job = (data.JobData)ary1.ElementAt(page_);
 
                 // 現在の職業と転職先
-                x = TYPE_INFO_TENANT;
-                y = TYPE_CHARA_ITEM_EFFECT;
+                x = 39;
+                y = 69;
                 Draw_charaBackRect(g, x - 1, y - 2, 16, 16);
                 Draw_charaClip(g, x - 1, y - 1, charaJob.GetImgId(chara), 1, 15, 14);
 
@@ -806,7 +806,7 @@ this.ResetFontSize(g);
                 }
 
                 x = 140;
-                y = TYPE_CHARA_ITEM_EFFECT;
+                y = 69;
                 Draw_charaBackRect(g, x - 1, y - 2, 16, 16);
                 Draw_charaClip(g, x - 1, y - 1, job.GetImgId(chara), 1, 15, 14);
 
@@ -824,7 +824,7 @@ this.ResetFontSize(g);
 
                 int y1 = 115;
 
-                x = TYPE_CHARA_PUTUP_BONUS;
+                x = 67;
                 y = y1;
 
                 game.UserData.SetDispPlayerData(0, charaJob.GetImgId(chara), 0, 1, frame_);
@@ -832,40 +832,40 @@ this.ResetFontSize(g);
 
                 x += -16;
 
-                g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], x, y + 1);
+                g.DrawImage(apdat_.resCom_.img[38], x, y + 1);
 
                 if (chara.GetLv() == 10)
                 {
-                    g.DrawImage(apdat_.resCom_.img[129], x + TYPE_INFO_TOWN - 15, y + 1 + 2);
+                    g.DrawImage(apdat_.resCom_.img[129], x + 34 - 15, y + 1 + 2);
                 }
                 else
                 {
-                    apdat_.DrawNumImage(g, 12, chara.GetLv(), x + TYPE_INFO_TOWN, y + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 12, chara.GetLv(), x + 34, y + 1, 0, 4);
                 }
 
-                x = DEF_WSIZE_H1;
+                x = 168;
                 y = y1;
                 game.UserData.SetDispPlayerData(0, job.GetImgId(chara), 0, 1, frame_);
                 game.UserData.DrawDispPlayer(g, x, y1, -1, 0);
 
                 x += -16;
 
-                g.DrawImage(apdat_.resCom_.img[TYPE_INFO_EQUIP], x, y + 1);
+                g.DrawImage(apdat_.resCom_.img[38], x, y + 1);
 
                 if (chara.lv_[job.id_] == 10)
                 {
-                    g.DrawImage(apdat_.resCom_.img[129], x + TYPE_INFO_TOWN - 15, y + 1 + 2);
+                    g.DrawImage(apdat_.resCom_.img[129], x + 34 - 15, y + 1 + 2);
                 }
                 else
                 {
-                    apdat_.DrawNumImage(g, 12, chara.lv_[job.id_], x + TYPE_INFO_TOWN, y + 1, 0, 4);
+                    apdat_.DrawNumImage(g, 12, chara.lv_[job.id_], x + 34, y + 1, 0, 4);
                 }
 
                     // 進化先を表す矢印
                 int sx = 120;
                 int sy = 109;
 
-                int frame2 = ((frame_ % TYPE_AS_RANKUP_TOWN) / 16);
+                int frame2 = ((frame_ % 48) / 16);
 
                 for (int i = 0; i < 3; i++)
                 {
@@ -887,11 +887,11 @@ this.ResetFontSize(g);
 
 
                 // 能力増減
-                x = TYPE_QUEST_INFO;
+                x = 29;
                 y = 134;
                 for (int i = 0; i < data.CharacterData.BP_NAME.Length; i++)
                 {
-                    rx = x + i / 3 * TYPE_MONSTER_INFO;
+                    rx = x + i / 3 * 92;
                     ty = y + i % 3 * 19;
 
                     g.SetColor(Graphics.GetColorOfRGB(208, 242, 249));
@@ -907,22 +907,22 @@ this.ResetFontSize(g);
                     int v2 = data.CharacterData.charaJobParam[2][i];
                     if (v2 >= 0)
                     {
-                        apdat_.Draw_plusValue(g, rx + TYPE_SHOPPING_TOP, ty + 3, v2, 12);
+                        apdat_.Draw_plusValue(g, rx + 83, ty + 3, v2, 12);
                     }
                     else
                     {
-                        apdat_.Draw_minusValue(g, rx + TYPE_SHOPPING_TOP, ty + 3, -v2, 19);
+                        apdat_.Draw_minusValue(g, rx + 83, ty + 3, -v2, 19);
                     }
                 }
 
                 // メダル
                 if (chara.medalNum_ >= job.jobChangeMedalNum_)
                 {
-                    apdat_.Draw_medal3(g, DEF_WSIZE_H3, TYPE_GET_MYHOME, job.jobChangeMedalNum_, true);
+                    apdat_.Draw_medal3(g, 186, 96, job.jobChangeMedalNum_, true);
                 }
                 else
                 {
-                    apdat_.Draw_medal3(g, DEF_WSIZE_H3, TYPE_GET_MYHOME, job.jobChangeMedalNum_, false);
+                    apdat_.Draw_medal3(g, 186, 96, job.jobChangeMedalNum_, false);
                 }
                 // フッタメッセージ
                 y = 197;
@@ -940,8 +940,8 @@ this.ResetFontSize(g);
                     string nqeg ="街ポイントが足りません";
                     int msg2_w=18+font.StringWidth(nqeg);
 
-                    apdat_.DrawSeb(g,120-msg2_w/2, y-2+spy,apdat_.resCom_.seb[TYPE_DEVELMP_ANIME1],
-                        apdat_.resCom_.img[TYPE_QUEST_FINISH_MONSTER],4);
+                    apdat_.DrawSeb(g,120-msg2_w/2, y-2+spy,apdat_.resCom_.seb[44],
+                        apdat_.resCom_.img[31],4);
                     
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(nqeg, 120+msg2_w/2, y+spy,
