@@ -84,7 +84,7 @@ namespace form
 						return apdat_.RemoveAllMenuForms();
 					}
 				}
-				int menuX = TYPE_CHARA_EQUIP_EFFECT;
+				int menuX = 68;
 				if (En())
 				{
 					menuX += MAINMENUBAR_ADD;
@@ -149,7 +149,7 @@ namespace form
 						udat_.Quit_quest();
 						dialog_ = null;
 						apdat_.ExecEvent(80, (string)null, (string)null);
-						udat_.StockTownPopularPoint(UPARROW_ADDH);
+						udat_.StockTownPopularPoint(-10);
 						if (!apdat_.CheckAlreadyEvent(162))
 						{
 							apdat_.ExecEvent(162, (string)null, (string)null);
@@ -170,7 +170,7 @@ namespace form
 							SubForm cameraForm = new SubForm(TYPE_CAMERAMOVE_SELECTQUEST);
 							Push(cameraForm);
 							QuestData questData = udat_.selectQuest_.GetQuestData();
-							apdat_.ExecEvent(TYPE_CHARA_JOBCHANGE_INFO, questData.GetName());
+							apdat_.ExecEvent(62, questData.GetName());
 							Push(new SubForm(26));
 						}
 						else
@@ -204,9 +204,9 @@ namespace form
 					}
 					else if (menuId == 11)
 					{
-						if (!apdat_.CheckAlreadyEvent(TYPE_TP_LOCKOFF))
+						if (!apdat_.CheckAlreadyEvent(97))
 						{
-							apdat_.ExecEvent(TYPE_TP_LOCKOFF, (string)null, (string)null);
+							apdat_.ExecEvent(97, (string)null, (string)null);
 						}
 						Push(new SubForm(TYPE_SHOPPING_TOP));
 					}
@@ -283,7 +283,7 @@ namespace form
 				{
 					if (dialog_.result_ == 0)
 					{
-						if (dialog_.dialogId_ == TYPE_BOSS_APPEAR)
+						if (dialog_.dialogId_ == 99)
 						{
 							dialog_ = null;
 							Canvas.OpenBrowser(AppData.SITE_URL);
@@ -819,15 +819,15 @@ namespace form
 								udat_.SetIsExistBuildNew();
 								if (buildTenant.type_ == 6)
 								{
-									if (!BitUtil.Check(udat_.eventActFlg_, TYPE_CHARA_PRESENT_ITEMSELECT))
+									if (!BitUtil.Check(udat_.eventActFlg_, 64))
 									{
-										udat_.eventActFlg_ = BitUtil.On(udat_.eventActFlg_, TYPE_CHARA_PRESENT_ITEMSELECT);
+										udat_.eventActFlg_ = BitUtil.On(udat_.eventActFlg_, 64);
 										Push(MakeTalkForm(-1, "これから道を敷きます!!<br>敷き始めたい場所をタッチで決めると、そのままドラッグで道を伸ばせます。", string.Empty));
 									}
 								}
-								else if (BitUtil.Check(buildTenant.flag_, 4) && !BitUtil.Check(udat_.eventActFlg_, DEF_WSIZE_H8))
+								else if (BitUtil.Check(buildTenant.flag_, 4) && !BitUtil.Check(udat_.eventActFlg_, 128))
 								{
-									udat_.eventActFlg_ = BitUtil.On(udat_.eventActFlg_, DEF_WSIZE_H8);
+									udat_.eventActFlg_ = BitUtil.On(udat_.eventActFlg_, 128);
 									Push(MakeTalkForm(-1, "画面をスクロールしながら建てる場所を選びます。建物をタッチしながら動かせば細かい調整もできます。", string.Empty));
 								}
 							}
@@ -1070,7 +1070,7 @@ namespace form
 					{
 						if (udat_.joinQuestList_.Size() >= 9)
 						{
-							apdat_.ExecEvent(TYPE_CHARA_JOBCHANGE_ANIME);
+							apdat_.ExecEvent(63);
 							return false;
 						}
 						subForm_ = new SubForm(27);
@@ -1145,7 +1145,7 @@ namespace form
 					characterData2.InitQuestParam();
 					udat_.joinQuestList_.AddElement(new JInteger(charaId));
 					characterData2.flag_ = BitUtil.On(characterData2.flag_, 2);
-					SubForm joinEventForm = apdat_.ExecEvent(TYPE_CHARA_PRESENT_ITEMSELECT);
+					SubForm joinEventForm = apdat_.ExecEvent(64);
 					joinEventForm.humanCharaType_ = 1;
 					joinEventForm.humanCharaIndex_ = charaId;
 					Push(joinEventForm);
