@@ -56,14 +56,14 @@ namespace form
 
                     int fontSize = 9;
                     int w1 = font.StringWidth(jobDat.name_);
-                    int WIDTH1 = 53;
+                    int maxWidth = 53;
 
-                    if (w1 >= WIDTH1)
+                    if (w1 >= maxWidth)
                     {
                         fontSize = 8;
                         ty1 = 2;
                         w1 = new Font(fontSize).StringWidth(jobDat.name_);
-                        if (w1 >= WIDTH1)
+                        if (w1 >= maxWidth)
                         {
                             fontSize = 7;
                         }
