@@ -27,7 +27,7 @@ namespace form
                 ArmourData[] adat = tdat.GetArmour();
                 AccessoryData accDat = tdat.GetAccessory();
 
-                Character2 chara_chara = udat_.GetCharaInTownFromCharaInfoWindow(tdat);
+                Character2 townChara = udat_.GetCharaInTownFromCharaInfoWindow(tdat);
 
                 // 表示左側
                     // 個人情報表示
@@ -163,7 +163,7 @@ namespace form
                 x = 75;
                 y = 121;
 
-                if ((chara_chara!=null)&&(chara_chara.seb_ == 7))
+                if ((townChara!=null)&&(townChara.seb_ == 7))
                 {
                     game.UserData.SetDispPlayerData(7, jobDat.GetImgId(tdat), 0, 1, 0);
                     game.UserData.DrawDispPlayer(g, x, y);
@@ -173,7 +173,7 @@ namespace form
                 }
                 else
                 {
-                 udat_.Draw_charaInfoChara(g, chara_chara, tdat, frame_);
+                 udat_.Draw_charaInfoChara(g, townChara, tdat, frame_);
                 }
 
 
@@ -411,10 +411,10 @@ this.ResetFontSize(g);
 
                 if (page_ == 0)
                 {
-                    if (chara_chara != null&&(udat_.IsHaveRecoverItem()))
+                    if (townChara != null&&(udat_.IsHaveRecoverItem()))
                     {
-                        if ((chara_chara.GetHp() < (chara_chara.GetHpMax() / 2)) ||
-                            (chara_chara.seb_ == 7))
+                        if ((townChara.GetHp() < (townChara.GetHpMax() / 2)) ||
+                            (townChara.seb_ == 7))
                         {
                             Draw_btmMsg(g, "回復ｱｲﾃﾑをﾌﾟﾚｾﾞﾝﾄ", 202, true, true);
                           
@@ -434,15 +434,15 @@ this.ResetFontSize(g);
                 }
                 else if (page_ == 3)
                 {
-                    int num = 0;
+                    int magicCount = 0;
                     for (int i2 = 0; i2 < tdat.magic_.Length; i2++)
                     {
                         if (tdat.magic_[i2])
                         {
-                            num++;
+                            magicCount++;
                         }
                     }
-                    if (num == 0)
+                    if (magicCount == 0)
                     {
                         Draw_btmMsg(g, data.CharacterData.MAGIC_NUM_EXPLAIN2[0],
                             202, false, false);
@@ -451,7 +451,7 @@ this.ResetFontSize(g);
                     {
                         ty = 202;
                         g.SetColor(SC_WINDOW_BLACK);
-                        g.DrawString(data.CharacterData.MAGIC_NUM_EXPLAIN2[num], 120, ty + 2,
+                        g.DrawString(data.CharacterData.MAGIC_NUM_EXPLAIN2[magicCount], 120, ty + 2,
                             Graphics.CENTER);
                     }
                 }
@@ -482,16 +482,16 @@ this.ResetFontSize(g);
                     else if (select_ == 1 || select_ == 2)
                     {
                         ArmourData[] armours = tdat.GetArmour();
-                        ArmourData aaaa = null;
-                        if (select_ == 1) { aaaa = armours[0]; }
-                        else { aaaa = armours[1]; }
+                        ArmourData armour = null;
+                        if (select_ == 1) { armour = armours[0]; }
+                        else { armour = armours[1]; }
 
-                        if (aaaa != null)
+                        if (armour != null)
                         {
                             Draw_icon(g, x1, ty, 8, 0);
                             Draw_icon(g, x2, ty, 8, 2);
-                            mvp1 = aaaa.eq_param_[0];
-                            mvp2 = aaaa.eq_param_[2];
+                            mvp1 = armour.eq_param_[0];
+                            mvp2 = armour.eq_param_[2];
                         }
                         else
                         {
@@ -677,7 +677,7 @@ this.ResetFontSize(g);
                     else if (page_ == 1)
                     {
 
-                        int t2 = 0;
+                        int holderCount = 0;
                         for (int i2 = 0; i2 < apdat_.characterData_.Length; i2++)
                         {
                             CharacterData c2 = apdat_.characterData_[i2];
@@ -687,10 +687,10 @@ this.ResetFontSize(g);
                             }
                             if (c2.GetJob().id_ == job.id_)
                             {
-                                t2++;
+                                holderCount++;
                             }
                         }
-                        apdat_.Draw_count4(g, x + 123, y + 1, t2, 12);
+                        apdat_.Draw_count4(g, x + 123, y + 1, holderCount, 12);
 
                         int value = GameUtil.RateConvert(chara.lv_[job.id_], 1,
                             10, job.salary_[0], job.salary_[1], true);
@@ -937,14 +937,14 @@ this.ResetFontSize(g);
                     int spy=0;
                     if(this.En()){spy=2;}
 
-                    string nqeg ="街ポイントが足りません";
-                    int msg2_w=18+font.StringWidth(nqeg);
+                    string noPointsMsg ="街ポイントが足りません";
+                    int msg2_w=18+font.StringWidth(noPointsMsg);
 
                     apdat_.DrawSeb(g,120-msg2_w/2, y-2+spy,apdat_.resCom_.seb[44],
                         apdat_.resCom_.img[31],4);
                     
                     g.SetColor(SC_WINDOW_BLACK);
-                    g.DrawString(nqeg, 120+msg2_w/2, y+spy,
+                    g.DrawString(noPointsMsg, 120+msg2_w/2, y+spy,
                         Graphics.RIGHT);
                     
                 }
