@@ -1024,14 +1024,14 @@ namespace form
 					}
 					subForm_ = null;
 				}
-				int count2 = udat_.joinQuestList_.Size() + 1;
+				int rowCount = udat_.joinQuestList_.Size() + 1;
 				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
-					select_ = (select_ - 1 + count2) % count2;
+					select_ = (select_ - 1 + rowCount) % rowCount;
 				}
 				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
-					select_ = (select_ + 1) % count2;
+					select_ = (select_ + 1) % rowCount;
 				}
 				int visibleRows = 5;
 				if (scrollValue_ > select_)
@@ -1058,12 +1058,12 @@ namespace form
 						{
 							return Pop();
 						}
-						Quest quest2 = quest_;
-						QuestData questData3 = quest2.GetQuestData();
+						Quest quest = quest_;
+						QuestData questData = quest.GetQuestData();
 						SubForm startForm = new SubForm(28);
-						startForm.quest_ = quest2;
-						startForm.questData_ = questData3;
-						startForm.value1_ = udat_.GetQuestJoinCommentIndex(questData3);
+						startForm.quest_ = quest;
+						startForm.questData_ = questData;
+						startForm.value1_ = udat_.GetQuestJoinCommentIndex(questData);
 						Push(startForm);
 					}
 					else if (decide || debugKey)
@@ -1079,12 +1079,12 @@ namespace form
 				}
 				else if (start)
 				{
-					Quest quest3 = quest_;
-					QuestData questData4 = quest3.GetQuestData();
+					Quest quest = quest_;
+					QuestData questData = quest.GetQuestData();
 					SubForm startForm2 = new SubForm(28);
-					startForm2.quest_ = quest3;
-					startForm2.questData_ = questData4;
-					startForm2.value1_ = udat_.GetQuestJoinCommentIndex(questData4);
+					startForm2.quest_ = quest;
+					startForm2.questData_ = questData;
+					startForm2.value1_ = udat_.GetQuestJoinCommentIndex(questData);
 					Push(startForm2);
 				}
 				else if (apdat_.IsPushSoftLabel(7))
@@ -1093,8 +1093,8 @@ namespace form
 					{
 						SubForm charaInfoForm = new SubForm(TYPE_CHARA_INFO);
 						int charaId = ((JInteger)udat_.joinQuestList_.ElementAt(select_)).IntValue();
-						CharacterData charaData_ = apdat_.characterData_[charaId];
-						charaInfoForm.charaData_ = charaData_;
+						CharacterData charaData = apdat_.characterData_[charaId];
+						charaInfoForm.charaData_ = charaData;
 						charaInfoForm.charaInfoChase = 0;
 						return Push(charaInfoForm);
 					}
@@ -1135,16 +1135,16 @@ namespace form
 				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
 				{
 					int charaId = ((JInteger)ary1.ElementAt(select_)).IntValue();
-					CharacterData characterData2 = apdat_.characterData_[charaId];
-					if (!apdat_.ChPayMoney(characterData2.questJoinCost_))
+					CharacterData joiner = apdat_.characterData_[charaId];
+					if (!apdat_.ChPayMoney(joiner.questJoinCost_))
 					{
 						apdat_.ExecEvent(11);
 						return false;
 					}
-					apdat_.SubMoney(characterData2.questJoinCost_, 4);
-					characterData2.InitQuestParam();
+					apdat_.SubMoney(joiner.questJoinCost_, 4);
+					joiner.InitQuestParam();
 					udat_.joinQuestList_.AddElement(new JInteger(charaId));
-					characterData2.flag_ = BitUtil.On(characterData2.flag_, 2);
+					joiner.flag_ = BitUtil.On(joiner.flag_, 2);
 					SubForm joinEventForm = apdat_.ExecEvent(64);
 					joinEventForm.humanCharaType_ = 1;
 					joinEventForm.humanCharaIndex_ = charaId;
@@ -1160,23 +1160,23 @@ namespace form
 				else if (apdat_.IsPushSoftLabel(7))
 				{
 					int infoCharaId = ((JInteger)ary1.ElementAt(select_)).IntValue();
-					CharacterData charaData_2 = apdat_.characterData_[infoCharaId];
+					CharacterData charaData = apdat_.characterData_[infoCharaId];
 					SubForm charaInfoForm = new SubForm(TYPE_CHARA_INFO);
-					charaInfoForm.charaData_ = charaData_2;
+					charaInfoForm.charaData_ = charaData;
 					charaInfoForm.charaInfoChase = 0;
 					return Push(charaInfoForm);
 				}
 			}
 			else if (type_ == 28)
 			{
-				int count3 = 2;
+				int choiceCount = 2;
 				if (canvas_.CheckKeyRepeat(CM.KEY_LEFT))
 				{
-					select_ = (select_ - 1 + count3) % count3;
+					select_ = (select_ - 1 + choiceCount) % choiceCount;
 				}
 				if (canvas_.CheckKeyRepeat(CM.KEY_RIGHT))
 				{
-					select_ = (select_ + 1) % count3;
+					select_ = (select_ + 1) % choiceCount;
 				}
 				if (value2_ == 1 && frame_ < QUESTSTART_ANIME_TIME[QUESTSTART_ANIME_TIME.Length - 2])
 				{
@@ -1184,28 +1184,28 @@ namespace form
 				}
 				if (page_ == 1 && frame_ >= QUESTSTART_ANIME_TIME[QUESTSTART_ANIME_TIME.Length - 1])
 				{
-					Quest quest4 = quest_;
-					QuestData questData5 = quest4.GetQuestData();
+					Quest quest = quest_;
+					QuestData questData = quest.GetQuestData();
 					formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
-					udat_.SetSelectQuest(quest4);
-					Tenant dungeon = quest4.GetDungeon();
+					udat_.SetSelectQuest(quest);
+					Tenant dungeon = quest.GetDungeon();
 					if (dungeon != null)
 					{
 						dungeon.ChangeState(1);
 					}
 					for (int k = 0; k < apdat_.characterData_.Length; k++)
 					{
-						CharacterData characterData3 = apdat_.characterData_[k];
-						characterData3.flag_ = BitUtil.Off(characterData3.flag_, 2);
+						CharacterData chara = apdat_.characterData_[k];
+						chara.flag_ = BitUtil.Off(chara.flag_, 2);
 					}
 					for (int l = 0; l < udat_.joinQuestList_.Size(); l++)
 					{
 						int memberId = ((JInteger)udat_.joinQuestList_.ElementAt(l)).IntValue();
-						CharacterData characterData4 = apdat_.characterData_[memberId];
-						characterData4.comeBackMonth_ = 0;
-						characterData4.flag_ = BitUtil.On(characterData4.flag_, 2);
+						CharacterData member = apdat_.characterData_[memberId];
+						member.comeBackMonth_ = 0;
+						member.flag_ = BitUtil.On(member.flag_, 2);
 					}
-					apdat_.AddPopupMessage(questData5.type_ == 1 ? 24 : 15, questData5.GetName());
+					apdat_.AddPopupMessage(questData.type_ == 1 ? 24 : 15, questData.GetName());
 					udat_.questActWeekNum_ = 0;
 					return Pop();
 				}
@@ -1266,14 +1266,14 @@ namespace form
 			}
 			else if (type_ == TYPE_QUEST_FINISH_MONSTER)
 			{
-				int count4 = ary1.Size();
+				int count = ary1.Size();
 				if (canvas_.CheckKeyRepeat(CM.KEY_UP))
 				{
-					select_ = (select_ - 1 + count4) % count4;
+					select_ = (select_ - 1 + count) % count;
 				}
 				if (canvas_.CheckKeyRepeat(CM.KEY_DOWN))
 				{
-					select_ = (select_ + 1) % count4;
+					select_ = (select_ + 1) % count;
 				}
 				int visibleRows = 5;
 				if (scrollValue_ > select_)
