@@ -55,7 +55,7 @@ namespace form
 				{
 					select_ = (select_ - 1 + selectButtons_.Length) % selectButtons_.Length;
 				}
-				else if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				else if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					result_ = select_;
 					formManager.Pop();
@@ -380,7 +380,7 @@ namespace form
 			else if (type_ == 0)
 			{
 				textLay_.Frame();
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (textLay_.IsEnd())
 					{
@@ -428,7 +428,7 @@ namespace form
 						apdat_.PlayJingle(6);
 					}
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (frame_ < 40)
 					{
@@ -671,7 +671,7 @@ namespace form
 				{
 					page_ = (page_ + 1 + pagesNum_) % pagesNum_;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					page_++;
 					if (page_ >= pagesNum_)
@@ -867,7 +867,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					udat_.RefreshNewQuest();
 					SubForm questForm = new SubForm(23);
@@ -907,7 +907,7 @@ namespace form
 				{
 					Pop();
 				}
-				else if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				else if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					Quest quest = quest_;
 					QuestData questData = quest.GetQuestData();
@@ -936,7 +936,7 @@ namespace form
 					frame_++;
 					frame2_++;
 				}
-				if (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT))
+				if (Config.DEBUG_CMD && canvas_.CheckKeyState(64))
 				{
 					frame_ += 4;
 					frame2_ += 4;
@@ -1048,7 +1048,7 @@ namespace form
 				bool debugKey = false;
 				if (Config.DEBUG_CMD)
 				{
-					debugKey = canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT);
+					debugKey = canvas_.CheckKeyState(64);
 				}
 				if (decide || debugKey)
 				{
@@ -1132,7 +1132,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					int charaId = ((JInteger)ary1.ElementAt(select_)).IntValue();
 					CharacterData joiner = apdat_.characterData_[charaId];
@@ -1209,7 +1209,7 @@ namespace form
 					udat_.questActWeekNum_ = 0;
 					return Pop();
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (page_ == 0)
 					{
@@ -1236,7 +1236,7 @@ namespace form
 			}
 			else if (type_ == TYPE_QUEST_INFO)
 			{
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)) || apdat_.IsPushSoftLabel(2))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)) || apdat_.IsPushSoftLabel(2))
 				{
 					Pop();
 				}
@@ -1247,7 +1247,7 @@ namespace form
 				{
 					apdat_.PlayJingle(4);
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)) || apdat_.IsPushSoftLabel(2))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)) || apdat_.IsPushSoftLabel(2))
 				{
 					if (frame_ < 40)
 					{
@@ -1284,7 +1284,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					Pop();
 				}
@@ -1308,7 +1308,7 @@ namespace form
 						scrollValue_ = (scrollValue_ + 1) % scrollMax;
 					}
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					Pop();
 				}
@@ -1334,7 +1334,7 @@ namespace form
 				{
 					return Pop();
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					int continueCost = value1_;
 					if (page_ == 0)
@@ -1356,7 +1356,7 @@ namespace form
 			}
 			else if (type_ == TYPE_INFO_TOWN)
 			{
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					SubForm tenantListForm = new SubForm(TYPE_INFO_TENANT);
 					return Push(tenantListForm);
@@ -1399,7 +1399,7 @@ namespace form
 				{
 					page_ = (page_ + 1) % pageCount;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					CharacterData selected = (CharacterData)ary1.ElementAt(select_);
 					for (int i = 0; i < ary1.Size(); i++)
@@ -1470,7 +1470,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					udat_.RefreshNewItem();
 					Pop();
@@ -1518,7 +1518,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					Pop();
 				}
@@ -1584,7 +1584,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
 					Tenant tenant = (Tenant)ary1.ElementAt(select_);
@@ -1607,7 +1607,7 @@ namespace form
 				{
 					select_ = (select_ + 1) % 2;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (select_ == 0)
 					{
@@ -1655,7 +1655,7 @@ namespace form
 				{
 					scrollValue_ = select_ - visibleRows + 1;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					SubForm animeForm = new SubForm(TYPE_DEVELMP_ANIME1);
 					ItemData item = (ItemData)ary1.ElementAt(select_);
@@ -1718,7 +1718,7 @@ namespace form
 				{
 					page_ = (page_ + 1) % 2;
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					MagicPotRecipe recipe = (MagicPotRecipe)ary1.ElementAt(select_);
 					if (recipe.state_ == 0)
@@ -1800,7 +1800,7 @@ namespace form
 						frame_ += 6;
 					}
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (frame_ >= MPOT_ANIME_TIME1[MPOT_ANIME_TIME1.Length - 1])
 					{
@@ -1848,7 +1848,7 @@ namespace form
 						frame_ += 6;
 					}
 				}
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (frame_ < CHARAPUTUP_ANIME_TIME_OPEN[CHARAPUTUP_ANIME_TIME_OPEN.Length - 2])
 					{
@@ -1862,7 +1862,7 @@ namespace form
 			}
 			else if (type_ == TYPE_DEVELMP_GETRECIPE || type_ == TYPE_DEVELMP_CREATE)
 			{
-				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_CHARA_PRESENT_ITEMSELECT)))
+				if (canvas_.CheckKeyPulse(CM.KEY_OK) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 				{
 					if (type_ == TYPE_DEVELMP_GETRECIPE)
 					{
