@@ -188,7 +188,7 @@ namespace form
 				{
 					((MissibleObj)apdat_.missibleObjs_.ElementAt((int)o[1])).Draw_arrow(g);
 				}
-				else if (p[0] == UserData.PUPID_QUEST_MONSTER)
+				else if (p[0] == 14)
 				{
 					apdat_.udat_.Draw_btmCursor(g, x, y, apdat_.udat_.frame_);	// 選んでいるクエストの印
 				}
