@@ -254,12 +254,12 @@ namespace game
 		{
 		}
 
-		// 下のバーの y: 0 描く範囲 (ここから PUPID_TOWNPOPULAR 上が上端), 1 窓 (出始めは下からせり上がる)
+		// 下のバーの y: 0 描く範囲 (ここから 12 上が上端), 1 窓 (出始めは下からせり上がる)
 		public int GetOyBtmBar(int part)
 		{
 			int oy = GameForm.VIEW_Y + GameForm.VIEW_H - 22;
 			if (part == 0) {
-				return oy + PUPID_TOWNPOPULAR;
+				return oy + 12;
 			}
 			return oy + AppData.ClampMin(22 - cntDispBtmBar * 4, 0);
 		}
@@ -657,7 +657,7 @@ namespace game
 		// 強化ボーナス (82): 0 ページ目は施設、1 ページ目は喜ぶ冒険者たちと人気
 		public void Draw_tenantStrenBonus(Graphics g, TenantData tenantData, Vector list, int frame, int frame2, int page)
 		{
-			apdat_.DrawWindow(g, 222, SubForm.DEF_WSIZE_W5, 0, "強化ボーナス");
+			apdat_.DrawWindow(g, 222, 170, 0, "強化ボーナス");
 			apdat_.DrawBox(g, 15, 139, 224, 202);
 			g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
 			if (page == 0)
