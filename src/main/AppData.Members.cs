@@ -543,20 +543,20 @@ namespace main
 		}
 
 		// ---- 冒険者のスクリプト (マイホーム) ----
-		// 台本 (CharacterData.execsScript_ など) を行 a1 から実行する。1行は "命令\t値":
+		// 台本 (CharacterData.execsScript_ など) を行 startLine から実行する。1行は "命令\t値":
 		// talk 冒険者が話す (<0> は名前、<1>.. は arg), money 街のお金が増える, flag 冒険者のフラグを立てる (負なら降ろす)
-		// talk: 会話は b のとき出す、a2 は話す人の種類 (1 冒険者 charaId)
-		public void ExecuteScript(string script, bool b, string arg, int[] args, int a1, int a2, int charaId)
+		// talk: 会話は showTalk のとき出す、speakerType は話す人の種類 (1 冒険者 charaId)
+		public void ExecuteScript(string script, bool showTalk, string arg, int[] args, int startLine, int speakerType, int charaId)
 		{
 			CharacterData cd = characterData_[charaId];
 			string[] lines = StringUtil.Split(script, "\n");
-			for (int i = a1; i < lines.Length; i++)
+			for (int i = startLine; i < lines.Length; i++)
 			{
 				string[] cmd = StringUtil.Split(lines[i], "\t");
-				if (cmd[0] == "talk" && b)
+				if (cmd[0] == "talk" && showTalk)
 				{
 					SubForm talk = MyFormBase.MakeTalkForm(charaId, cmd[1], cd.GetName() + (arg == null ? "" : "\t" + arg));
-					talk.humanCharaType_ = a2;
+					talk.humanCharaType_ = speakerType;
 					Push(talk);
 				}
 				else if (cmd[0] == "money")
