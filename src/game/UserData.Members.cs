@@ -830,10 +830,10 @@ namespace game
 				continueForm_.value1_ = selectQuest_.GetQuestData().cost_;
 				apdat_.Push(continueForm_);
 			}
-			int num = 0;
+			int waitNum = 0;
 			for (int i = 0; i < apdat_.quests_.Size(); i++) {
 				if (apdat_.quests_.ElementAt(i) != selectQuest_) {
-					num++;
+					waitNum++;
 				}
 			}
 			// 一覧が空ならダンジョン (最初の依頼はダンジョン: CAMERAMOVE_DUNGEON)、ほかは半々。
@@ -843,7 +843,7 @@ namespace game
 				boss |= BitUtil.Check(((Quest)apdat_.quests_.ElementAt(i)).GetQuestData().flag_, 2);
 			}
 			int type = apdat_.quests_.Size() == 0 ? 0 : questPoint_ >= QUEST_BOSS ? (boss ? 0 : 1) : GameUtil.Random(2);
-			if (num < QUEST_WAIT_MAX && GenerateQuest(type) != null) {
+			if (waitNum < QUEST_WAIT_MAX && GenerateQuest(type) != null) {
 				isExistNewQuest_ = true;
 				if (type == 1) {
 					apdat_.AddPopupMessage(PUPID_QUEST_MONSTER);
