@@ -717,12 +717,12 @@ public partial class Character2 {
 
 	static int GetAppearMonsterDataId(int rank) {
 		data.MonsterData[] mds = apdat_.monsterData_;
-		int num = 0;
+		int candidateNum = 0;
 		for (int i = 0; i < mds.Length; i++) {
 			if (mds[i].monsterRank_ >= 0 && mds[i].monsterRank_ <= rank)
-				num++;
+				candidateNum++;
 		}
-		int r = GameUtil.Random(num);
+		int r = GameUtil.Random(candidateNum);
 		for (int i = 0; i < mds.Length; i++) {
 			if (mds[i].monsterRank_ < 0 || mds[i].monsterRank_ > rank)
 				continue;
