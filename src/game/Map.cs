@@ -296,15 +296,15 @@ namespace game
 			for (int i = list.Size() - 1; i >= 0; i--) {
 				data.TenantData.DestructTenant(((Tenant)list.ElementAt(i)).baseAddress_, false);
 			}
-			int num = StreamUtil.ReadInt(stream);
-			for (int i = 0; i < num; i++) {
+			int tenantNum = StreamUtil.ReadInt(stream);
+			for (int i = 0; i < tenantNum; i++) {
 				int[] address = { StreamUtil.ReadShort(stream), StreamUtil.ReadShort(stream) };
 				int id = StreamUtil.ReadShort(stream);
 				int inversion = StreamUtil.ReadShort(stream);
 				data.TenantData.Build(address, id, inversion, true, false);
 			}
-			num = StreamUtil.ReadInt(stream);
-			for (int i = 0; i < num; i++) {
+			int roadNum = StreamUtil.ReadInt(stream);
+			for (int i = 0; i < roadNum; i++) {
 				int x = StreamUtil.ReadShort(stream);
 				int y = StreamUtil.ReadShort(stream);
 				apdat.mapchip_[y][x].BuildRoad(StreamUtil.ReadShort(stream));
