@@ -319,14 +319,14 @@ namespace data
 		}
 
 		// マイホームを欲しがっている冒険者
-		public static void EnumerateMyHomeChara(Vector ary)
+		public static void EnumerateMyHomeChara(Vector list)
 		{
 			CharacterData[] cds = AppData.GetInstance().characterData_;
 			for (int i = 0; i < cds.Length; i++)
 			{
 				if (cds[i].state_ != 0 && BitUtil.Check(cds[i].flag_, 4) && cds[i].myHouse_[2] == 0)
 				{
-					ary.AddElement(cds[i]);
+					list.AddElement(cds[i]);
 				}
 			}
 		}
