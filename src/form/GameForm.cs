@@ -413,11 +413,11 @@ namespace form
 			{
 				// 入ったとき: 画面の真ん中のマスから (街の中へ寄せる)
 				Vector3D v = new Vector3D();
-				int[] a = new int[2];
+				int[] address = new int[2];
 				Camera.ConvertScreenToGlobal(Camera.pos, v);
-				Camera.ConvertGlobalToAddress(v, a);
+				Camera.ConvertGlobalToAddress(v, address);
 				int[][] town = Map.TOWN_ADDRESS[UserData.townAddressIndex];
-				SetBuildCursor(AppData.Clamp(a[0], town[0][0] + 1, town[1][0] - 1), AppData.Clamp(a[1], town[1][1] + 1, town[0][1] - 1));
+				SetBuildCursor(AppData.Clamp(address[0], town[0][0] + 1, town[1][0] - 1), AppData.Clamp(address[1], town[1][1] + 1, town[0][1] - 1));
 				buildMsgCnt_ = 0;
 			}
 			int mode = TenantData.tbMode_;
