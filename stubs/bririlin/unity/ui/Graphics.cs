@@ -58,7 +58,7 @@ namespace bririlin.unity.ui {
 		public void DrawString(string s, int x, int y, int anchor) { AddText(s, x, y, anchor); }
 		public void DrawString(string s, float x, float y) { AddText(s, x, y, LEFT); }
 		public void DrawString(string s, float x, float y, int anchor) { AddText(s, x, y, anchor); }
-		/// <summary>A number (config values, Assets/Scripts/Form/SubForm.cs:891).</summary>
+		/// <summary>A number (the BGM and SE config values in SubForm.Helpers.cs).</summary>
 		public void DrawString(int value, int x, int y, int anchor) { AddText(value.ToString(), x, y, anchor); }
 		/// <summary>With a layout from MyFormBase.LF (ignored here).</summary>
 		public void DrawString(object layout, string s, int x, int y) { AddText(s, x, y, LEFT); }
