@@ -470,21 +470,21 @@ namespace game
 
 		public void RefreshNewEquipParts(int parts)
 		{
-			bool flg = false;
+			bool isNew = false;
 			if (parts == 1) {
 				for (int i = 0; i < apdat_.weaponData_.Length; i++) {
-					flg |= apdat_.weaponData_[i].haveNum_ > 0 && apdat_.weaponData_[i].new_;
+					isNew |= apdat_.weaponData_[i].haveNum_ > 0 && apdat_.weaponData_[i].new_;
 				}
 			} else if (parts == 4) {
 				for (int i = 0; i < apdat_.armourData_.Length; i++) {
-					flg |= apdat_.armourData_[i].haveNum_ > 0 && apdat_.armourData_[i].new_;
+					isNew |= apdat_.armourData_[i].haveNum_ > 0 && apdat_.armourData_[i].new_;
 				}
 			} else if (parts == 5) {
 				for (int i = 0; i < apdat_.accessoryData_.Length; i++) {
-					flg |= apdat_.accessoryData_[i].haveNum_ > 0 && apdat_.accessoryData_[i].new_;
+					isNew |= apdat_.accessoryData_[i].haveNum_ > 0 && apdat_.accessoryData_[i].new_;
 				}
 			}
-			isExistNewEquip_[parts] = flg;
+			isExistNewEquip_[parts] = isNew;
 		}
 
 		public void SetIsExistBuildNew()
