@@ -254,12 +254,12 @@ namespace game
 		{
 		}
 
-		// 下のバーの y: 0 描く範囲 (ここから PUPID_TOWNPOPULAR 上が上端), 1 窓 (出始めは下からせり上がる)
+		// 下のバーの y: 0 描く範囲 (ここから 12 上が上端), 1 窓 (出始めは下からせり上がる)
 		public int GetOyBtmBar(int part)
 		{
 			int oy = GameForm.VIEW_Y + GameForm.VIEW_H - 22;
 			if (part == 0) {
-				return oy + PUPID_TOWNPOPULAR;
+				return oy + 12;
 			}
 			return oy + AppData.ClampMin(22 - cntDispBtmBar * 4, 0);
 		}
@@ -470,21 +470,21 @@ namespace game
 
 		public void RefreshNewEquipParts(int parts)
 		{
-			bool flg = false;
+			bool isNew = false;
 			if (parts == 1) {
 				for (int i = 0; i < apdat_.weaponData_.Length; i++) {
-					flg |= apdat_.weaponData_[i].haveNum_ > 0 && apdat_.weaponData_[i].new_;
+					isNew |= apdat_.weaponData_[i].haveNum_ > 0 && apdat_.weaponData_[i].new_;
 				}
 			} else if (parts == 4) {
 				for (int i = 0; i < apdat_.armourData_.Length; i++) {
-					flg |= apdat_.armourData_[i].haveNum_ > 0 && apdat_.armourData_[i].new_;
+					isNew |= apdat_.armourData_[i].haveNum_ > 0 && apdat_.armourData_[i].new_;
 				}
 			} else if (parts == 5) {
 				for (int i = 0; i < apdat_.accessoryData_.Length; i++) {
-					flg |= apdat_.accessoryData_[i].haveNum_ > 0 && apdat_.accessoryData_[i].new_;
+					isNew |= apdat_.accessoryData_[i].haveNum_ > 0 && apdat_.accessoryData_[i].new_;
 				}
 			}
-			isExistNewEquip_[parts] = flg;
+			isExistNewEquip_[parts] = isNew;
 		}
 
 		public void SetIsExistBuildNew()
@@ -657,7 +657,7 @@ namespace game
 		// 強化ボーナス (82): 0 ページ目は施設、1 ページ目は喜ぶ冒険者たちと人気
 		public void Draw_tenantStrenBonus(Graphics g, TenantData tenantData, Vector list, int frame, int frame2, int page)
 		{
-			apdat_.DrawWindow(g, 222, SubForm.DEF_WSIZE_W5, 0, "強化ボーナス");
+			apdat_.DrawWindow(g, 222, 170, 0, "強化ボーナス");
 			apdat_.DrawBox(g, 15, 139, 224, 202);
 			g.SetColor(SubForm.SC_WINDOW_BTM_BLACK);
 			if (page == 0)
@@ -830,10 +830,10 @@ namespace game
 				continueForm_.value1_ = selectQuest_.GetQuestData().cost_;
 				apdat_.Push(continueForm_);
 			}
-			int num = 0;
+			int waitNum = 0;
 			for (int i = 0; i < apdat_.quests_.Size(); i++) {
 				if (apdat_.quests_.ElementAt(i) != selectQuest_) {
-					num++;
+					waitNum++;
 				}
 			}
 			// 一覧が空ならダンジョン (最初の依頼はダンジョン: CAMERAMOVE_DUNGEON)、ほかは半々。
@@ -843,7 +843,7 @@ namespace game
 				boss |= BitUtil.Check(((Quest)apdat_.quests_.ElementAt(i)).GetQuestData().flag_, 2);
 			}
 			int type = apdat_.quests_.Size() == 0 ? 0 : questPoint_ >= QUEST_BOSS ? (boss ? 0 : 1) : GameUtil.Random(2);
-			if (num < QUEST_WAIT_MAX && GenerateQuest(type) != null) {
+			if (waitNum < QUEST_WAIT_MAX && GenerateQuest(type) != null) {
 				isExistNewQuest_ = true;
 				if (type == 1) {
 					apdat_.AddPopupMessage(PUPID_QUEST_MONSTER);
