@@ -86,14 +86,10 @@ namespace form
 		public const int TYPE_ICON_ANIME = 16;
 
 		// ウインドウの大きさ、位置
-		public const int DEF_WSIZE_H3 = 186;
 		public const int DEF_WSIZE_H7 = 200;
 		public const int DEF_WSIZE_H8 = 128;
-		public const int DEF_WSIZE_H9 = 136;
 		public const int MAINMENUBAR_ADD = 20;
-		public const int TRCY = 130;
 		public const int TR_DIS = 150;
-		public const int UPARROW_ADDH = -10;
 
 		// 演出のフレーム
 		public static readonly int[] ASEVENT_ANIME_TIME = { 20, 40, 60 };

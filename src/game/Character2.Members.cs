@@ -31,8 +31,6 @@ public partial class Character2 {
 	public const int MISS_RATE = 10;                // モンスターの攻撃が外れる%
 	public const int DOWN_TIME = 1200;              // ダウンから起きるまで
 	public const int DUNGEONOUT_TIME = 36;
-	public const int CANNON_TIME = 60;
-	public const int CAMP_TIME = 120;
 	public const int EFF_LVUP_TIME = 48;
 	public const int APPEAR_TIME = 30;              // モンスターの出現演出
 	public const int EXIT_TIME = 30;                // 退場 (state 3) から消えるまで

@@ -142,10 +142,7 @@ namespace game
 			40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40, 40,
 			40, 40, 40, 40, 60, 40, 40, 40, 40, 40, 40, 40, 40, 60, 60, 60,
 		};
-		public const int BANIME_PX_CENTER = 120;
-		public const int BANIME_PX_LEFT = 85;
 		public static readonly int[] IMG_DATA = { 0, 0, 32, 10 };	// ダンジョンバーの右の地 {sx, sy, 幅, 高さ}
-		public const int EVENTFLG_INITBUILD_TENANT = 64;
 
 		public static int townAddressIndex;	// 街の広さ (Map.TOWN_ADDRESS)
 		public static int cntDispBtmBar;
