@@ -40,7 +40,7 @@ namespace ProgramTests {
 			for (int i = 0; i < 3; i++) {
 				TenantData.Build(new int[] { 13 + i, 6 }, 11, 0, true, false);
 			}
-			udat_.townPopuarPoint_ = 100;
+			udat_.townPopularPoint_ = 100;
 			CharacterData cecil = apdat_.characterData_[3];	// the one rank 1 releases
 			Assert.Equal(0, cecil.state_);
 			// the rank-up, then its talks (お祭り, ツボ, ランク, 新しい冒険者) and the new adventurer's screen

@@ -62,7 +62,7 @@ namespace ProgramTests {
 			Assert.Contains("ｱｲﾃﾑを使用する", info);
 			// OK -> an item (薬草): the facility is upgraded; the 5th upgrade brings the strength bonus (town popularity)
 			ItemData herb = apdat.itemData_[0];
-			int have = herb.haveNum_, price = td.GetTenantParamAndBonus(0, t), popular = apdat.udat_.townPopuarPoint_;
+			int have = herb.haveNum_, price = td.GetTenantParamAndBonus(0, t), popular = apdat.udat_.townPopularPoint_;
 			t.strenBonusData[0] = Tenant.TSTRENBONUS_ITEMNUM - 1;
 			string shows = Game.Send("key OK\nwait 2\nshow\nkey OK\nwait 2\nshow\nkey OK\nwait 2\nkey OK\nwait 2\nkey OK\nwait 2\nkey OK\nwait 100\nkey OK\nwait 2\nshow\n");
 			Assert.Contains(herb.name_, shows);
@@ -71,7 +71,7 @@ namespace ProgramTests {
 			Assert.Equal(have - 1, herb.haveNum_);
 			Assert.Equal(price + herb.tenantItemUp_[0], td.GetTenantParamAndBonus(0, t));
 			Assert.Equal(0, t.strenBonusData[0]);
-			Assert.Equal(popular + 20, apdat.udat_.townPopuarPoint_);
+			Assert.Equal(popular + 20, apdat.udat_.townPopularPoint_);
 		}
 
 		[Fact]

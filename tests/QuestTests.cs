@@ -64,7 +64,7 @@ namespace ProgramTests {
 			Assert.Contains("開始する", Game.Send("soft 12\nshow\n"));
 			Assert.Contains("「" + qd.GetName() + "」に出発しました", Game.Send("key OK\nwait 110\nshow\n"));
 
-			int popular = Udat.townPopuarPoint_ + Udat.townPopuarPointStock_;
+			int popular = Udat.townPopularPoint_ + Udat.townPopularPointStock_;
 			string result = PlayUntil(s => s.Contains("勝利！"), 6000);
 			Assert.Contains("勝利！", result);
 			Assert.Contains("お宝をｹﾞｯﾄしました!", result);
@@ -78,7 +78,7 @@ namespace ProgramTests {
 					Assert.Contains(objt[4] == 0 ? App.itemData_[objt[5]].name_ : "", result);
 				}
 			}
-			Assert.Equal(popular + qd.upTownPopular_, Udat.townPopuarPoint_ + Udat.townPopuarPointStock_);
+			Assert.Equal(popular + qd.upTownPopular_, Udat.townPopularPoint_ + Udat.townPopularPointStock_);
 			Assert.False(App.quests_.Contains(quest));
 			Assert.False(Udat.tenantList_.Contains(dungeon));
 			Assert.Null(Udat.selectQuest_);
@@ -109,14 +109,14 @@ namespace ProgramTests {
 			Assert.Contains("討伐に出発しました", Game.Send("soft 12\nkey OK\nwait 110\nshow\n"));
 			Assert.Equal(MAA.STATE_QUEST, quest.maa_.state_);
 
-			int popular = Udat.townPopuarPoint_ + Udat.townPopuarPointStock_;
+			int popular = Udat.townPopularPoint_ + Udat.townPopularPointStock_;
 			string result = PlayUntil(s => s.Contains("倒した数"), 8000, "tap 120 180\nkey OK\n");
 			Assert.Contains(qd.GetName(true) + "をクリア!", result);	// 31 over 30
 			for (int i = 0; i < Udat.joinQuestList_.Size(); i++) {
 				Assert.Contains(Member(i).GetName(), result);
 			}
 			Assert.True(App.monsterData_[qd.monster_bossData_].dieCnt_total_ > 0);	// the boss fell, its fall counted
-			Assert.Equal(popular + qd.upTownPopular_, Udat.townPopuarPoint_ + Udat.townPopuarPointStock_);
+			Assert.Equal(popular + qd.upTownPopular_, Udat.townPopularPoint_ + Udat.townPopularPointStock_);
 			Assert.Null(Udat.selectQuest_);
 			Assert.False(App.quests_.Contains(quest));
 			Assert.Equal(1, Udat.questRank_);	// the boss's quest raised the quest rank

@@ -35,7 +35,7 @@ namespace ProgramTests {
 			for (int i = 0; i < 3; i++) {
 				data.TenantData.Build(new int[] { 13 + i, 6 }, 11, 0, true, false);
 			}
-			udat_.townPopuarPoint_ = 100;
+			udat_.townPopularPoint_ = 100;
 			Game.Send("soft 2\nsoft 2\n" + TOWN_MENU + "key OK\nkey OK\n");	// (menus left open are closed first)
 			Assert.Equal(1, udat_.nowRank_);
 			Assert.Equal(1, apdat_.asEventData_[1].state_);	// 武闘大会 opens at rank 1

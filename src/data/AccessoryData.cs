@@ -16,7 +16,7 @@ namespace data
 		public int flag_;			// 2 ドロップする
 		public int price_;
 		public int presentType_;
-		public int older_;			// 一覧の並び順
+		public int order_;			// 一覧の並び順
 		public int state_;			// 0 未入手, 1 入手
 		public int haveNum_;
 		public bool new_;
@@ -33,7 +33,7 @@ namespace data
 			initState_ = state;
 			price_ = price;
 			presentType_ = presentType;
-			older_ = id;
+			order_ = id;
 			NewGame();
 		}
 

@@ -77,7 +77,7 @@ namespace data
 		public int stockExp_, stockExpCnt_;
 		public bool stockExpLvUp_;
 		public int monsterDieNum_, monsterDieExp_;
-		public int quest_downNum_, quest_nockOutNum_;
+		public int quest_downNum_, quest_knockOutNum_;
 		// 台本 (AppData.ExecuteScript): 1行 "命令\t値" (talk 話す, money 街のお金, flag フラグ; <0> は名前)
 		public string execsScript_;		// マイホーム完成時の台本
 		public string execsScriptHope_;	// マイホーム希望時の台本
@@ -361,7 +361,7 @@ namespace data
 		public void InitQuestParam()
 		{
 			quest_downNum_ = 0;
-			quest_nockOutNum_ = 0;
+			quest_knockOutNum_ = 0;
 		}
 
 		public void InitStockMonsterExp()
@@ -474,7 +474,7 @@ namespace data
 			StreamUtil.WriteInt(os, monsterMoney_);
 			StreamUtil.WriteInt(os, taxMoney_);
 			StreamUtil.WriteShort(os, (short)quest_downNum_);
-			StreamUtil.WriteShort(os, (short)quest_nockOutNum_);
+			StreamUtil.WriteShort(os, (short)quest_knockOutNum_);
 		}
 
 		public void Deserialize(InputStream stream)
@@ -520,7 +520,7 @@ namespace data
 			monsterMoney_ = StreamUtil.ReadInt(stream);
 			taxMoney_ = StreamUtil.ReadInt(stream);
 			quest_downNum_ = StreamUtil.ReadShort(stream);
-			quest_nockOutNum_ = StreamUtil.ReadShort(stream);
+			quest_knockOutNum_ = StreamUtil.ReadShort(stream);
 			UpdateBattleParam();
 		}
 	}

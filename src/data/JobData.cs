@@ -21,7 +21,7 @@ namespace data
 		public int jobChangeCost_;		// 街ポイント
 		public int jobChangeMedalNum_;
 		public int[] salary_;			// {Lv1, Lv10} の月給
-		public int older_;				// 一覧の並び順
+		public int order_;				// 一覧の並び順
 		public int masterBonusType_;	// 熟練ボーナス: 10未満は能力値(BP)番号, 10以上は魔法 (属性 = %10)
 		public int masterBonusValue_;
 		public int presentType_;		// 喜ぶ贈り物の種類
@@ -52,7 +52,7 @@ namespace data
 			jobChangeCost_ = jobChangeCost;
 			jobChangeMedalNum_ = jobChangeMedalNum;
 			salary_ = salary;
-			older_ = id;
+			order_ = id;
 			initState_ = state;
 			masterBonusType_ = masterBonusType;
 			masterBonusValue_ = masterBonusValue;

@@ -10,7 +10,7 @@ namespace data
 	{
 		public string name_;
 		public int[] mpotParam_;	// 作るのに使う壺の値 {HP, SP, LV, EXP}
-		public int mpotKnowLedge_;	// 覚えるのに要る知識
+		public int mpotKnowledge_;	// 覚えるのに要る知識
 		public int flag_;			// 2 知識で覚える
 		public int objType_;		// 作る物 0 アイテム, 1 武器, 2 防具, 3 装飾品, 4 施設
 		public int objDataId_;
@@ -20,7 +20,7 @@ namespace data
 		{
 			name_ = name;
 			mpotParam_ = mpotParam;
-			mpotKnowLedge_ = mpotKnowLedge;
+			mpotKnowledge_ = mpotKnowLedge;
 			flag_ = flag;
 			objType_ = objType;
 			objDataId_ = objDataId;
@@ -43,7 +43,7 @@ namespace data
 		// 知識のいらないレシピは初めから覚えている
 		public void NewGame()
 		{
-			state_ = mpotKnowLedge_ == 0 ? 1 : 0;
+			state_ = mpotKnowledge_ == 0 ? 1 : 0;
 		}
 
 		public void ChangeState(int state)

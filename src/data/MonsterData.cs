@@ -25,14 +25,14 @@ namespace data
 		public int flag_;			// 4 ボス
 		public int hp_;
 		public int charge_;
-		public int deffence_;
+		public int defence_;
 		public int townPoint_;
 		public int shadowFrame_;
 		public int auraSize_;
 		public string explain_;
 		public int state_;
 		public int dieCnt_total_;
-		public int nockOutNum_;
+		public int knockOutNum_;
 		public bool isAppearWindow_;	// 新種の窓を見せた
 
 		public MonsterData(int id, string name, int size, int sizeIndex, int monsterRank, int flag, int hp, int charge, int deffence, int townPoint, string explain)
@@ -45,7 +45,7 @@ namespace data
 			flag_ = flag;
 			hp_ = hp;
 			charge_ = charge;
-			deffence_ = deffence;
+			defence_ = deffence;
 			townPoint_ = townPoint;
 			explain_ = explain;
 			shadowFrame_ = size;
@@ -77,7 +77,7 @@ namespace data
 		{
 			state_ = 0;
 			dieCnt_total_ = 0;
-			nockOutNum_ = 0;
+			knockOutNum_ = 0;
 			isAppearWindow_ = false;
 		}
 
@@ -119,7 +119,7 @@ namespace data
 		{
 			StreamUtil.WriteShort(os, (short)state_);
 			StreamUtil.WriteInt(os, dieCnt_total_);
-			StreamUtil.WriteInt(os, nockOutNum_);
+			StreamUtil.WriteInt(os, knockOutNum_);
 			StreamUtil.WriteBoolean(os, isAppearWindow_);
 		}
 
@@ -127,7 +127,7 @@ namespace data
 		{
 			state_ = StreamUtil.ReadShort(stream);
 			dieCnt_total_ = StreamUtil.ReadInt(stream);
-			nockOutNum_ = StreamUtil.ReadInt(stream);
+			knockOutNum_ = StreamUtil.ReadInt(stream);
 			isAppearWindow_ = StreamUtil.ReadBoolean(stream);
 		}
 	}

@@ -50,7 +50,7 @@ namespace data
 			}
 			if (term == 1)
 			{
-				return new long[] { udat.townPopuarPoint_, 100 * (rank + 1) };
+				return new long[] { udat.townPopularPoint_, 100 * (rank + 1) };
 			}
 			if (term == 2)
 			{

@@ -26,7 +26,7 @@ namespace data
 		public static readonly string[] TENANTITEM_NAME = { "価格", "品質", "魅力" };
 		// 施設強化・レベルアップの前後の値 [0 前, 1 後][TENANTITEM_NAME]
 		public static int[][] tenantItemParam = { new int[3], new int[3] };
-		public static TenantData tenantData_road, tenantData_plain, tenantData_sea, tenantData_canon, tenantData_gateLeft, tenantData_entranceLeft;
+		public static TenantData tenantData_road, tenantData_plain, tenantData_sea, tenantData_cannon, tenantData_gateLeft, tenantData_entranceLeft;
 		public static Vector tenantData_dungeons, tenantData_myhomes;
 		// 建築モード (GameForm が使う) と建てる施設
 		public static int tbMode_, tenantBuildId, tenantBuildInversion;
@@ -261,7 +261,7 @@ namespace data
 			for (int i = 0; i < apdat.popularBonus_.Length; i++)
 			{
 				PopularBonus pb = apdat.popularBonus_[i];
-				if (UserData.GetInstance().townPopuarPoint_ < pb.termValue_)
+				if (UserData.GetInstance().townPopularPoint_ < pb.termValue_)
 				{
 					break;
 				}

@@ -382,7 +382,7 @@ namespace form
 				ChangeState(0);
 			}
 			apdat_.map_.UpdateMapchipId();
-			apdat_.map_.Update_roadCompretion();
+			apdat_.map_.Update_roadCompletion();
 			apdat_.map_.Update_mapEva();
 			TenantData.UpdateTenantAroundBonus(true);
 			RouteSearch.GetInstance().SetTenantRoute();

@@ -589,7 +589,7 @@ namespace form
                     }
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString(cd.GetName(), (c + 18), d);
-                    this.apdat_.Draw_count3(g, (c + 132), d + 1, cd.quest_nockOutNum_, 12);
+                    this.apdat_.Draw_count3(g, (c + 132), d + 1, cd.quest_knockOutNum_, 12);
                     this.apdat_.Draw_count2(g, c + 180, d + 1, cd.quest_downNum_, 12);
                 }
                 this.apdat_.DrawVerticalScroll2(g, 221, 85, 4, 110, this.scrollValue_, (this.ary1.Size() - 1), 5);

@@ -986,7 +986,7 @@ namespace form
 
 					x = 210;
 					y = 144;
-					apdat_.Draw_count4(g, x, y, monsterData_.nockOutNum_, 12);
+					apdat_.Draw_count4(g, x, y, monsterData_.knockOutNum_, 12);
 				} else {
 					// タオシタスウ
 					SetFontSize(g, 10);
@@ -1015,7 +1015,7 @@ namespace form
 
 					x = 210;
 					y = 144+mox;
-					apdat_.Draw_count4(g, x, y-8, monsterData_.nockOutNum_, 12);
+					apdat_.Draw_count4(g, x, y-8, monsterData_.knockOutNum_, 12);
 
 					ResetFontSize(g);
 				}

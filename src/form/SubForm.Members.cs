@@ -27,7 +27,7 @@ namespace form
 		public const int TYPE_INFO_TOWN = 34;
 		public const int TYPE_DEVELMP_TOP = 41;
 		public const int TYPE_DEVELMP_ITEMSELECT = 42;
-		public const int TYPE_DEVELMP_RecipeSelect = 43;
+		public const int TYPE_DEVELMP_RECIPESELECT = 43;
 		public const int TYPE_DEVELMP_ANIME1 = 44;
 		public const int TYPE_DEVELMP_GETRECIPE = 46;
 		public const int TYPE_DEVELMP_CREATE = 47;
@@ -379,7 +379,7 @@ namespace form
 					}
 				}
 			}
-			else if (type_ == TYPE_DEVELMP_RecipeSelect)
+			else if (type_ == TYPE_DEVELMP_RECIPESELECT)
 			{
 				ary1 = new Vector();
 				for (int i = 0; i < apdat_.magicPotRecipe_.Length; i++)
@@ -772,7 +772,7 @@ namespace form
 			}
 			buildList_[2].AddElement(new JInteger(-1));
 			buildList_[2].AddElement(new JInteger(-2));
-			UpdateSoftKeyBuildWIndow(buildList_[0].Size() > 0 ? ((JInteger)buildList_[0].ElementAt(0)).IntValue() : -1);
+			UpdateSoftKeyBuildWindow(buildList_[0].Size() > 0 ? ((JInteger)buildList_[0].ElementAt(0)).IntValue() : -1);
 		}
 
 		// 名前と建築費: 撤去はただ、移動は BUILD_MOVE_COST
@@ -857,7 +857,7 @@ namespace form
 					}
 				}
 				string[] names = { "街の名前", "街ランク", "人気", "冒険者", "施設", "所持金", "街ポイント" };
-				string[] values = { apdat_.save_.strs[0], LT("ランク<0>", udat_.nowRank_), string.Empty + udat_.townPopuarPoint_,
+				string[] values = { apdat_.save_.strs[0], LT("ランク<0>", udat_.nowRank_), string.Empty + udat_.townPopularPoint_,
 					LT("<0>人", people), LT("<0>軒", udat_.tenantList_.Size()), YEN("G", apdat_.save_.lngs[0]), LT("<0>pt", udat_.townPoint_) };
 				for (int i = 0; i < names.Length; i++)
 				{
@@ -1430,7 +1430,7 @@ namespace form
 					Draw_mpotValues(g, 199, v);
 				}
 			}
-			else if (type_ == TYPE_DEVELMP_RecipeSelect)
+			else if (type_ == TYPE_DEVELMP_RECIPESELECT)
 			{
 				// レシピ一覧: 1頁 名前と要る知識, 2頁 要るツボの力
 				apdat_.DrawWindow(g, 220, DEF_WSIZE_H1, 0, LT("レシピ <0>/2", page_ + 1));
@@ -1469,7 +1469,7 @@ namespace form
 					}
 					if (page_ == 0)
 					{
-						g.DrawString(recipe.mpotKnowLedge_, 210, cy, Graphics.RIGHT);
+						g.DrawString(recipe.mpotKnowledge_, 210, cy, Graphics.RIGHT);
 					}
 					else
 					{
@@ -1485,7 +1485,7 @@ namespace form
 				g.SetColor(SC_WINDOW_BLACK);
 				if (sel.state_ == 0)
 				{
-					g.DrawString(LT("知識が<0>になると覚えます", sel.mpotKnowLedge_), 120, 199, 2);
+					g.DrawString(LT("知識が<0>になると覚えます", sel.mpotKnowledge_), 120, 199, 2);
 				}
 				else
 				{
@@ -1513,7 +1513,7 @@ namespace form
 				{
 					apdat_.Draw_fukidashi(g, UserData.MPOT_FUKIDASHI, 170, 96);
 				}
-				udat_.Draw_mporThrow(g, frame_ - MPOT_ANIME_TIME1[2]);
+				udat_.Draw_mpotThrow(g, frame_ - MPOT_ANIME_TIME1[2]);
 				GameView.AddTouch(2, TouchOption.Create(2));
 			}
 			else if (type_ == TYPE_DEVELMP_OPEN_PARAM)

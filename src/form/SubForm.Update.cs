@@ -762,7 +762,7 @@ namespace form
 					}
 					if (oldBuildId != buildId)
 					{
-						UpdateSoftKeyBuildWIndow(buildId);
+						UpdateSoftKeyBuildWindow(buildId);
 					}
 					if (canvas_.CheckKeyPulse(CM.KEY_OK))
 					{
@@ -1619,7 +1619,7 @@ namespace form
 						SubForm itemSelectForm = new SubForm(TYPE_DEVELMP_ITEMSELECT);
 						return Push(itemSelectForm);
 					}
-					SubForm recipeSelectForm = new SubForm(TYPE_DEVELMP_RecipeSelect);
+					SubForm recipeSelectForm = new SubForm(TYPE_DEVELMP_RECIPESELECT);
 					return Push(recipeSelectForm);
 				}
 				if (apdat_.IsPushSoftLabel(2))
@@ -1690,7 +1690,7 @@ namespace form
 					return Pop();
 				}
 			}
-			else if (type_ == TYPE_DEVELMP_RecipeSelect)
+			else if (type_ == TYPE_DEVELMP_RECIPESELECT)
 			{
 				int count = ary1.Size();
 				if (canvas_.CheckKeyRepeat(CM.KEY_UP))

@@ -194,8 +194,8 @@ public partial class Character2 {
 	public int gender_, jobId_, weaponId_, weaponIdNext_, armourIdNext_, accessoryIdNext_;
 	public bool chargeRoll_, chargeMiss_;
 	public int chargeLoopNum_, chargeLoopMax_, chargeTime_, lastChargeFrame_;
-	public int data_nockBackDamage_;
-	public bool isRecoverChara_, flg_tmepBoss;
+	public int data_knockBackDamage_;
+	public bool isRecoverChara_, flg_tempBoss;
 	public int[] powerBar_ = new int[6];
 	public int effD_damage, effD_hitNum, effD_hitTime;
 	public bool effD_miss;
@@ -643,7 +643,7 @@ public partial class Character2 {
 	/** 武器を手元に描く。歩きは animeIndex、ほかは animeIndex2 のコマの位置 */
 	public static void Draw_weapon(Graphics g, int x, int y, int direct, int seb, int weaponId, int animeIndex, int animeIndex2, bool isBack) {
 		data.WeaponData wd = apdat_.weaponData_[weaponId];
-		int[] off = GetWeponOffset(seb, wd.chargeType_, direct, (seb == 0 ? animeIndex : animeIndex2) % 4);
+		int[] off = GetWeaponOffset(seb, wd.chargeType_, direct, (seb == 0 ? animeIndex : animeIndex2) % 4);
 		if (off == null)
 			return;
 		apdat_.DrawSeb(g, x + off[0], y + off[1], apdat_.resWeapon_.seb[direct], apdat_.resWeapon_.img[wd.chargeType_], wd.icon_);

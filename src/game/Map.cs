@@ -133,13 +133,13 @@ namespace game
 		}
 
 		// 道のつながり: 上下左右 (y-1, x+1, y+1, x-1) に通れるマスがあれば 1, 2, 4, 8
-		public void Update_roadCompretion()
+		public void Update_roadCompletion()
 		{
 			Mapchip[][] mc = AppData.GetInstance().mapchip_;
 			for (int y = 0; y < MAPCHIP_HNUM; y++) {
 				for (int x = 0; x < MAPCHIP_WNUM; x++) {
 					Mapchip m = mc[y][x];
-					m.mapchipRoadCompretion_ = 0;
+					m.mapchipRoadCompletion_ = 0;
 					if (m.state_ != Mapchip.STATE_ROAD) {
 						continue;
 					}
@@ -147,7 +147,7 @@ namespace game
 						int ax = x + (i == 1 ? 1 : i == 3 ? -1 : 0);
 						int ay = y + (i == 0 ? -1 : i == 2 ? 1 : 0);
 						if (IsInMap(ax, ay) && (mc[ay][ax].routeState_ == Mapchip.ROUTESTATE_ROAD || mc[ay][ax].routeState_ == Mapchip.ROUTESTATE_PASS)) {
-							m.mapchipRoadCompretion_ |= 1 << i;
+							m.mapchipRoadCompletion_ |= 1 << i;
 						}
 					}
 				}
@@ -175,7 +175,7 @@ namespace game
 				for (int x = t[0][0]; x <= t[1][0]; x++) {
 					bool side = x == t[0][0] || x == t[1][0], end = y == t[0][1] || y == t[1][1];
 					if ((side || end) && !(y == t[1][1] && x == door[0])) {
-						mc[y][x].SetFecnceData(side && end ? 2 : side ? 1 : 0);
+						mc[y][x].SetFenceData(side && end ? 2 : side ? 1 : 0);
 					}
 				}
 			}
@@ -198,7 +198,7 @@ namespace game
 				mc[(t[0][1] + t[1][1]) / 2][x].BuildRoad(road);
 			}
 			UpdateMapchipId();
-			Update_roadCompretion();
+			Update_roadCompletion();
 			Update_mapEva();
 		}
 
@@ -229,7 +229,7 @@ namespace game
 				for (int x = t2[0][0]; x <= t2[1][0]; x++) {
 					bool side = x == t2[0][0] || x == t2[1][0], end = y == t2[0][1] || y == t2[1][1];
 					if ((side || end) && !(y == t2[1][1] && x == door[0]) && mc[y][x].GetTenant() == null) {
-						mc[y][x].SetFecnceData(side && end ? 2 : side ? 1 : 0);
+						mc[y][x].SetFenceData(side && end ? 2 : side ? 1 : 0);
 					}
 				}
 			}
@@ -245,7 +245,7 @@ namespace game
 				mc[y][door[0]].BuildRoad(TenantData.tenantData_road.id_);
 			}
 			UpdateMapchipId();
-			Update_roadCompretion();
+			Update_roadCompletion();
 			Update_mapEva();
 			if (apdat.frmGame_ != null) {
 				apdat.frmGame_.SetAllDraw();
@@ -310,7 +310,7 @@ namespace game
 				apdat.mapchip_[y][x].BuildRoad(StreamUtil.ReadShort(stream));
 			}
 			UpdateMapchipId();
-			Update_roadCompretion();
+			Update_roadCompletion();
 		}
 	}
 }

@@ -159,7 +159,7 @@ namespace game
 		public Quest selectQuest_;
 		public Vector joinQuestList_;	// 選んだクエストに行くキャラ (JInteger キャラデータID)
 		public int nowRank_, questRank_, questPoint_, questNum_, questDungeonCnt_, questActWeekNum_;
-		public int townPoint_, townPopuarPoint_, townPopuarPointStock_, townPopuarMaxRecord_;
+		public int townPoint_, townPopularPoint_, townPopularPointStock_, townPopularMaxRecord_;
 		public bool townPopularBarLock_;
 		public int monsterRank_, medalNum_, dungeon_lastAppear_;
 		public int[] mpotParam_;
@@ -206,9 +206,9 @@ namespace game
 			questDungeonCnt_ = 0;
 			questActWeekNum_ = 0;
 			townPoint_ = 0;
-			townPopuarPoint_ = 0;
-			townPopuarPointStock_ = 0;
-			townPopuarMaxRecord_ = 0;
+			townPopularPoint_ = 0;
+			townPopularPointStock_ = 0;
+			townPopularMaxRecord_ = 0;
 			townPopularBarLock_ = false;
 			monsterRank_ = 0;
 			medalNum_ = 0;
@@ -296,9 +296,9 @@ namespace game
 		// 貯めた人気を 1 フレームに 1 ずつ人気へ移す (人気バーのロック中は止める)
 		public void Update_addTPP()
 		{
-			if (townPopuarPointStock_ != 0 && !townPopularBarLock_) {
-				int v = AppData.Clamp(townPopuarPointStock_, -1, 1);
-				townPopuarPointStock_ -= v;
+			if (townPopularPointStock_ != 0 && !townPopularBarLock_) {
+				int v = AppData.Clamp(townPopularPointStock_, -1, 1);
+				townPopularPointStock_ -= v;
 				AddTownPopularPoint(v, false, 0);
 			}
 			for (int i = addTPPList_.Size() - 1; i >= 0; i--) {
@@ -310,13 +310,13 @@ namespace game
 
 		public void StockTownPopularPoint(int value)
 		{
-			townPopuarPointStock_ += value;
+			townPopularPointStock_ += value;
 		}
 
 		public void AddTownPopularPoint(int value, bool effect, int kind)
 		{
-			townPopuarPoint_ = AppData.ClampMin(townPopuarPoint_ + value, 0);
-			townPopuarMaxRecord_ = AppData.ClampMin(townPopuarMaxRecord_, townPopuarPoint_);
+			townPopularPoint_ = AppData.ClampMin(townPopularPoint_ + value, 0);
+			townPopularMaxRecord_ = AppData.ClampMin(townPopularMaxRecord_, townPopularPoint_);
 			if (effect) {
 				addTPPList_.AddElement(new int[] { value, kind, 0 });
 			}
@@ -417,7 +417,7 @@ namespace game
 			return AppData.Clamp(itemType + rank / 2 + 1, 0, 5);
 		}
 
-		public int[] GetUpParamutUpAndNicoNico(int eva)
+		public int[] GetUpParamPutUpAndNicoNico(int eva)
 		{
 			return PRESENT_UPPARAM[eva];
 		}
