@@ -705,23 +705,23 @@ this.ResetFontSize(g);
 
                 // フッタバーにメッセージを表示する
                 y = 199;
-                data.JobData torijob = (data.JobData)ary1.ElementAt(select_);
+                data.JobData selectedJob = (data.JobData)ary1.ElementAt(select_);
                 if (Jp())
                 {
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString("職業ﾎﾞｰﾅｽ", 24, y);
 
-                    if (torijob.jobBonusType_ == 0 ||
-                        torijob.jobBonusType_ == 1)
+                    if (selectedJob.jobBonusType_ == 0 ||
+                        selectedJob.jobBonusType_ == 1)
                     {
-                        if (torijob.jobBonusType_ == 0)
+                        if (selectedJob.jobBonusType_ == 0)
                         {
                             Draw_icon(g, 87, y - 2, 9, 3);
 
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString("販売店の価格UP", 105, y, Graphics.LEFT);
                         }
-                        else if (torijob.jobBonusType_ == 1)
+                        else if (selectedJob.jobBonusType_ == 1)
                         {
                             Draw_icon(g, 87, y - 2, 9, 2);
 
@@ -732,7 +732,7 @@ this.ResetFontSize(g);
                     else
                     {
                         g.SetColor(SC_WINDOW_BLACK);
-                        g.DrawString(torijob.jobBonusExplain_,
+                        g.DrawString(selectedJob.jobBonusExplain_,
                             87, y, Graphics.LEFT);
                     }
                     
@@ -745,17 +745,17 @@ this.ResetFontSize(g);
                     g.SetColor(SC_WINDOW_BLUE);
                     g.DrawString("職業ﾎﾞｰﾅｽ", 24, y+spy);
 
-                    if (torijob.jobBonusType_ == 0 ||
-                        torijob.jobBonusType_ == 1)
+                    if (selectedJob.jobBonusType_ == 0 ||
+                        selectedJob.jobBonusType_ == 1)
                     {
-                        if (torijob.jobBonusType_ == 0)
+                        if (selectedJob.jobBonusType_ == 0)
                         {
                             Draw_icon(g, 87 + spx, y - 2, 9, 3);
 
                             g.SetColor(SC_WINDOW_BLACK);
                             g.DrawString("販売店の価格UP", 105 + spx, y + spy, Graphics.LEFT);
                         }
-                        else if (torijob.jobBonusType_ == 1)
+                        else if (selectedJob.jobBonusType_ == 1)
                         {
                             Draw_icon(g, 87 + spx, y - 2, 9, 2);
 
@@ -766,7 +766,7 @@ this.ResetFontSize(g);
                     else
                     {
                         g.SetColor(SC_WINDOW_BLACK);
-                        g.DrawString(torijob.jobBonusExplain_,
+                        g.DrawString(selectedJob.jobBonusExplain_,
                             87 + spx, y + spy, Graphics.LEFT);
                     }
 
@@ -926,14 +926,14 @@ this.ResetFontSize(g);
                 }
                 // フッタメッセージ
                 y = 197;
-                data.JobData torijob = (data.JobData)ary1.ElementAt(page_);
+                data.JobData selectedJob = (data.JobData)ary1.ElementAt(page_);
 
-                if (chara.GetJob().id_ == torijob.id_)
+                if (chara.GetJob().id_ == selectedJob.id_)
                 {
                     Draw_btmMsg(g, "現在の職業です", y,
                         false, false);
                 }
-                else if(!udat_.ChPayTownPoint(torijob.jobChangeCost_)){
+                else if(!udat_.ChPayTownPoint(selectedJob.jobChangeCost_)){
                     int spy=0;
                     if(this.En()){spy=2;}
 
