@@ -1058,10 +1058,9 @@ namespace form
 						{
 							return Pop();
 						}
-						Quest quest = quest_;
-						QuestData questData = quest.GetQuestData();
+						QuestData questData = quest_.GetQuestData();
 						SubForm startForm = new SubForm(28);
-						startForm.quest_ = quest;
+						startForm.quest_ = quest_;
 						startForm.questData_ = questData;
 						startForm.value1_ = udat_.GetQuestJoinCommentIndex(questData);
 						Push(startForm);
@@ -1079,13 +1078,12 @@ namespace form
 				}
 				else if (start)
 				{
-					Quest quest = quest_;
-					QuestData questData = quest.GetQuestData();
-					SubForm startForm2 = new SubForm(28);
-					startForm2.quest_ = quest;
-					startForm2.questData_ = questData;
-					startForm2.value1_ = udat_.GetQuestJoinCommentIndex(questData);
-					Push(startForm2);
+					QuestData questData = quest_.GetQuestData();
+					SubForm startForm = new SubForm(28);
+					startForm.quest_ = quest_;
+					startForm.questData_ = questData;
+					startForm.value1_ = udat_.GetQuestJoinCommentIndex(questData);
+					Push(startForm);
 				}
 				else if (apdat_.IsPushSoftLabel(7))
 				{
