@@ -8,7 +8,7 @@ namespace form
 {
     public partial class SubForm : MyFormBase
     {
-        private void _draw2_1(Graphics g)
+        private void _drawChara(Graphics g)
         {
             int x = 0, y = 0, rx = 0, ty = 0;
 
@@ -955,7 +955,7 @@ this.ResetFontSize(g);
             }
             else
             {
-                _draw2_2(g);
+                _drawPresentAndEquip(g);
             }
         }
     }

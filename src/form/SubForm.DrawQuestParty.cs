@@ -75,7 +75,7 @@ namespace form
         public static readonly int[][] DLGSEL_TRECT;
 
 
-        private void _draw1_1(Graphics g)
+        private void _drawQuestParty(Graphics g)
         {
             int d = 0;
             int c = 0;
@@ -709,7 +709,7 @@ namespace form
             }
             else
             {
-                this._draw1_2(g);
+                this._drawInfoAndTown(g);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace form
 		 * @param g Graphics
 		 */
 		#region <描画>
-		void _draw2_4(Graphics g)
+		void _drawShopAndEvents(Graphics g)
 		{
 			//カメラの座標
 			int cx = 0;

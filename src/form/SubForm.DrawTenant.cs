@@ -9,7 +9,7 @@ namespace form
 
     public partial class SubForm : MyFormBase
     {
-        private void _draw2_3(Graphics g)
+        private void _drawTenant(Graphics g)
         {
             int init = 0;
             int x, y, cx;
@@ -1052,7 +1052,7 @@ namespace form
             }
             else
             {
-                _draw2_4(g);
+                _drawShopAndEvents(g);
             }
         }
     }

@@ -498,7 +498,7 @@ namespace form
 			Draw_spChara(g, dx, dy, spCharaId, sp_seb, 0, 0);
 		}
 
-		// 描画: _draw -> _draw1_1 -> _draw1_2 -> _draw2_1 -> _draw2_2 -> _draw2_3 -> _draw2_4 (各部分は自分の画面以外を次へ渡す)
+		// 描画: _draw (0-22) -> _drawQuestParty (23-32) -> _drawInfoAndTown (33-59) -> _drawChara (60-62) -> _drawPresentAndEquip (63-73) -> _drawTenant (74-80) -> _drawShopAndEvents (81-100) (各部分は自分の画面以外を次へ渡す)
 		private void _draw(Graphics g)
 		{
 			if (!Init())
@@ -571,7 +571,7 @@ namespace form
 			}
 			else
 			{
-				_draw1_1(g);
+				_drawQuestParty(g);
 			}
 		}
 
@@ -669,7 +669,7 @@ namespace form
 		}
 
 		// 33-59: クエスト、街の情報、魔法のツボと万屋、ランクアップと街イベント、モンスター
-		private void _draw1_2(Graphics g)
+		private void _drawInfoAndTown(Graphics g)
 		{
 			if (type_ == TYPE_QUEST_CONTINUE || type_ == TYPE_CAMERAMOVE_DUNGEON || type_ == TYPE_CAMERAMOVE_SELECTQUEST)
 			{
@@ -693,7 +693,7 @@ namespace form
 			}
 			else
 			{
-				_draw2_1(g);
+				_drawChara(g);
 			}
 		}
 
@@ -1127,7 +1127,7 @@ namespace form
 		}
 
 		// 63-73: 転職、プレゼント、がんばり、装備・アイテムの効果、ジョブ熟練、装備品情報
-		private void _draw2_2(Graphics g)
+		private void _drawPresentAndEquip(Graphics g)
 		{
 			if (type_ == TYPE_CHARA_JOBCHANGE_ANIME)
 			{
@@ -1348,7 +1348,7 @@ namespace form
 			}
 			else
 			{
-				_draw2_3(g);
+				_drawTenant(g);
 			}
 		}
 
