@@ -16,11 +16,11 @@ namespace data
 		public int objDataId_;
 		public int state_;			// 0 知らない, 1 覚えた
 
-		public MagicPotRecipe(string name, int[] mpotParam, int mpotKnowLedge, int flag, int objType, int objDataId)
+		public MagicPotRecipe(string name, int[] mpotParam, int mpotKnowledge, int flag, int objType, int objDataId)
 		{
 			name_ = name;
 			mpotParam_ = mpotParam;
-			mpotKnowledge_ = mpotKnowLedge;
+			mpotKnowledge_ = mpotKnowledge;
 			flag_ = flag;
 			objType_ = objType;
 			objDataId_ = objDataId;

@@ -35,7 +35,7 @@ namespace data
 		public int knockOutNum_;
 		public bool isAppearWindow_;	// 新種の窓を見せた
 
-		public MonsterData(int id, string name, int size, int sizeIndex, int monsterRank, int flag, int hp, int charge, int deffence, int townPoint, string explain)
+		public MonsterData(int id, string name, int size, int sizeIndex, int monsterRank, int flag, int hp, int charge, int defence, int townPoint, string explain)
 		{
 			id_ = id;
 			name_ = name;
@@ -45,7 +45,7 @@ namespace data
 			flag_ = flag;
 			hp_ = hp;
 			charge_ = charge;
-			defence_ = deffence;
+			defence_ = defence;
 			townPoint_ = townPoint;
 			explain_ = explain;
 			shadowFrame_ = size;
